@@ -1,0 +1,10 @@
+namespace Assets.Scripts.Ui.Screens.Login
+{
+    public interface ILoginAction
+    {
+        /// <summary>
+        /// Single entry point that triggers login.
+        /// </summary>
+        void Login();
+    }
+}

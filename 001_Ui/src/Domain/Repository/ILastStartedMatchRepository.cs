@@ -1,0 +1,12 @@
+namespace Domain.Repository
+{
+    public interface ILastStartedMatchRepository
+    {
+        string GetMatchId();
+        void StoreMatchId(string matchId);
+        /// <summary>
+        /// Clean removes the id saved by StoreMatchId.
+        /// </summary>
+        void Clean();
+    }
+}

@@ -1,0 +1,4 @@
+namespace Entitas {
+    /// The delegate for handling context.OnGroupCreated.
+    public delegate void ContextGroupChanged(IContext context, IGroup group);
+}

@@ -1,0 +1,6 @@
+namespace Entitas {
+    /// The delegate for handling entity.OnComponentReplaced.
+    public delegate void EntityComponentReplaced(
+        IEntity entity, int index, IComponent previousComponent, IComponent newComponent
+    );
+}

@@ -1,0 +1,24 @@
+using Garvotor.Catalogue;
+
+namespace Garvotor.Catalogue.Data
+{
+    /// <summary>
+    /// Maps EXTRA_TIME_POWER_UP data to a boolean flag.
+    /// </summary>
+    public class ExtraTimePowerUpMappingFunction : IAttributeMappingFunction
+    {
+        private const string ValueName = "value";
+
+        public string GetAttributeName()
+        {
+            return "EXTRA_TIME_POWER_UP";
+        }
+
+        public IAttribute Map(AttributeResponse input)
+        {
+            // bool.Parse accepts "true"/"false" in any case and throws on anything else.
+            var value = bool.Parse(input.values[ValueName]);
+            return new ExtraTimePowerUp(value);
+        }
+    }
+}

@@ -1,0 +1,48 @@
+using System.Collections;
+using Garvotor.UITester;
+using UnityEngine.UI;
+
+namespace Garvotor.Ui_Test.SubTests
+{
+    /// <summary>
+    /// Opens the deck screen, taps the ITMA01 card and keeps whichever of its info or upgrade
+    /// buttons appears, so a caller can go on to press it.
+    /// </summary>
+    public class ITMA01IsDisplayedAndTappableInDeckGroupView
+    {
+        public Button ITMA01Card;
+        public Button InfoButton;
+        public Button UpgradeButton;
+        
+        public IEnumerable Run()
+        {
+            var dockScreenIsDisplayedTest = new DockScreenIsDisplayed();
+            foreach (var p in dockScreenIsDisplayedTest.Run()) yield return p;
+            yield return OpenDeckScreen.Run(dockScreenIsDisplayedTest);
+            // GridDeck is named exactly here, but the later button paths use "*" so they still
+            // match after the press.
+            var ITMA01IsDisplayed = WaitFor.GameObjectActivated("**/DeckScreen(Clone)/**/DeckGroupView/GridDeck/ITMA01");
+            yield return ITMA01IsDisplayed.Timeout(5);
+            ITMA01Card = ITMA01IsDisplayed.GameObject.GetComponent<Button>();
+            // The button paths below are only created after this press, so it must run before
+            // those waits are started.
+            Interaction.FakePress(ITMA01Card);
+
+            var waitInfo = WaitFor.GameObjectActivated("**/DeckScreen(Clone)/**/DeckGroupView/*/ITMA01/**/btnInfo");
+            var waitUpgrade = WaitFor.GameObjectActivated("**/DeckScreen(Clone)/**/DeckGroupView/*/ITMA01/**/btnUpgrade");
+            // The "|" combination proceeds once either button is active. A card offers one or the
+            // other, so waiting for both would time out.
+            yield return waitInfo.Timeout(5) | waitUpgrade.Timeout(5);
+            // Only the button that appeared is stored; the other field stays null, and callers
+            // must check which one is set.
+            if (waitInfo.CanProceed())
+            {
+                InfoButton = waitInfo.GameObject.GetComponent<Button>();
+            }
+            else
+            {
+                UpgradeButton = waitUpgrade.GameObject.GetComponent<Button>();
+            }
+        }
+    }
+}

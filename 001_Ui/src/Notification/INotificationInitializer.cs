@@ -1,0 +1,7 @@
+namespace Notification
+{
+    public interface INotificationInitializer
+    {
+        void Initialize();
+    }
+}

@@ -1,0 +1,8 @@
+namespace Proxy
+{
+    public interface ISystemInfo
+    {
+        string GetOperatingSystem();
+        string GetDeviceModel();
+    }
+}

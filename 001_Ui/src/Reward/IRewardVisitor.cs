@@ -1,0 +1,10 @@
+namespace Reward
+{
+    using UniRx;
+
+    public interface IRewardVisitor
+    {
+        IObservable<IReward> GrantBoost(BoostReward boostReward);
+        IObservable<IReward> GrantCoins(CoinReward coinReward);
+    }
+}

@@ -1,0 +1,8 @@
+namespace SocialEvent.Service
+{
+    public interface ISocialEventNotificationService
+    {
+        void EventStarted();
+        void EventCompleted();
+    }
+}

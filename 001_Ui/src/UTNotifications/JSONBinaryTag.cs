@@ -1,0 +1,16 @@
+namespace UTNotifications
+{
+    /// <summary>
+    /// Tag values used in binary JSON serialization; changing them breaks existing data.
+    /// </summary>
+    public enum JSONBinaryTag
+    {
+        Array = 1,
+        Class = 2,
+        Value = 3,
+        IntValue = 4,
+        DoubleValue = 5,
+        BoolValue = 6,
+        FloatValue = 7
+    }
+}

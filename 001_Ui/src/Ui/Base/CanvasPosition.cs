@@ -1,0 +1,8 @@
+namespace Ui.Base
+{
+    public enum CanvasPosition
+    {
+        Main,
+        Top
+    }
+}
