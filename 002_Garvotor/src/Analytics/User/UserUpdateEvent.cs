@@ -1,0 +1,4 @@
+namespace Garvotor.Analytics.User
+{
+    public delegate void UserUpdateEvent(UserInfo userInfo);
+}
