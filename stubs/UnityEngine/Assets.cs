@@ -197,7 +197,6 @@ namespace UnityEngine
         public bool GetBool(string name) { object v; return Params.TryGetValue(name, out v) && v is bool && (bool)v; }
         public int GetInteger(string name) { object v; return Params.TryGetValue(name, out v) && v is int ? (int)v : 0; }
         public float GetFloat(string name) { object v; return Params.TryGetValue(name, out v) && v is float ? (float)v : 0f; }
-        void OnDisable() { stateTime = 0f; }
     }
     public class RuntimeAnimatorController : Object { }
 
@@ -246,8 +245,6 @@ namespace UnityEngine
         public float planeDistance { get; set; } = 100f;
         public int sortingLayerID { get; set; }
         public string sortingLayerName { get; set; } = "Default";
-        public bool isRootCanvas { get { var p = transform.parent; return p == null || p.GetComponentInParent<Canvas>() == null; } }
-        public Canvas rootCanvas { get { var c = this; foreach (var p in GetComponentsInParent<Canvas>()) c = p; return c; } }
         public static void ForceUpdateCanvases() { }
     }
 
@@ -308,7 +305,6 @@ namespace UnityEngine
         public void Stop() { playing = false; paused = false; }
         public void Pause() { paused = true; }
         public void UnPause() { paused = false; }
-        void Awake() { if (playOnAwake && clip != null) Play(); }
     }
 
     public sealed class AudioListener : Behaviour { public static float volume { get; set; } = 1f; }

@@ -111,6 +111,13 @@ namespace UnityEngine
                 foreach (var e in (IList)v) l.Add(CopyValue(e, map, depth + 1));
                 return l;
             }
+            var dict = v as IDictionary;
+            if (dict != null)
+            {
+                var d = (IDictionary)Activator.CreateInstance(t);
+                foreach (DictionaryEntry e in dict) d[e.Key] = CopyValue(e.Value, map, depth + 1);
+                return d;
+            }
             if (IsEngine(t) && t.IsValueType) return v;
             if (!t.IsDefined(typeof(SerializableAttribute), false)) return v;
             var copy = t.IsValueType || t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
@@ -165,6 +172,7 @@ namespace UnityEngine
                 var go = new GameObject(f.Name);
                 go.transform.SetParent(c.transform, false);
                 if (c.transform is RectTransform) go.AddComponentInternal(typeof(RectTransform));
+                if (typeof(UI.Selectable).IsAssignableFrom(t)) go.AddComponentInternal(typeof(UI.Image)); // its target graphic, as a UI control has
                 object v = t == typeof(GameObject) ? go : (object)go.AddComponentInternal(t);
                 f.SetValue(c, v);
                 FillBlanks(go, depth + 1);

@@ -223,6 +223,7 @@ namespace UnityEngine
         public static int width { get; set; } = 1080;
         public static int height { get; set; } = 1920;
         public static float dpi { get { return 160f; } }
+        public static Rect safeArea { get { return new Rect(0, 0, width, height); } }
     }
 
     public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32 }

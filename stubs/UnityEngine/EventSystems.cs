@@ -70,19 +70,22 @@ namespace UnityEngine.EventSystems
     // Our own (not Unity's): taps and types into UI objects as a player's finger would.
     public static class UiInput
     {
-        // False when the object is inactive, behind a CanvasGroup that blocks no raycasts, or nothing handles the tap.
+        // False when the object is inactive, behind a CanvasGroup that blocks raycasts off, not interactable, or nothing takes the tap.
         public static bool Click(GameObject go)
         {
             if (go == null || !go.activeInHierarchy || !ReceivesRaycasts(go)) return false;
             var data = new PointerEventData(EventSystem.current) { clickCount = 1, position = Center(go), clickTime = Time.unscaledTime };
             data.pressPosition = data.position;
             var down = Execute<IPointerDownHandler>(go, h => h.OnPointerDown(data));
-            data.pointerPress = Execute<IPointerClickHandler>(go, h => { }, false) ?? down;
-            Execute<IPointerUpHandler>(data.pointerPress ?? go, h => h.OnPointerUp(data));
-            var clicked = data.pointerPress != null && data.pointerPress.activeInHierarchy
-                ? Execute<IPointerClickHandler>(data.pointerPress, h => h.OnPointerClick(data)) : null;
-            if (EventSystem.current != null) EventSystem.current.SetSelectedGameObject(data.pointerPress);
-            return clicked != null || down != null;
+            var clickGo = Execute<IPointerClickHandler>(go, null, false);
+            data.pointerPress = down ?? clickGo;
+            if (data.pointerPress != null) Execute<IPointerUpHandler>(data.pointerPress, h => h.OnPointerUp(data));
+            if (clickGo == null || clickGo != data.pointerPress || !clickGo.activeInHierarchy) return false;
+            var selectable = clickGo.GetComponent<Selectable>();
+            bool reacts = selectable == null || selectable.IsActive() && selectable.IsInteractable();
+            Execute<IPointerClickHandler>(clickGo, h => h.OnPointerClick(data));
+            if (EventSystem.current != null) EventSystem.current.SetSelectedGameObject(clickGo);
+            return reacts;
         }
 
         // Types into an InputField: its text changes (onValueChanged), then editing ends (onEndEdit).

@@ -239,6 +239,7 @@ namespace UnityEngine
             {
                 var inst = Activator.CreateInstance(t, true);
                 foreach (var p in o.Properties()) SetMember(inst, p.Name, p.Value, prefabRoot);
+                Prefabs.AfterDeserialize(inst);
                 return inst;
             }
             return v.ToObject(t);

@@ -15,7 +15,8 @@ namespace Domain.Model
         public readonly bool Loop;
         public readonly float Delay;
 
-        public SoundConfig(string path, SoundsId soundId, SoundActions action, float volume, bool loop, float delay)
+        public SoundConfig(string path, SoundsId soundId, SoundActions action = SoundActions.DontCare, float volume = 1f,
+            bool loop = false, float delay = 0f)
         {
             Path = path;
             SoundId = soundId;

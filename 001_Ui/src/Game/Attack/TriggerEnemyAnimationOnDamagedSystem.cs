@@ -19,7 +19,7 @@ namespace Game.Attack
             _gameContext = contexts.game;
         }
 
-        protected override Collector<GameEntity> GetTrigger(IContext<GameEntity> context)
+        protected override ICollector<GameEntity> GetTrigger(IContext<GameEntity> context)
         {
             return context.CreateCollector(GameMatcher.Damaged, GroupEvent.Added);
         }

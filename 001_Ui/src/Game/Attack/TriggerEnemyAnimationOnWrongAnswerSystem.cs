@@ -27,7 +27,7 @@ namespace Game.Attack
                 .AllOf(GameMatcher.Unit, GameMatcher.Ready));
         }
 
-        protected override Collector<GameEntity> GetTrigger(IContext<GameEntity> context)
+        protected override ICollector<GameEntity> GetTrigger(IContext<GameEntity> context)
         {
             return context.CreateCollector(GameMatcher.AnswerQuestion, GroupEvent.Added);
         }

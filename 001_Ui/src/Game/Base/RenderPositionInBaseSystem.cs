@@ -17,7 +17,7 @@ namespace Game.Base
             _gameContext = contexts.game;
         }
 
-        protected override Collector<GameEntity> GetTrigger(IContext<GameEntity> context)
+        protected override ICollector<GameEntity> GetTrigger(IContext<GameEntity> context)
         {
             return context.CreateCollector(Matcher<GameEntity>.AllOf(GameMatcher.UnitSlot, GameMatcher.View), GroupEvent.Added);
         }

@@ -20,7 +20,7 @@ namespace Game.Base
             _unitBaseGroup = _gameContext.GetGroup(Matcher<GameEntity>.AllOf(GameMatcher.UnitBaseView, GameMatcher.Owner));
         }
 
-        protected override Collector<GameEntity> GetTrigger(IContext<GameEntity> context)
+        protected override ICollector<GameEntity> GetTrigger(IContext<GameEntity> context)
         {
             // Recomputes when a question appears, when an answer is wrong or timed out, on damage,
             // and when a skip-question power-up is triggered.

@@ -17,7 +17,7 @@ namespace Game.Cooldown
             _cooldowns = contexts.game.GetGroup(GameMatcher.Cooldown);
         }
 
-        protected override Collector<InputEntity> GetTrigger(IContext<InputEntity> context)
+        protected override ICollector<InputEntity> GetTrigger(IContext<InputEntity> context)
         {
             return context.CreateCollector(InputMatcher.DeltaTime, GroupEvent.Added);
         }

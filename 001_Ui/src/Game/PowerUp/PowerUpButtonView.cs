@@ -1,4 +1,3 @@
-using Assets.Scripts.Extensions.Entitas;
 using Assets.Scripts.Tutorial;
 using Assets.Scripts.Ui.Widgets.Tutorial;
 using Garvotor.UI;

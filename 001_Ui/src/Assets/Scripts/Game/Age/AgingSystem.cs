@@ -30,7 +30,7 @@ namespace Assets.Scripts.Game.Age
             _ages = contexts.game.GetGroup(GameMatcher.Age);
         }
 
-        protected override Collector<InputEntity> GetTrigger(IContext<InputEntity> context)
+        protected override ICollector<InputEntity> GetTrigger(IContext<InputEntity> context)
         {
             return context.CreateCollector(InputMatcher.DeltaTime.Added());
         }

@@ -1,0 +1,10 @@
+using Domain.Model;
+
+namespace Assets.Scripts.Domain.Repository
+{
+    public interface IPlayerRepository
+    {
+        IPlayer Get();
+        void Store(IPlayer player);
+    }
+}

@@ -1,0 +1,10 @@
+using Entitas;
+
+namespace Assets.Scripts.Game.Animation
+{
+    [Game]
+    public sealed class AnimatorFlagComponent : IComponent
+    {
+        public string Value;
+    }
+}

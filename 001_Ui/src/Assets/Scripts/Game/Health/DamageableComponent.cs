@@ -1,0 +1,7 @@
+using Entitas;
+
+namespace Assets.Scripts.Game.Health
+{
+    [Game]
+    public sealed class DamageableComponent : IComponent { }
+}

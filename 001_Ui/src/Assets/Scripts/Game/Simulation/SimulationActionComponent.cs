@@ -1,0 +1,10 @@
+using Entitas;
+
+namespace Assets.Scripts.Game.Simulation
+{
+    [Game]
+    public sealed class SimulationActionComponent : IComponent
+    {
+        public SimulationAction action;
+    }
+}

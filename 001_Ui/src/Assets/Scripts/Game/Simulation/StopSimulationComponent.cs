@@ -1,0 +1,7 @@
+using Entitas;
+
+namespace Assets.Scripts.Game.Simulation
+{
+    [Game]
+    public sealed class StopSimulationComponent : IComponent { }
+}

@@ -1,0 +1,63 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Assets.Scripts.Utils
+{
+    /// <summary>
+    /// Collection helpers, callable as statics or as extension methods.
+    /// </summary>
+    public static class Collections
+    {
+        private static readonly Random Random = new Random();
+
+        public static void ForEach<T>(this IEnumerable<T> items, Action<T> action)
+        {
+            foreach (var item in items)
+            {
+                action(item);
+            }
+        }
+
+        /// <summary>
+        /// The action also receives the position of each item, starting at 0.
+        /// </summary>
+        public static void ForEach<T>(this IEnumerable<T> items, Action<int, T> action)
+        {
+            var index = 0;
+            foreach (var item in items)
+            {
+                action(index++, item);
+            }
+        }
+
+        public static IEnumerable<T> GetEnumValues<T>()
+        {
+            return Enum.GetValues(typeof(T)).Cast<T>();
+        }
+
+        /// <summary>
+        /// Returns a new list with the items in random order (Fisher-Yates).
+        /// </summary>
+        public static IList<T> Shuffle<T>(this IEnumerable<T> items)
+        {
+            var list = items.ToList();
+            for (var i = list.Count - 1; i > 0; i--)
+            {
+                var j = Random.Next(i + 1);
+                var swap = list[i];
+                list[i] = list[j];
+                list[j] = swap;
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// Covers strings and arrays alike.
+        /// </summary>
+        public static bool IsNullOrEmpty<T>(this IEnumerable<T> items)
+        {
+            return items == null || !items.Any();
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Boost
+{
+    public class BoostCatalogue : ScriptableObject
+    {
+        public BoostDefinition[] Boosts;
+    }
+}

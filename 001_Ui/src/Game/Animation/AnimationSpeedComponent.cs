@@ -1,0 +1,10 @@
+using Entitas;
+
+namespace Game.Animation
+{
+    [Game]
+    public sealed class AnimationSpeedComponent : IComponent
+    {
+        public float Speed;
+    }
+}

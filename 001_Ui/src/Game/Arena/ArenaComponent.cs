@@ -1,0 +1,7 @@
+using Entitas;
+
+namespace Game.Arena
+{
+    [Game]
+    public sealed class ArenaComponent : IComponent { }
+}

@@ -1,0 +1,10 @@
+using Entitas;
+
+namespace Game.Arena
+{
+    [Game]
+    public sealed class ArenaViewComponent : IComponent
+    {
+        public IArenaView View;
+    }
+}

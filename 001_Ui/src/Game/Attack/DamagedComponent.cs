@@ -1,0 +1,7 @@
+using Entitas;
+
+namespace Game.Attack
+{
+    [Game]
+    public sealed class DamagedComponent : IComponent { }
+}

@@ -1,0 +1,7 @@
+using Entitas;
+
+namespace Game.Dome
+{
+    [Game]
+    public sealed class DomeComponent : IComponent { }
+}

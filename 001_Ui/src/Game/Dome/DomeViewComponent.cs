@@ -1,0 +1,10 @@
+using Entitas;
+
+namespace Game.Dome
+{
+    [Game]
+    public sealed class DomeViewComponent : IComponent
+    {
+        public IDomeView View;
+    }
+}

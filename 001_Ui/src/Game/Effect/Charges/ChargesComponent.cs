@@ -1,0 +1,10 @@
+using Entitas;
+
+namespace Game.Effect.Charges
+{
+    [Game]
+    public sealed class ChargesComponent : IComponent
+    {
+        public int Value;
+    }
+}

@@ -1,0 +1,7 @@
+using Entitas;
+
+namespace Game.Effect.Trigger
+{
+    [Game]
+    public sealed class OnQuestionAnsweredEffectComponent : IComponent { }
+}

@@ -1,0 +1,11 @@
+using Entitas;
+using Sound;
+
+namespace Game.Effect.View
+{
+    [Game]
+    public sealed class SoundTriggerComponent : IComponent
+    {
+        public SoundsId Sound;
+    }
+}

@@ -1,0 +1,7 @@
+using Entitas;
+
+namespace Game.Health
+{
+    [Game]
+    public sealed class DyingComponent : IComponent { }
+}

@@ -1,0 +1,7 @@
+using Entitas;
+
+namespace Game.Hero
+{
+    [Game]
+    public sealed class HeroComponent : IComponent { }
+}

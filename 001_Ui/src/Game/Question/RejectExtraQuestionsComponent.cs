@@ -1,0 +1,7 @@
+using Entitas;
+
+namespace Game.Question
+{
+    [Input]
+    public sealed class RejectExtraQuestionsComponent : IComponent { }
+}

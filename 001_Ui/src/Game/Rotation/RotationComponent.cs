@@ -1,0 +1,10 @@
+using Entitas;
+
+namespace Game.Rotation
+{
+    [Game]
+    public sealed class RotationComponent : IComponent
+    {
+        public int Angle;
+    }
+}

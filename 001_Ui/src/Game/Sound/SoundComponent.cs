@@ -1,0 +1,11 @@
+using Entitas;
+using Sound;
+
+namespace Game.Sound
+{
+    [Game]
+    public sealed class SoundComponent : IComponent
+    {
+        public SoundsId Id;
+    }
+}

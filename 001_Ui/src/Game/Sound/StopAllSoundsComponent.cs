@@ -1,0 +1,7 @@
+using Entitas;
+
+namespace Game.Sound
+{
+    [Game]
+    public sealed class StopAllSoundsComponent : IComponent { }
+}

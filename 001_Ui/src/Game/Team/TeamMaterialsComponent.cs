@@ -1,0 +1,10 @@
+using Entitas;
+
+namespace Game.Team
+{
+    [Game]
+    public sealed class TeamMaterialsComponent : IComponent
+    {
+        public TeamMaterials Materials;
+    }
+}

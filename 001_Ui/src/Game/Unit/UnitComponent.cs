@@ -1,0 +1,7 @@
+using Entitas;
+
+namespace Game.Unit
+{
+    [Game]
+    public sealed class UnitComponent : IComponent { }
+}

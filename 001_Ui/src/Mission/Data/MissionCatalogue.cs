@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Mission.Data
+{
+    public class MissionCatalogue : ScriptableObject
+    {
+        public MissionDefinition[] Missions;
+    }
+}
