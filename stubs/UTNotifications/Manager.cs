@@ -21,14 +21,14 @@ namespace UTNotifications
         public static Manager Instance { get { return instance; } }
 
         public bool Initialized { get; private set; }
-        public bool NotificationsEnabledValue { get; private set; }
+        public bool Enabled { get; private set; }
         public int Badge { get; private set; }
         public readonly Dictionary<int, LocalNotification> Shown = new Dictionary<int, LocalNotification>();
         public readonly Dictionary<int, LocalNotification> Scheduled = new Dictionary<int, LocalNotification>();
 
         protected Manager()
         {
-            NotificationsEnabledValue = true;
+            Enabled = true;
         }
 
         public bool Initialize(bool willHandleReceivedNotifications, int startId = 0, bool incrementalId = false)
@@ -39,7 +39,7 @@ namespace UTNotifications
 
         public void PostLocalNotification(string title, string text, int id, IDictionary<string, string> userData = null, string notificationProfile = null, int badgeNumber = -1)
         {
-            if (!NotificationsEnabledValue) return;
+            if (!Enabled) return;
             Shown[id] = Make(DateTime.UtcNow, title, text, id, userData, notificationProfile, badgeNumber);
             if (badgeNumber >= 0) Badge = badgeNumber;
         }
@@ -49,7 +49,7 @@ namespace UTNotifications
         /// </summary>
         public void ScheduleNotification(int triggerInSeconds, string title, string text, int id, IDictionary<string, string> userData = null, string notificationProfile = null, int badgeNumber = -1)
         {
-            if (!NotificationsEnabledValue) return;
+            if (!Enabled) return;
             Scheduled[id] = Make(DateTime.UtcNow.AddSeconds(triggerInSeconds), title, text, id, userData, notificationProfile, badgeNumber);
         }
 
@@ -57,12 +57,6 @@ namespace UTNotifications
         {
             Scheduled.Remove(id);
             Shown.Remove(id);
-        }
-
-        public void CancelAllNotifications()
-        {
-            Scheduled.Clear();
-            Shown.Clear();
         }
 
         public void HideNotification(int id)
@@ -80,18 +74,15 @@ namespace UTNotifications
             Badge = bandgeNumber;
         }
 
-        public bool NotificationsEnabled()
-        {
-            return NotificationsEnabledValue;
-        }
-
         /// <summary>
         /// Disabling cancels every pending notification.
         /// </summary>
         public void SetNotificationsEnabled(bool enabled)
         {
-            NotificationsEnabledValue = enabled;
-            if (!enabled) CancelAllNotifications();
+            Enabled = enabled;
+            if (enabled) return;
+            Scheduled.Clear();
+            Shown.Clear();
         }
 
         private static LocalNotification Make(DateTime trigger, string title, string text, int id, IDictionary<string, string> userData, string profile, int badge)

@@ -103,7 +103,6 @@ namespace UniRx
 
         public NotificationKind Kind { get; private set; }
         public Exception Exception { get; private set; }
-        public bool HasValue { get { return Kind == NotificationKind.OnNext; } }
 
         public T Value
         {
@@ -142,7 +141,7 @@ namespace UniRx
         bool IsDisposed { get; }
     }
 
-    public static class Disposable
+    internal static class Disposable
     {
         public static readonly IDisposable Empty = new ActionDisposable(null);
 
@@ -291,7 +290,6 @@ namespace UniRx
         private Exception _error;
 
         public bool IsStopped { get { return _stopped; } }
-        public bool HasObservers { get { lock (_gate) return _observers.Count > 0; } }
 
         /// <summary>After the end, a new observer gets the end at once.</summary>
         public IDisposable Add(IObserver<T> observer)
@@ -343,7 +341,6 @@ namespace UniRx
     {
         private readonly ObserverHub<T> _hub = new ObserverHub<T>();
 
-        public bool HasObservers { get { return _hub.HasObservers; } }
         public void OnNext(T value) { _hub.Next(value); }
         public void OnError(Exception error) { _hub.End(error ?? new ArgumentNullException("error")); }
         public void OnCompleted() { _hub.End(null); }
@@ -384,7 +381,6 @@ namespace UniRx
         private readonly ObserverHub<T> _hub = new ObserverHub<T>();
         private T _value;
 
-        public ReactiveProperty() { }
         public ReactiveProperty(T initialValue) { _value = initialValue; }
 
         public T Value
@@ -406,12 +402,10 @@ namespace UniRx
         }
 
         public void Dispose() { _hub.End(null); }
-        public override string ToString() { return _value == null ? "(null)" : _value.ToString(); }
     }
 
     public class IntReactiveProperty : ReactiveProperty<int>
     {
-        public IntReactiveProperty() { }
         public IntReactiveProperty(int initialValue) : base(initialValue) { }
     }
 }

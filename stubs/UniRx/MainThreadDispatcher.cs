@@ -366,9 +366,20 @@ namespace UniRx
                 return disposable;
             }
             var trigger = gameObject.GetComponent<ObservableDestroyTrigger>();
-            if (trigger == null) trigger = gameObject.AddComponent<ObservableDestroyTrigger>();
+            if (trigger == null)
+            {
+                trigger = gameObject.AddComponent<ObservableDestroyTrigger>();
+                // A never-activated object gets no OnDestroy: watch it each frame instead.
+                if (!gameObject.activeInHierarchy) MainThreadDispatcher.StartMicro(WatchDestroy(gameObject, trigger));
+            }
             trigger.Add(disposable);
             return disposable;
+        }
+
+        private static IEnumerator WatchDestroy(GameObject gameObject, ObservableDestroyTrigger trigger)
+        {
+            while (gameObject != null) yield return null;
+            trigger.DisposeAll();
         }
     }
 
@@ -394,6 +405,8 @@ namespace UniRx.Triggers
         private readonly CompositeDisposable _disposables = new CompositeDisposable();
 
         internal void Add(IDisposable disposable) { _disposables.Add(disposable); }
+
+        internal void DisposeAll() { _disposables.Dispose(); }
 
         private void OnDestroy() { _disposables.Dispose(); }
     }

@@ -10,7 +10,6 @@ namespace UnityEngine
         public static ScriptableObject CreateInstance(Type type)
         {
             var so = (ScriptableObject)Activator.CreateInstance(type, true);
-            so.name = "";
             EngineLoop.Send(so, "Awake");
             EngineLoop.Send(so, "OnEnable");
             return so;
@@ -19,33 +18,17 @@ namespace UnityEngine
 
     public interface ISerializationCallbackReceiver { void OnBeforeSerialize(); void OnAfterDeserialize(); }
 
-    public class Texture : Object
-    {
-        public int width { get; set; }
-        public int height { get; set; }
-    }
+    public class Texture : Object { }
     public sealed class Texture2D : Texture
     {
         static Texture2D white;
-        public Texture2D() { }
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
-        public static Texture2D whiteTexture { get { return white ?? (white = new Texture2D(4, 4) { name = "white" }); } }
+        public static Texture2D whiteTexture { get { return white ?? (white = new Texture2D { name = "white" }); } }
     }
-    public sealed class Sprite : Object
-    {
-        public Texture2D texture { get; set; }
-        public Rect rect { get; set; }
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, rect = rect, name = texture.name }; }
-    }
+    public sealed class Sprite : Object { public Texture2D texture { get; internal set; } }
     public sealed class Font : Object { }
-    public sealed class AudioClip : Object { public float length { get; set; } }
-    public class TextAsset : Object
-    {
-        public string text { get; set; }
-        public byte[] bytes { get; set; }
-    }
-    public class Motion : Object { }
-    public sealed class AnimationClip : Motion { public float length { get; set; } }
+    public sealed class AudioClip : Object { public float length { get; internal set; } }
+    public class TextAsset : Object { public string text { get; internal set; } }
+    public sealed class AnimationClip : Object { }
 
     public sealed class Shader : Object
     {
@@ -74,23 +57,24 @@ namespace UnityEngine
         public Shader shader { get; set; }
         public int renderQueue { get; set; }
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
+        public Texture mainTexture
+        {
+            get { Texture t; return textures.TryGetValue("_MainTex", out t) ? t : null; }
+            set { textures["_MainTex"] = value; }
+        }
         public Vector2 mainTextureOffset { get; set; }
         public Vector2 mainTextureScale { get; set; } = Vector2.one;
         public Color GetColor(string n) { Color c; return colors.TryGetValue(n, out c) ? c : Color.white; }
         public void SetColor(string n, Color value) { colors[n] = value; }
-        public Texture GetTexture(string n) { Texture t; return textures.TryGetValue(n, out t) ? t : null; }
-        public void SetTexture(string n, Texture value) { textures[n] = value; }
-        public bool HasProperty(string n) { return n == "_Color" || n == "_MainTex" || colors.ContainsKey(n) || textures.ContainsKey(n); }
+        public bool HasProperty(string n) { return n == "_Color" || n == "_MainTex" || colors.ContainsKey(n); }
     }
 
     public class Renderer : Component
     {
         public bool enabled { get; set; } = true;
         Material materialValue;
-        public Material sharedMaterial { get { return materialValue; } set { materialValue = value; } }
-        // Like Unity, the first read makes this renderer's own copy of a shared material.
         [NonSerialized] bool ownMaterial;
+        // Like Unity, the first read makes this renderer's own copy of a shared material.
         public Material material
         {
             get
@@ -100,20 +84,14 @@ namespace UnityEngine
             }
             set { materialValue = value; ownMaterial = true; }
         }
-        public int sortingOrder { get; set; }
     }
     public sealed class ParticleSystemRenderer : Renderer { }
-    public class SpriteRenderer : Renderer
-    {
-        public Sprite sprite { get; set; }
-        public Color color { get; set; } = Color.white;
-    }
 
     public enum ParticleSystemScalingMode { Hierarchy, Local, Shape }
     public enum ParticleSystemSimulationSpace { Local, World, Custom }
     public enum ParticleSystemAnimationType { WholeSheet, SingleRow }
 
-    // No simulation: a particle system here never holds particles; Play/Stop are kept as state.
+    // Nothing is simulated: a particle system here holds no particles; playing is kept as state.
     public sealed class ParticleSystem : Component
     {
         MainModule mainValue = new MainModule { maxParticles = 1000 };
@@ -122,8 +100,6 @@ namespace UnityEngine
             public ParticleSystemScalingMode scalingMode { get; set; }
             public ParticleSystemSimulationSpace simulationSpace { get; set; }
             public int maxParticles { get; set; }
-            public float duration { get; set; }
-            public bool loop { get; set; }
         }
         public struct TextureSheetAnimationModule
         {
@@ -140,55 +116,35 @@ namespace UnityEngine
             public float rotation { get; set; }
             public float remainingLifetime { get; set; }
             public float startLifetime { get; set; }
-            public Color32 startColor { get; set; }
-            public float startSize { get; set; }
-            public Color32 GetCurrentColor(ParticleSystem system) { return startColor; }
-            public float GetCurrentSize(ParticleSystem system) { return startSize; }
+            public Color32 GetCurrentColor(ParticleSystem system) { return new Color32(255, 255, 255, 255); }
+            public float GetCurrentSize(ParticleSystem system) { return 1f; }
         }
         public MainModule main { get { return mainValue; } }
         public TextureSheetAnimationModule textureSheetAnimation { get; set; }
         public bool isPlaying { get; private set; }
-        public bool isStopped { get { return !isPlaying; } }
-        public float time { get; private set; }
-        public int particleCount { get { return 0; } }
-        public void Play() { Play(true); }
-        public void Play(bool withChildren) { isPlaying = true; if (withChildren) foreach (var p in GetComponentsInChildren<ParticleSystem>()) p.isPlaying = true; }
-        public void Stop() { Stop(true); }
-        public void Stop(bool withChildren) { isPlaying = false; if (withChildren) foreach (var p in GetComponentsInChildren<ParticleSystem>(true)) p.isPlaying = false; }
-        public void Pause() { isPlaying = false; }
-        public void Clear() { }
-        public void Simulate(float t, bool withChildren, bool restart, bool fixedTimeStep) { time = restart ? t : time + t; }
+        public void Play() { foreach (var p in GetComponentsInChildren<ParticleSystem>()) p.isPlaying = true; }
+        public void Stop() { foreach (var p in GetComponentsInChildren<ParticleSystem>(true)) p.isPlaying = false; }
+        public void Simulate(float t, bool withChildren, bool restart, bool fixedTimeStep) { }
         public int GetParticles(Particle[] particles) { return 0; }
     }
 
     public struct AnimatorStateInfo
     {
-        internal string stateName;
         public float length { get; internal set; }
         public float normalizedTime { get; internal set; }
-        public bool IsName(string name) { return stateName == name; }
     }
 
-    // Parameters and the played state are kept; states last `StateLength` seconds of Update time.
+    // Parameters and the played state are kept; a state lasts StateLength seconds of Update time.
     public class Animator : Behaviour
     {
         public const float StateLength = 1f;
         [NonSerialized] Dictionary<string, object> parameters;
-        [NonSerialized] string state = "";
         [NonSerialized] float stateTime;
         Dictionary<string, object> Params { get { return parameters ?? (parameters = new Dictionary<string, object>()); } }
-        public float speed { get; set; } = 1f;
-        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
-        public string CurrentState { get { return state; } }
-        public void Play(string stateName) { Play(stateName, -1, 0f); }
-        public void Play(string stateName, int layer) { Play(stateName, layer, 0f); }
-        public void Play(string stateName, int layer, float normalizedTime) { state = stateName; stateTime = normalizedTime * StateLength; }
-        public void Update(float deltaTime) { stateTime += deltaTime * speed; }
-        public void Rebind() { state = ""; stateTime = 0; Params.Clear(); }
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
-        {
-            return new AnimatorStateInfo { stateName = state, length = StateLength, normalizedTime = stateTime / StateLength };
-        }
+        public string CurrentState { get; private set; }
+        public void Play(string stateName) { CurrentState = stateName; stateTime = 0f; }
+        public void Update(float deltaTime) { stateTime += deltaTime; }
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { length = StateLength, normalizedTime = stateTime / StateLength }; }
         public void SetTrigger(string name) { Params[name] = true; }
         public void ResetTrigger(string name) { Params[name] = false; }
         public void SetBool(string name, bool value) { Params[name] = value; }
@@ -198,13 +154,12 @@ namespace UnityEngine
         public int GetInteger(string name) { object v; return Params.TryGetValue(name, out v) && v is int ? (int)v : 0; }
         public float GetFloat(string name) { object v; return Params.TryGetValue(name, out v) && v is float ? (float)v : 0f; }
     }
-    public class RuntimeAnimatorController : Object { }
 
     public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
-    public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
 
     public sealed class Camera : Behaviour
     {
+        // The enabled camera on an active object tagged "MainCamera", as in Unity.
         public static Camera main
         {
             get
@@ -213,15 +168,6 @@ namespace UnityEngine
                 return null;
             }
         }
-        public float orthographicSize { get; set; } = 5f;
-        public bool orthographic { get; set; }
-        public float fieldOfView { get; set; } = 60f;
-        public float depth { get; set; }
-        public int cullingMask { get; set; } = -1;
-        public Color backgroundColor { get; set; }
-        public CameraClearFlags clearFlags { get; set; }
-        public int pixelWidth { get { return Screen.width; } }
-        public int pixelHeight { get { return Screen.height; } }
         // A plain projection: one world unit is one pixel, the camera's position is the screen centre.
         public Vector3 WorldToScreenPoint(Vector3 position)
         {
@@ -241,11 +187,6 @@ namespace UnityEngine
         public bool overrideSorting { get; set; }
         public int sortingOrder { get; set; }
         public float scaleFactor { get; set; } = 1f;
-        public Camera worldCamera { get; set; }
-        public float planeDistance { get; set; } = 100f;
-        public int sortingLayerID { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
-        public static void ForceUpdateCanvases() { }
     }
 
     public sealed class CanvasGroup : Behaviour
@@ -256,14 +197,7 @@ namespace UnityEngine
         public bool ignoreParentGroups { get; set; }
     }
 
-    public sealed class CanvasRenderer : Component
-    {
-        public Color GetColor() { return color; }
-        public void SetColor(Color c) { color = c; }
-        Color color = Color.white;
-        public float GetAlpha() { return color.a; }
-        public void SetAlpha(float a) { color.a = a; }
-    }
+    public sealed class CanvasRenderer : Component { }
 
     public sealed class RectTransformUtility
     {
@@ -273,39 +207,27 @@ namespace UnityEngine
             localPoint = rect.InverseTransformPoint(world);
             return true;
         }
-        public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam)
-        {
-            Vector2 p;
-            return ScreenPointToLocalPointInRectangle(rect, screenPoint, cam, out p) && rect.rect.Contains(p);
-        }
     }
 
     public sealed class AudioSource : Behaviour
     {
+        // The names of the clips played, in order.
+        public static readonly List<string> Played = new List<string>();
+        [NonSerialized] bool playing, paused;
+        [NonSerialized] float startedAt;
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
         public bool playOnAwake { get; set; } = true;
         public float volume { get; set; } = 1f;
-        public float pitch { get; set; } = 1f;
-        public bool mute { get; set; }
-        public float time { get; set; }
         public bool isPlaying { get { return playing && !paused && (loop || clip == null || Time.time - startedAt < clip.length); } }
-        [NonSerialized] bool playing, paused;
-        [NonSerialized] float startedAt;
-        // What was played, in order, for whoever wants to see the sound track.
-        public static readonly List<string> Played = new List<string>();
         public void Play() { PlayDelayed(0f); }
         public void PlayDelayed(float delay)
         {
             playing = true; paused = false; startedAt = Time.time + delay;
             Played.Add(clip == null ? "" : clip.name);
         }
-        public void PlayOneShot(AudioClip c) { Played.Add(c == null ? "" : c.name); }
-        public void PlayOneShot(AudioClip c, float volumeScale) { PlayOneShot(c); }
-        public void Stop() { playing = false; paused = false; }
+        public void Stop() { playing = paused = false; }
         public void Pause() { paused = true; }
         public void UnPause() { paused = false; }
     }
-
-    public sealed class AudioListener : Behaviour { public static float volume { get; set; } = 1f; }
 }

@@ -11,29 +11,21 @@ namespace UnityEngine
     {
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
-        public static float unscaledTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
+        // The engine's clock, not the wall clock: the sum of the frame steps the caller gave.
         public static float realtimeSinceStartup { get; private set; }
-        public static float timeSinceLevelLoad { get { return time; } }
         public static int frameCount { get; private set; }
-        public static float timeScale { get; set; }
-        public static float fixedDeltaTime { get; set; }
-        static Time() { ResetClock(); }
+        public static float timeScale { get; set; } = 1f;
 
         internal static void Advance(float dt)
         {
             frameCount++;
             unscaledDeltaTime = dt;
-            unscaledTime += dt;
             realtimeSinceStartup += dt;
             deltaTime = dt * timeScale;
             time += deltaTime;
         }
-        internal static void ResetClock()
-        {
-            time = deltaTime = unscaledTime = unscaledDeltaTime = realtimeSinceStartup = 0f;
-            frameCount = 0; timeScale = 1f; fixedDeltaTime = 0.02f;
-        }
+        internal static void ResetClock() { time = deltaTime = unscaledDeltaTime = realtimeSinceStartup = 0f; frameCount = 0; timeScale = 1f; }
     }
 
     public enum LogType { Error, Assert, Warning, Log, Exception }
@@ -46,9 +38,7 @@ namespace UnityEngine
 
     public interface ILogger : ILogHandler
     {
-        ILogHandler logHandler { get; set; }
         bool logEnabled { get; set; }
-        LogType filterLogType { get; set; }
         void Log(LogType logType, object message);
         void Log(object message);
         void Log(string tag, object message);
@@ -59,53 +49,32 @@ namespace UnityEngine
     }
 
     // Writes to standard error, so that standard output stays what the player shows.
-    public class Logger : ILogger
+    sealed class Logger : ILogger
     {
-        public ILogHandler logHandler { get; set; }
-        public bool logEnabled { get; set; }
-        public LogType filterLogType { get; set; }
-        public Logger(ILogHandler logHandler) { this.logHandler = logHandler; logEnabled = true; filterLogType = LogType.Log; }
-        public bool IsLogTypeAllowed(LogType t) { return logEnabled && (t == LogType.Exception || filterLogType == LogType.Exception || t <= filterLogType); }
-        public void Log(LogType logType, object message) { if (IsLogTypeAllowed(logType)) logHandler.LogFormat(logType, null, "{0}", Str(message)); }
+        public bool logEnabled { get; set; } = true;
+        public void Log(LogType logType, object message) { LogFormat(logType, "{0}", message == null ? "Null" : message); }
         public void Log(object message) { Log(LogType.Log, message); }
-        public void Log(string tag, object message) { Log(LogType.Log, tag + ": " + Str(message)); }
-        public void LogWarning(string tag, object message) { Log(LogType.Warning, tag + ": " + Str(message)); }
-        public void LogError(string tag, object message) { Log(LogType.Error, tag + ": " + Str(message)); }
-        public void LogFormat(LogType logType, string format, params object[] args) { if (IsLogTypeAllowed(logType)) logHandler.LogFormat(logType, null, format, args); }
-        public void LogFormat(LogType logType, Object context, string format, params object[] args) { LogFormat(logType, format, args); }
-        public void LogException(Exception exception) { if (logEnabled) logHandler.LogException(exception, null); }
-        public void LogException(Exception exception, Object context) { LogException(exception); }
-        static string Str(object o) { return o == null ? "Null" : o.ToString(); }
-    }
-
-    class ConsoleLogHandler : ILogHandler
-    {
-        public void LogFormat(LogType logType, Object context, string format, params object[] args)
+        public void Log(string tag, object message) { Log(LogType.Log, tag + ": " + message); }
+        public void LogWarning(string tag, object message) { Log(LogType.Warning, tag + ": " + message); }
+        public void LogError(string tag, object message) { Log(LogType.Error, tag + ": " + message); }
+        public void LogFormat(LogType logType, string format, params object[] args)
         {
+            if (!logEnabled) return;
             var text = args == null || args.Length == 0 ? format : string.Format(format, args);
             Console.Error.WriteLine(logType == LogType.Log ? text : logType + ": " + text);
         }
-        public void LogException(Exception exception, Object context) { Console.Error.WriteLine("Exception: " + exception); }
+        public void LogFormat(LogType logType, Object context, string format, params object[] args) { LogFormat(logType, format, args); }
+        public void LogException(Exception exception) { if (logEnabled) Console.Error.WriteLine("Exception: " + exception); }
+        public void LogException(Exception exception, Object context) { LogException(exception); }
     }
 
     public class Debug
     {
-        public static ILogger unityLogger { get; } = new Logger(new ConsoleLogHandler());
-        public static ILogger logger { get { return unityLogger; } }
-        public static bool isDebugBuild { get { return true; } }
+        public static ILogger unityLogger { get; } = new Logger();
         public static void Log(object message) { unityLogger.Log(LogType.Log, message); }
-        public static void Log(object message, Object context) { Log(message); }
-        public static void LogFormat(string format, params object[] args) { unityLogger.LogFormat(LogType.Log, format, args); }
         public static void LogWarning(object message) { unityLogger.Log(LogType.Warning, message); }
-        public static void LogWarning(object message, Object context) { LogWarning(message); }
-        public static void LogWarningFormat(string format, params object[] args) { unityLogger.LogFormat(LogType.Warning, format, args); }
         public static void LogError(object message) { unityLogger.Log(LogType.Error, message); }
-        public static void LogError(object message, Object context) { LogError(message); }
-        public static void LogErrorFormat(string format, params object[] args) { unityLogger.LogFormat(LogType.Error, format, args); }
         public static void LogException(Exception exception) { unityLogger.LogException(exception); }
-        public static void LogException(Exception exception, Object context) { LogException(exception); }
-        public static void Assert(bool condition) { if (!condition) unityLogger.Log(LogType.Assert, "Assertion failed"); }
-        public static void Assert(bool condition, object message) { if (!condition) unityLogger.Log(LogType.Assert, message); }
     }
 
     public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
@@ -138,7 +107,6 @@ namespace UnityEngine
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
         public static bool isEditor { get { return false; } }
         public static bool isPlaying { get { return true; } }
-        public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
         public static int targetFrameRate { get; set; } = -1;
         public static string LastOpenedUrl { get { return lastOpenedUrl; } }
         public static void OpenURL(string url) { lastOpenedUrl = url; Console.WriteLine("OpenURL " + url); }
@@ -215,18 +183,16 @@ namespace UnityEngine
         }
         public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
         public static string deviceModel { get { return "PC"; } }
-        public static string deviceName { get { return Environment.MachineName; } }
     }
 
     public sealed class Screen
     {
         public static int width { get; set; } = 1080;
         public static int height { get; set; } = 1920;
-        public static float dpi { get { return 160f; } }
         public static Rect safeArea { get { return new Rect(0, 0, width, height); } }
     }
 
-    public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32 }
+    public enum KeyCode { None = 0, Escape = 27 }
 
     // Keys pressed by the player for one frame (EngineLoop clears them after the frame).
     public sealed class Input
@@ -234,6 +200,5 @@ namespace UnityEngine
         internal static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
         public static void PressKey(KeyCode key) { down.Add(key); }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-        public static bool GetKey(KeyCode key) { return down.Contains(key); }
     }
 }

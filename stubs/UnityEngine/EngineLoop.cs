@@ -14,16 +14,14 @@ namespace UnityEngine
         static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         static readonly List<MonoBehaviour> pendingStart = new List<MonoBehaviour>();
         static readonly List<KeyValuePair<Object, float>> pendingDestroy = new List<KeyValuePair<Object, float>>();
-        static readonly List<AsyncOperation> watched = new List<AsyncOperation>();
         static readonly List<Action> posted = new List<Action>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<Invocation> invokes = new List<Invocation>();
         internal static bool buildingAsset;
-        static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<Type, Dictionary<string, MethodInfo>> methods = new Dictionary<Type, Dictionary<string, MethodInfo>>();
 
         public static bool QuitRequested { get; set; }
         public static string PersistentDataPath { get; set; }
-        public static event Action ResetDone;
 
         // The live scene's root objects, in creation (sibling) order.
         public static List<GameObject> RootObjects
@@ -48,8 +46,6 @@ namespace UnityEngine
             posted.Clear();
             foreach (var a in actions) Guard(a);
             foreach (var b in Alive()) if (b.started && b.isActiveAndEnabled) Send(b, "Update");
-            foreach (var op in watched.ToArray())
-                if (op.isDone) { watched.Remove(op); var h = op.completedHandlers; op.completedHandlers = null; if (h != null) Guard(() => h(op)); }
             foreach (var c in coroutines.ToArray()) if (c.Ready(false)) c.Step();
             RunInvokes();
             foreach (var b in Alive()) if (b.started && b.isActiveAndEnabled) Send(b, "LateUpdate");
@@ -63,7 +59,7 @@ namespace UnityEngine
         {
             foreach (var g in RootObjects) DestroyNow(g);
             sceneObjects.Clear(); behaviours.Clear(); pendingStart.Clear(); pendingDestroy.Clear();
-            coroutines.Clear(); invokes.Clear(); watched.Clear(); posted.Clear();
+            coroutines.Clear(); invokes.Clear(); posted.Clear();
             Purchasing.FakeStore.Reset();
             Time.ResetClock();
             PlayerPrefs.Unload();
@@ -72,7 +68,6 @@ namespace UnityEngine
             Application.lastOpenedUrl = null;
             AudioSource.Played.Clear();
             Input.down.Clear();
-            if (ResetDone != null) ResetDone();
         }
 
         // What loading a prefab does to its components, for objects the player builds in code: blank children for
@@ -86,16 +81,20 @@ namespace UnityEngine
 
         static void RunStarts()
         {
-            for (int guard = 0; pendingStart.Count > 0 && guard < 100; guard++)
+            // Start may add behaviours: those start in this frame too. Disabled ones wait until enabled.
+            for (bool any = true; any; )
+            {
+                any = false;
                 foreach (var b in pendingStart.ToArray())
                 {
                     if (b.destroyed) { pendingStart.Remove(b); continue; }
                     if (!b.isActiveAndEnabled) continue;
                     pendingStart.Remove(b);
                     b.startQueued = false;
-                    b.started = true;
+                    b.started = any = true;
                     Send(b, "Start");
                 }
+            }
         }
 
         static void RunInvokes()
@@ -111,10 +110,8 @@ namespace UnityEngine
             }
         }
 
-        // Runs on the next frame, before Update: how the stand-ins answer "later" (the store, sign-in).
+        // Runs on the next frame, before Update: how the store stand-in answers "later".
         internal static void Post(Action action) { posted.Add(action); }
-
-        internal static void Watch(AsyncOperation op) { if (!watched.Contains(op)) watched.Add(op); }
 
         internal static void QueueStart(MonoBehaviour b)
         {
@@ -226,13 +223,15 @@ namespace UnityEngine
         // Message methods are found by name on the most derived class that declares them, private ones too.
         internal static MethodInfo FindMethod(Type type, string name, int argCount)
         {
-            var key = type.AssemblyQualifiedName + ":" + name + ":" + argCount;
+            Dictionary<string, MethodInfo> byName;
+            if (!methods.TryGetValue(type, out byName)) methods[type] = byName = new Dictionary<string, MethodInfo>();
+            var key = name + argCount;
             MethodInfo m;
-            if (methods.TryGetValue(key, out m)) return m;
+            if (byName.TryGetValue(key, out m)) return m;
             for (var t = type; t != null && m == null; t = t.BaseType)
                 m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                     .FirstOrDefault(x => x.Name == name && x.GetParameters().Length == argCount && !x.IsGenericMethodDefinition);
-            methods[key] = m;
+            byName[key] = m;
             return m;
         }
 

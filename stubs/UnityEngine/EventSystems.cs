@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine: UnityEngine.EventSystems, and UiInput, our own entry that taps UI objects.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine.UI;
 
@@ -10,46 +9,30 @@ namespace UnityEngine.EventSystems
     public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
     public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
     public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
-    public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
-    public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
     public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
     public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
     public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
-    public interface ISubmitHandler : IEventSystemHandler { void OnSubmit(BaseEventData eventData); }
 
     public class BaseEventData
     {
-        public BaseEventData(EventSystem eventSystem) { currentInputModule = eventSystem; }
-        internal EventSystem currentInputModule;
-        public GameObject selectedObject { get; set; }
-        public bool used { get; private set; }
-        public void Use() { used = true; }
+        public BaseEventData(EventSystem eventSystem) { }
     }
 
     public class PointerEventData : BaseEventData
     {
-        public enum InputButton { Left, Right, Middle }
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
         public Vector2 position { get; set; }
         public Vector2 pressPosition { get; set; }
         public Vector2 delta { get; set; }
-        public int pointerId { get; set; }
         public int clickCount { get; set; }
-        public float clickTime { get; set; }
-        public InputButton button { get; set; }
         public GameObject pointerPress { get; set; }
-        public GameObject pointerDrag { get; set; }
-        public GameObject pointerEnter { get; set; }
-        public bool dragging { get; set; }
     }
 
     public abstract class UIBehaviour : MonoBehaviour
     {
         protected virtual void Awake() { }
         protected virtual void OnEnable() { }
-        protected virtual void Start() { }
         protected virtual void OnDisable() { }
-        protected virtual void OnDestroy() { }
         protected virtual void OnRectTransformDimensionsChange() { }
         public virtual bool IsActive() { return isActiveAndEnabled; }
     }
@@ -58,9 +41,7 @@ namespace UnityEngine.EventSystems
     {
         public static EventSystem current { get; set; }
         public GameObject currentSelectedGameObject { get; private set; }
-        public bool sendNavigationEvents { get; set; } = true;
         public void SetSelectedGameObject(GameObject selected) { currentSelectedGameObject = selected; }
-        public bool IsPointerOverGameObject() { return false; }
         protected override void OnEnable() { if (current == null) current = this; }
         protected override void OnDisable() { if (current == this) current = null; }
     }
@@ -70,14 +51,16 @@ namespace UnityEngine.EventSystems
     // Our own (not Unity's): taps and types into UI objects as a player's finger would.
     public static class UiInput
     {
-        // False when the object is inactive, behind a CanvasGroup that blocks raycasts off, not interactable, or nothing takes the tap.
+        // Pointer down, up and click go to the nearest handlers up the tree, as for a tap on the object.
+        // False when the object is inactive, under a CanvasGroup that lets no taps through, not interactable,
+        // or when nothing takes the click.
         public static bool Click(GameObject go)
         {
             if (go == null || !go.activeInHierarchy || !ReceivesRaycasts(go)) return false;
-            var data = new PointerEventData(EventSystem.current) { clickCount = 1, position = Center(go), clickTime = Time.unscaledTime };
+            var data = new PointerEventData(EventSystem.current) { clickCount = 1, position = go.transform.position };
             data.pressPosition = data.position;
             var down = Execute<IPointerDownHandler>(go, h => h.OnPointerDown(data));
-            var clickGo = Execute<IPointerClickHandler>(go, null, false);
+            var clickGo = Execute<IPointerClickHandler>(go, null);
             data.pointerPress = down ?? clickGo;
             if (data.pointerPress != null) Execute<IPointerUpHandler>(data.pointerPress, h => h.OnPointerUp(data));
             if (clickGo == null || clickGo != data.pointerPress || !clickGo.activeInHierarchy) return false;
@@ -92,26 +75,23 @@ namespace UnityEngine.EventSystems
         public static bool Type(GameObject go, string text)
         {
             var field = go == null ? null : go.GetComponent<InputField>();
-            if (field == null || !go.activeInHierarchy || !field.IsInteractable()) return false;
+            if (field == null || !go.activeInHierarchy || !field.IsInteractable() || !ReceivesRaycasts(go)) return false;
             field.text = text;
             field.onEndEdit.Invoke(field.text);
             return true;
         }
 
-        // Drags the object by `delta` in one move: begin-drag, drag and end-drag handlers, as a swipe.
+        // A swipe by `delta` in one move: begin-drag, drag and end-drag handlers.
         public static bool Drag(GameObject go, Vector2 delta)
         {
             if (go == null || !go.activeInHierarchy || !ReceivesRaycasts(go)) return false;
-            var data = new PointerEventData(EventSystem.current) { position = Center(go), delta = delta, dragging = true };
+            var data = new PointerEventData(EventSystem.current) { position = go.transform.position, delta = delta };
             data.pressPosition = data.position;
-            var target = Execute<IBeginDragHandler>(go, h => h.OnBeginDrag(data));
+            var target = Execute<IBeginDragHandler>(go, h => h.OnBeginDrag(data)) ?? go;
             data.position += delta;
-            Execute<IDragHandler>(target ?? go, h => h.OnDrag(data));
-            Execute<IEndDragHandler>(target ?? go, h => h.OnEndDrag(data));
-            return target != null;
+            Execute<IDragHandler>(target, h => h.OnDrag(data));
+            return Execute<IEndDragHandler>(target, h => h.OnEndDrag(data)) != null;
         }
-
-        static Vector2 Center(GameObject go) { return go.transform.position; }
 
         static bool ReceivesRaycasts(GameObject go)
         {
@@ -127,14 +107,15 @@ namespace UnityEngine.EventSystems
             return true;
         }
 
-        // Like ExecuteEvents.ExecuteHierarchy: the nearest object up the tree with an enabled handler gets the event.
-        static GameObject Execute<T>(GameObject go, Action<T> call, bool run = true) where T : class, IEventSystemHandler
+        // Like Unity's ExecuteEvents.ExecuteHierarchy: the nearest object up the tree with an enabled handler
+        // gets the event (`call` null only finds it).
+        static GameObject Execute<T>(GameObject go, Action<T> call) where T : class, IEventSystemHandler
         {
             for (var t = go.transform; t != null; t = t.parent)
             {
                 var handlers = t.gameObject.GetComponents<T>().Where(h => !(h is Behaviour) || ((Behaviour)(object)h).isActiveAndEnabled).ToList();
                 if (handlers.Count == 0) continue;
-                if (run)
+                if (call != null)
                     foreach (var h in handlers)
                         try { call(h); } catch (Exception e) { Debug.LogException(e); }
                 return t.gameObject;

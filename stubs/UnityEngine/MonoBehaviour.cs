@@ -19,10 +19,6 @@ namespace UnityEngine
             }
             return Coroutine.Start(this, routine);
         }
-        public Coroutine StartCoroutine(string methodName)
-        {
-            return StartCoroutine((IEnumerator)EngineLoop.FindMethod(GetType(), methodName, 0).Invoke(this, null));
-        }
         public void StopCoroutine(Coroutine routine) { if (routine != null && routine.owner == this) routine.Stop(); }
         public void StopCoroutine(IEnumerator routine)
         {
@@ -39,8 +35,6 @@ namespace UnityEngine
         public void CancelInvoke(string methodName) { EngineLoop.invokes.RemoveAll(i => (object)i.owner == this && i.method == methodName); }
         public bool IsInvoking() { return EngineLoop.invokes.Exists(i => (object)i.owner == this); }
         public bool IsInvoking(string methodName) { return EngineLoop.invokes.Exists(i => (object)i.owner == this && i.method == methodName); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class YieldInstruction { }
@@ -51,7 +45,6 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     public abstract class CustomYieldInstruction : IEnumerator
     {
@@ -92,17 +85,7 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         internal volatile bool done;
-        internal Action<AsyncOperation> completedHandlers;
         public bool isDone { get { return done; } }
-        public float progress { get { return done ? 1f : 0f; } }
-        public int priority { get; set; }
-        public bool allowSceneActivation { get; set; }
-        // Raised on the engine's thread in the frame the operation is seen done.
-        public event Action<AsyncOperation> completed
-        {
-            add { if (done) value(this); else { completedHandlers += value; EngineLoop.Watch(this); } }
-            remove { completedHandlers -= value; }
-        }
     }
 
     // A running coroutine: a stack of enumerators and what the top one waits for.

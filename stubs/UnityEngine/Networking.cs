@@ -24,7 +24,6 @@ namespace UnityEngine.Networking
         internal byte[] body;
         public byte[] data { get { return body; } }
         public string text { get { return body == null ? null : Encoding.UTF8.GetString(body); } }
-        public bool isDone { get; internal set; }
         public void Dispose() { }
     }
     public sealed class DownloadHandlerBuffer : DownloadHandler { }
@@ -36,14 +35,10 @@ namespace UnityEngine.Networking
 
     public class UnityWebRequest : IDisposable
     {
-        public const string kHttpVerbGET = "GET", kHttpVerbPOST = "POST", kHttpVerbPUT = "PUT", kHttpVerbDELETE = "DELETE", kHttpVerbHEAD = "HEAD";
         readonly Dictionary<string, string> requestHeaders = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-        Dictionary<string, string> responseHeaders = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         UnityWebRequestAsyncOperation operation;
         volatile HttpWebRequest running;
 
-        public UnityWebRequest() { method = kHttpVerbGET; }
-        public UnityWebRequest(string url) : this() { this.url = url; }
         public UnityWebRequest(string url, string method) { this.url = url; this.method = method; }
         public UnityWebRequest(string url, string method, DownloadHandler downloadHandler, UploadHandler uploadHandler)
             : this(url, method) { this.downloadHandler = downloadHandler; this.uploadHandler = uploadHandler; }
@@ -58,29 +53,22 @@ namespace UnityEngine.Networking
         public bool isNetworkError { get; private set; }
         public bool isHttpError { get { return responseCode >= 400; } }
         public bool isDone { get { return operation != null && operation.isDone; } }
-        public ulong downloadedBytes { get; private set; }
 
-        public static UnityWebRequest Get(string uri) { return new UnityWebRequest(uri, kHttpVerbGET, new DownloadHandlerBuffer(), null); }
-        public static UnityWebRequest Delete(string uri) { return new UnityWebRequest(uri, kHttpVerbDELETE); }
-        public static UnityWebRequest Head(string uri) { return new UnityWebRequest(uri, kHttpVerbHEAD); }
-        public static UnityWebRequest Put(string uri, byte[] bodyData)
+        public static UnityWebRequest Get(string uri) { return new UnityWebRequest(uri, "GET", new DownloadHandlerBuffer(), null); }
+        public static UnityWebRequest Delete(string uri) { return new UnityWebRequest(uri, "DELETE"); }
+        public static UnityWebRequest Put(string uri, string bodyData)
         {
-            return new UnityWebRequest(uri, kHttpVerbPUT, new DownloadHandlerBuffer(), new UploadHandlerRaw(bodyData) { contentType = "application/octet-stream" });
+            return new UnityWebRequest(uri, "PUT", new DownloadHandlerBuffer(), new UploadHandlerRaw(Encoding.UTF8.GetBytes(bodyData)) { contentType = "application/octet-stream" });
         }
-        public static UnityWebRequest Put(string uri, string bodyData) { return Put(uri, Encoding.UTF8.GetBytes(bodyData)); }
         public static UnityWebRequest Post(string uri, string postData)
         {
             var data = Encoding.UTF8.GetBytes(postData ?? "");
-            return new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(), new UploadHandlerRaw(data) { contentType = "application/x-www-form-urlencoded" });
+            return new UnityWebRequest(uri, "POST", new DownloadHandlerBuffer(), new UploadHandlerRaw(data) { contentType = "application/x-www-form-urlencoded" });
         }
-        public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
-        public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s); }
 
         public void SetRequestHeader(string name, string value) { requestHeaders[name] = value; }
-        public string GetRequestHeader(string name) { string v; return requestHeaders.TryGetValue(name, out v) ? v : null; }
-        public string GetResponseHeader(string name) { string v; return responseHeaders.TryGetValue(name, out v) ? v : null; }
-        public Dictionary<string, string> GetResponseHeaders() { return responseHeaders; }
 
+        // Returns at once; the request runs on a pool thread and the operation is done when the reply is in.
         public AsyncOperation Send() { return SendWebRequest(); }
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
@@ -90,12 +78,7 @@ namespace UnityEngine.Networking
             return operation;
         }
 
-        public void Abort()
-        {
-            var r = running;
-            if (r != null) r.Abort();
-        }
-
+        public void Abort() { var r = running; if (r != null) r.Abort(); }
         public void Dispose() { Abort(); }
 
         void Run()
@@ -131,9 +114,6 @@ namespace UnityEngine.Networking
                 using (resp)
                 {
                     responseCode = (long)resp.StatusCode;
-                    var headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-                    foreach (string k in resp.Headers.AllKeys) headers[k] = resp.Headers[k];
-                    responseHeaders = headers;
                     var ms = new MemoryStream();
                     using (var s = resp.GetResponseStream())
                     {
@@ -141,8 +121,7 @@ namespace UnityEngine.Networking
                         int n;
                         while ((n = s.Read(buf, 0, buf.Length)) > 0) ms.Write(buf, 0, n);
                     }
-                    downloadedBytes = (ulong)ms.Length;
-                    if (downloadHandler != null) { downloadHandler.body = ms.ToArray(); downloadHandler.isDone = true; }
+                    if (downloadHandler != null) downloadHandler.body = ms.ToArray();
                     if (responseCode >= 400) error = "HTTP/1.1 " + responseCode + " " + resp.StatusDescription;
                 }
             }

@@ -13,8 +13,7 @@ namespace UnityEngine.Purchasing
     public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
 
     public interface IPurchasingModule { }
-    public abstract class AbstractPurchasingModule : IPurchasingModule { }
-    public class StandardPurchasingModule : AbstractPurchasingModule
+    public class StandardPurchasingModule : IPurchasingModule
     {
         static readonly StandardPurchasingModule instance = new StandardPurchasingModule();
         public static StandardPurchasingModule Instance() { return instance; }
@@ -22,22 +21,14 @@ namespace UnityEngine.Purchasing
 
     public class ProductDefinition
     {
-        public ProductDefinition(string id, ProductType type) { this.id = id; storeSpecificId = id; this.type = type; }
+        internal ProductDefinition(string id) { this.id = id; }
         public string id { get; private set; }
-        public string storeSpecificId { get; private set; }
-        public ProductType type { get; private set; }
     }
 
     public class ProductMetadata
     {
-        public ProductMetadata(string priceString, string title, string description, string currencyCode, decimal localizedPrice)
-        {
-            localizedPriceString = priceString; localizedTitle = title; localizedDescription = description;
-            isoCurrencyCode = currencyCode; this.localizedPrice = localizedPrice;
-        }
+        internal ProductMetadata(string priceString, string currencyCode, decimal price) { localizedPriceString = priceString; isoCurrencyCode = currencyCode; localizedPrice = price; }
         public string localizedPriceString { get; private set; }
-        public string localizedTitle { get; private set; }
-        public string localizedDescription { get; private set; }
         public string isoCurrencyCode { get; private set; }
         public decimal localizedPrice { get; private set; }
     }
@@ -50,7 +41,6 @@ namespace UnityEngine.Purchasing
         public bool availableToPurchase { get; internal set; }
         public string transactionID { get; internal set; }
         public string receipt { get; internal set; }
-        public bool hasReceipt { get { return !string.IsNullOrEmpty(receipt); } }
     }
 
     public class ProductCollection
@@ -58,9 +48,7 @@ namespace UnityEngine.Purchasing
         readonly Product[] products;
         internal ProductCollection(Product[] products) { this.products = products; }
         public Product[] all { get { return products; } }
-        public HashSet<Product> set { get { return new HashSet<Product>(products); } }
         public Product WithID(string id) { return products.FirstOrDefault(p => p.definition.id == id); }
-        public Product WithStoreSpecificID(string id) { return products.FirstOrDefault(p => p.definition.storeSpecificId == id); }
     }
 
     public class ConfigurationBuilder
@@ -69,10 +57,9 @@ namespace UnityEngine.Purchasing
         public static ConfigurationBuilder Instance(IPurchasingModule first, params IPurchasingModule[] rest) { return new ConfigurationBuilder(); }
         public ConfigurationBuilder AddProduct(string id, ProductType type)
         {
-            if (!definitions.Any(d => d.id == id)) definitions.Add(new ProductDefinition(id, type));
+            if (!definitions.Any(d => d.id == id)) definitions.Add(new ProductDefinition(id));
             return this;
         }
-        public HashSet<ProductDefinition> products { get { return new HashSet<ProductDefinition>(definitions); } }
         internal List<ProductDefinition> Definitions { get { return definitions; } }
     }
 
@@ -93,11 +80,9 @@ namespace UnityEngine.Purchasing
     {
         ProductCollection products { get; }
         void InitiatePurchase(Product product);
-        void InitiatePurchase(string productId);
         void ConfirmPendingPurchase(Product product);
     }
-    public interface IStoreExtension { }
-    public interface IExtensionProvider { T GetExtension<T>() where T : IStoreExtension; }
+    public interface IExtensionProvider { }
 
     public abstract class UnityPurchasing
     {
@@ -129,15 +114,13 @@ namespace UnityEngine.Purchasing
             products = new ProductCollection(definitions.Select((d, i) =>
             {
                 var price = 0.99m * (i + 1);
-                return new Product(d, new ProductMetadata("$" + price.ToString("0.00", CultureInfo.InvariantCulture), d.id, d.id, "USD", price));
+                return new Product(d, new ProductMetadata("$" + price.ToString("0.00", CultureInfo.InvariantCulture), "USD", price));
             }).ToArray());
         }
 
         internal static void Reset() { NextPurchaseSucceeds = false; ConfirmedTransactions.Clear(); }
 
         public ProductCollection products { get; private set; }
-        public T GetExtension<T>() where T : IStoreExtension { return default(T); }
-        public void InitiatePurchase(string productId) { InitiatePurchase(products.WithID(productId)); }
         public void InitiatePurchase(Product product)
         {
             if (product == null || !products.all.Contains(product)) { EngineLoop.Post(() => listener.OnPurchaseFailed(product, PurchaseFailureReason.ProductUnavailable)); return; }
@@ -179,5 +162,4 @@ public static class MiniJson
         var v = (JValue)t;
         return v.Type == JTokenType.Integer ? System.Convert.ToInt64(v.Value) : v.Type == JTokenType.Float ? System.Convert.ToDouble(v.Value) : v.Value;
     }
-    public static string JsonEncode(object json) { return Newtonsoft.Json.JsonConvert.SerializeObject(json); }
 }

@@ -22,7 +22,7 @@ namespace UnityEngine
         static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
         static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
         static readonly Type[] placeholders = { typeof(Sprite), typeof(Texture), typeof(Texture2D), typeof(AudioClip), typeof(Material),
-            typeof(Font), typeof(Shader), typeof(AnimationClip), typeof(RuntimeAnimatorController) };
+            typeof(Font), typeof(Shader), typeof(AnimationClip) };
 
         public static string Root
         {
@@ -52,11 +52,9 @@ namespace UnityEngine
                 .Select(f => f.Substring(0, f.Length - Path.GetExtension(f).Length)).Distinct()
                 .Select(p => Load(p, systemTypeInstance)).Where(o => o != null).ToArray();
         }
-        public static ResourceRequest LoadAsync(string path) { return LoadAsync(path, typeof(Object)); }
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object { return LoadAsync(path, typeof(T)); }
-        public static ResourceRequest LoadAsync(string path, Type type) { return new ResourceRequest { asset = Load(path, type), done = true }; }
-        public static void UnloadAsset(Object assetToUnload) { }
-        public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { done = true }; }
+        // Loads at once: the request is done when it is returned.
+        public static ResourceRequest LoadAsync(string path) { return LoadAsync<Object>(path); }
+        public static ResourceRequest LoadAsync<T>(string path) where T : Object { return new ResourceRequest { asset = Load<T>(path), done = true }; }
 
         static string ResolveDir(string rel)
         {
@@ -92,7 +90,7 @@ namespace UnityEngine
             Object o;
             var ext = Path.GetExtension(file).ToLowerInvariant();
             if (typeof(TextAsset).IsAssignableFrom(type))
-                o = new TextAsset { text = File.ReadAllText(file), bytes = File.ReadAllBytes(file) };
+                o = new TextAsset { text = File.ReadAllText(file) };
             else if (ext == ".json")
             {
                 var j = JObject.Parse(File.ReadAllText(file));
@@ -115,7 +113,7 @@ namespace UnityEngine
             else if (ext == ".wav" || ext == ".mp3" || ext == ".ogg") o = Placeholder(typeof(AudioClip), name);
             else if (ext == ".mat") o = Placeholder(typeof(Material), name);
             else if (ext == ".ttf" || ext == ".otf") o = Placeholder(typeof(Font), name);
-            else o = new TextAsset { text = File.ReadAllText(file), bytes = File.ReadAllBytes(file) };
+            else o = new TextAsset { text = File.ReadAllText(file) };
             if (o == null) return null;
             if (o.name == "") o.name = name;
             o.isAsset = true;
@@ -130,7 +128,7 @@ namespace UnityEngine
             o.name = name;
             o.isAsset = true;
             var s = o as Sprite;
-            if (s != null) { s.texture = new Texture2D(64, 64) { name = name }; s.rect = new Rect(0, 0, 64, 64); }
+            if (s != null) s.texture = new Texture2D { name = name };
             return o;
         }
 

@@ -26,7 +26,6 @@ namespace UnityEngine
         }
 
         public Transform parent { get { return parentT; } set { SetParent(value); } }
-        public Transform root { get { var t = this; while ((object)t.parentT != null) t = t.parentT; return t; } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
@@ -44,7 +43,6 @@ namespace UnityEngine
             if (worldPositionStays) { position = wp; rotation = wr; }
             if (was != go.activeInHierarchy) EngineLoop.Propagate(go, !was);
         }
-        public bool IsChildOf(Transform p) { for (var t = this; (object)t != null; t = t.parentT) if ((object)t == (object)p) return true; return false; }
 
         public Transform Find(string n)
         {
@@ -59,7 +57,6 @@ namespace UnityEngine
             }
             return t;
         }
-        public Transform FindChild(string n) { return Find(n); }
 
         public int GetSiblingIndex() { return (object)parentT == null ? EngineLoop.RootIndex(go) : parentT.children.IndexOf(this); }
         public void SetSiblingIndex(int index)
@@ -89,8 +86,6 @@ namespace UnityEngine
             set { localPos = (object)parentT == null ? value : parentT.InverseTransformPoint(value); }
         }
         public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
-        public Vector3 forward { get { return rotation * Vector3.forward; } }
 
         public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
         public Vector3 InverseTransformPoint(Vector3 p)
@@ -98,17 +93,13 @@ namespace UnityEngine
             var s = lossyScale; var v = Quaternion.Inverse(rotation) * (p - position);
             return new Vector3(s.x == 0 ? 0 : v.x / s.x, s.y == 0 ? 0 : v.y / s.y, s.z == 0 ? 0 : v.z / s.z);
         }
-        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
         public void LookAt(Transform target) { LookAt(target.position); }
         public void LookAt(Vector3 worldPosition) { var d = worldPosition - position; if (d != Vector3.zero) rotation = Quaternion.LookRotation(d); }
-        public void Translate(Vector3 v) { position += rotation * v; }
-        public void Rotate(Vector3 euler) { localRot = localRot * Quaternion.Euler(euler); }
     }
 
     public sealed class RectTransform : Transform
     {
         public enum Axis { Horizontal, Vertical }
-        public enum Edge { Left, Right, Top, Bottom }
         Vector2 anchorMinV = new Vector2(0.5f, 0.5f), anchorMaxV = new Vector2(0.5f, 0.5f), pivotV = new Vector2(0.5f, 0.5f);
         Vector2 sizeDeltaV = new Vector2(100f, 100f);
 
@@ -121,7 +112,6 @@ namespace UnityEngine
             get { return new Vector2(localPosition.x, localPosition.y); }
             set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
         }
-        public Vector3 anchoredPosition3D { get { return localPosition; } set { localPosition = value; } }
         Vector2 ParentSize
         {
             get { var p = parentT as RectTransform; return (object)p != null ? p.rect.size : new Vector2(Screen.width, Screen.height); }
@@ -150,12 +140,6 @@ namespace UnityEngine
             var ps = ParentSize;
             if (axis == Axis.Horizontal) sizeDeltaV.x = size - ps.x * (anchorMaxV.x - anchorMinV.x);
             else sizeDeltaV.y = size - ps.y * (anchorMaxV.y - anchorMinV.y);
-        }
-        public void GetWorldCorners(Vector3[] corners)
-        {
-            var r = rect;
-            corners[0] = TransformPoint(new Vector3(r.xMin, r.yMin)); corners[1] = TransformPoint(new Vector3(r.xMin, r.yMax));
-            corners[2] = TransformPoint(new Vector3(r.xMax, r.yMax)); corners[3] = TransformPoint(new Vector3(r.xMax, r.yMin));
         }
     }
 }

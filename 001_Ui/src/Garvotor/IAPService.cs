@@ -78,7 +78,7 @@ namespace Garvotor {
         /// until ConfirmPurchase is called.
         /// </summary>
         public PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs e) {
-            var notification = Notification.CreateOnNext(UnityProductToIapProduct(e.purchasedProduct));
+            var notification = UniRx.Notification.CreateOnNext(UnityProductToIapProduct(e.purchasedProduct));
             PurchaseObservable.OnNext(notification);
             // Returning Pending rather than Complete hands the completion step to whichever
             // subscriber calls ConfirmPurchase.
@@ -88,7 +88,7 @@ namespace Garvotor {
         public void OnPurchaseFailed(Product i, PurchaseFailureReason p) {
             // Sent as an OnNext that carries an error notification, so the subject itself stays
             // open for later purchases.
-            var notification = Notification.CreateOnError<IIapProduct>(new Exception());
+            var notification = UniRx.Notification.CreateOnError<IIapProduct>(new Exception());
             PurchaseObservable.OnNext(notification);
         }
 

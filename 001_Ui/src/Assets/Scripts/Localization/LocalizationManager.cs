@@ -12,7 +12,8 @@ namespace Assets.Scripts.Localization
     /// Texts of the current language, with the fallback language's texts under them for keys the
     /// current one lacks. A missing key reads as the key itself. A text may hold {name} slots,
     /// filled from a dictionary, {0}-style slots, filled from parameters, and {TID_...} slots,
-    /// filled with that key's text, nested up to the iteration limit.
+    /// filled with that key's text, nested up to the iteration limit. Templates such as "{key}"
+    /// with key = "TID_x" show the text of TID_x.
     /// </summary>
     public class LocalizationManager : ILocalizationManager
     {
@@ -57,7 +58,7 @@ namespace Assets.Scripts.Localization
 
         public string GetText(string key, int iterationLimit = 256)
         {
-            return ResolveKeys(Lookup(key), iterationLimit);
+            return Resolve(Lookup(key), null, iterationLimit);
         }
 
         public string GetText(string key, params object[] lastReplaceParams)
@@ -75,16 +76,7 @@ namespace Assets.Scripts.Localization
 
         public string GetText(string key, Dictionary<string, object> replaceObj, int iterationLimit = 256)
         {
-            var text = Lookup(key);
-            if (replaceObj != null)
-            {
-                text = Slot.Replace(text, match =>
-                {
-                    object value;
-                    return replaceObj.TryGetValue(match.Groups[1].Value, out value) ? Convert.ToString(value) : match.Value;
-                });
-            }
-            return ResolveKeys(text, iterationLimit);
+            return Resolve(Lookup(key), replaceObj, iterationLimit);
         }
 
         public UnityEngine.Object GetFont(string labelInfoFontId)
@@ -121,21 +113,31 @@ namespace Assets.Scripts.Localization
         }
 
         /// <summary>
-        /// Replaces {key} slots whose key has a text; each pass may reveal more, up to the limit.
+        /// Fills the slots pass after pass, up to the limit, as filled texts may hold slots too. A
+        /// value that is itself a key is replaced by that key's text.
         /// </summary>
-        private string ResolveKeys(string text, int iterationLimit)
+        private string Resolve(string text, Dictionary<string, object> values, int iterationLimit)
         {
             for (var i = 0; i < iterationLimit; i++)
             {
-                var replaced = Slot.Replace(text, match =>
-                {
-                    string nested;
-                    return _texts.TryGetValue(match.Groups[1].Value, out nested) ? nested : match.Value;
-                });
+                var replaced = Slot.Replace(text, match => Fill(match, values));
                 if (replaced == text) break;
                 text = replaced;
             }
             return text;
+        }
+
+        private string Fill(Match slot, Dictionary<string, object> values)
+        {
+            var name = slot.Groups[1].Value;
+            object value;
+            string text;
+            if (values != null && values.TryGetValue(name, out value))
+            {
+                var valueText = Convert.ToString(value);
+                return _texts.TryGetValue(valueText, out text) ? text : valueText;
+            }
+            return _texts.TryGetValue(name, out text) ? text : slot.Value;
         }
 
         private Dictionary<string, string> LoadTexts(Language language)

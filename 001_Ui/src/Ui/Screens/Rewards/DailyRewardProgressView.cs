@@ -64,7 +64,7 @@ public class DailyRewardProgressView :
     /// </summary>
     private List<GameObject> GetRewardHolders()
     {
-        return _rewardHolders ??= new List<GameObject>
+        return _rewardHolders = _rewardHolders ?? new List<GameObject>
         {
             InProgressRewardHolder,
             ReadyRewardHolder,

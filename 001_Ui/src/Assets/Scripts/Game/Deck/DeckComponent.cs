@@ -1,0 +1,11 @@
+using Domain.Model;
+using Entitas;
+
+namespace Assets.Scripts.Game.Deck
+{
+    [Game]
+    public sealed class DeckComponent : IComponent
+    {
+        public IUnitProviderStrategy UnitProviderStrategy;
+    }
+}

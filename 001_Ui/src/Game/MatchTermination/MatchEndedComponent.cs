@@ -1,0 +1,13 @@
+using Assets.Scripts.Domain.Model;
+using Entitas;
+using Entitas.CodeGenerator.Api;
+
+namespace Game.MatchTermination
+{
+    [Game, Unique]
+    public sealed class MatchEndedComponent : IComponent
+    {
+        public MatchResult MatchResult;
+        public int RemainingMatchTime;
+    }
+}

@@ -1,0 +1,166 @@
+// Stand-in for the Unity player: what a player sees on the screen (texts, buttons, fields, toggles), and finding an object by path.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace UnityPlayer
+{
+    public static class Inspector
+    {
+        // The screens on the canvases, bottom to top, each as "# path" and one line per visible thing on it,
+        // with the path from the screen: `Name: "text"`, `Name: button "label"`, `input "text"`, `toggle on`,
+        // `image sprite` (an image showing a named sprite). Objects moved off the screen or faded out are left out.
+        public static string Show()
+        {
+            var sb = new StringBuilder();
+            foreach (var screen in Screens())
+            {
+                sb.Append("# ").Append(PathOf(screen.transform)).Append('\n');
+                var lines = new List<string>();
+                foreach (Transform child in screen.transform) Describe(child, child.name, lines);
+                foreach (var line in lines) sb.Append("  ").Append(line).Append('\n');
+            }
+            return sb.ToString();
+        }
+
+        // The objects directly under a canvas (the screens, popups, dock and bar), in drawing order.
+        public static List<GameObject> Screens()
+        {
+            var all = new List<KeyValuePair<GameObject, int>>();
+            foreach (var root in EngineLoop.RootObjects)
+                foreach (var canvas in root.GetComponentsInChildren<Canvas>())
+                    foreach (Transform t in canvas.transform)
+                        if (t.GetComponent<Canvas>() == null || t.GetComponent<Canvas>().overrideSorting)
+                            if (t.gameObject.activeInHierarchy && OnScreen(t)) all.Add(new KeyValuePair<GameObject, int>(t.gameObject, all.Count));
+            return all.OrderBy(p => SortOrder(p.Key)).ThenBy(p => p.Value).Select(p => p.Key).ToList();
+        }
+
+        static int SortOrder(GameObject go)
+        {
+            var c = go.GetComponent<Canvas>();
+            return c != null && c.overrideSorting ? c.sortingOrder : 0;
+        }
+
+        static void Describe(Transform t, string path, List<string> lines)
+        {
+            var go = t.gameObject;
+            if (!go.activeSelf || !OnScreen(t)) return;
+            var group = go.GetComponent<CanvasGroup>();
+            if (group != null && group.enabled && group.alpha <= 0f) return;
+            var button = go.GetComponent<Button>();
+            var input = go.GetComponent<InputField>();
+            var toggle = go.GetComponent<Toggle>();
+            var text = go.GetComponent<Text>();
+            var image = go.GetComponent<Image>();
+            if (input != null) { lines.Add(path + ": input \"" + input.text + "\"" + Disabled(input)); return; }
+            if (button != null)
+            {
+                var label = string.Join(" ", go.GetComponentsInChildren<Text>().Select(x => x.text).Where(x => x.Trim() != "").Select(Quote).ToArray());
+                var icons = go.GetComponentsInChildren<Image>().Where(i => i.sprite != null).Select(i => i.sprite.name).Distinct().ToArray();
+                lines.Add(path + ": button" + (label == "" ? "" : " " + label) + (icons.Length == 0 ? "" : " [" + string.Join(", ", icons) + "]") + Disabled(button));
+                return;
+            }
+            if (toggle != null) lines.Add(path + ": toggle " + (toggle.isOn ? "on" : "off") + Disabled(toggle));
+            else if (text != null && text.text.Trim() != "") lines.Add(path + ": " + Quote(text.text));
+            else if (image != null && image.sprite != null) lines.Add(path + ": image " + image.sprite.name);
+            foreach (var child in Children(t)) Describe(child.Key, path + "/" + child.Value, lines);
+        }
+
+        static string Quote(string s) { return "\"" + s.Replace("\n", "\\n") + "\""; }
+        static string Disabled(Selectable s) { return s.IsInteractable() ? "" : " (disabled)"; }
+
+        // Children with their path names: a name shared by siblings gets "#n" (n from 1, in sibling order).
+        static IEnumerable<KeyValuePair<Transform, string>> Children(Transform t)
+        {
+            var list = t.Cast<Transform>().ToList();
+            foreach (var c in list)
+            {
+                var same = list.Where(x => x.name == c.name).ToList();
+                yield return new KeyValuePair<Transform, string>(c, same.Count > 1 ? c.name + "#" + (same.IndexOf(c) + 1) : c.name);
+            }
+        }
+
+        public static string PathOf(Transform t)
+        {
+            var parts = new List<string>();
+            for (; t != null; t = t.parent)
+            {
+                var p = t.parent;
+                var same = p == null ? new List<Transform>() : p.Cast<Transform>().Where(x => x.name == t.name).ToList();
+                parts.Insert(0, same.Count > 1 ? t.name + "#" + (same.IndexOf(t) + 1) : t.name);
+            }
+            return string.Join("/", parts.ToArray());
+        }
+
+        // An object placed (anchors, pivot, size, position, as Unity lays out a RectTransform) wholly outside the
+        // screen, as the hidden dock and top bar are, is not seen.
+        static bool OnScreen(Transform t)
+        {
+            var r = ScreenRect(t);
+            return r.xMax > 0 && r.yMax > 0 && r.xMin < UnityEngine.Screen.width && r.yMin < UnityEngine.Screen.height || r.width <= 0 || r.height <= 0;
+        }
+
+        static Rect ScreenRect(Transform t)
+        {
+            var full = new Rect(0, 0, UnityEngine.Screen.width, UnityEngine.Screen.height);
+            if (t == null || t.GetComponent<Canvas>() != null && (t.parent == null || t.parent.GetComponentInParent<Canvas>() == null)) return full;
+            var parent = t.parent == null ? full : ScreenRect(t.parent);
+            var rt = t as RectTransform;
+            if (rt == null) return new Rect(parent.center.x + t.localPosition.x, parent.center.y + t.localPosition.y, 0, 0);
+            var min = new Vector2(parent.xMin + rt.anchorMin.x * parent.width, parent.yMin + rt.anchorMin.y * parent.height);
+            var max = new Vector2(parent.xMin + rt.anchorMax.x * parent.width, parent.yMin + rt.anchorMax.y * parent.height);
+            var size = max - min + rt.sizeDelta;
+            var pivot = min + Vector2.Scale(max - min, rt.pivot) + rt.anchoredPosition;
+            return new Rect(pivot.x - rt.pivot.x * size.x, pivot.y - rt.pivot.y * size.y, size.x, size.y);
+        }
+
+        // A path as `show` prints it (full, or from a screen), or a pattern with "*" (one level) and "**" (any
+        // levels), e.g. "**/PlayButton". Only active objects count; the first match in drawing order wins.
+        public static GameObject Find(string path)
+        {
+            path = path.Trim().Trim('/');
+            var parts = path.Split('/');
+            var candidates = new List<Transform>();
+            foreach (var screen in Enumerable.Reverse(Screens())) candidates.Add(screen.transform);
+            foreach (var root in EngineLoop.RootObjects) candidates.Add(root.transform);
+            foreach (var start in candidates)
+            {
+                var hit = Match(start, parts, 0, start.parent != null && !path.StartsWith("*"));
+                if (hit != null) return hit.gameObject;
+            }
+            return null;
+        }
+
+        // Whether t (when `self`, else one of its children) starts the rest of the path at parts[i].
+        static Transform Match(Transform t, string[] parts, int i, bool childrenOfT)
+        {
+            if (childrenOfT)
+            {
+                foreach (var c in Children(t))
+                {
+                    if (!c.Key.gameObject.activeSelf) continue;
+                    var hit = Step(c.Key, c.Value, parts, i);
+                    if (hit != null) return hit;
+                }
+                return null;
+            }
+            var name = t.parent == null ? t.name : Children(t.parent).First(x => x.Key == t).Value;
+            return t.gameObject.activeSelf ? Step(t, name, parts, i) : null;
+        }
+
+        static Transform Step(Transform t, string name, string[] parts, int i)
+        {
+            if (parts[i] == "**")
+            {
+                if (i + 1 == parts.Length) return t;
+                var here = Step(t, name, parts, i + 1);
+                return here ?? Match(t, parts, i, true);
+            }
+            if (parts[i] != "*" && parts[i] != name && parts[i] != t.name) return null;
+            return i + 1 == parts.Length ? t : Match(t, parts, i + 1, true);
+        }
+    }
+}
