@@ -100,21 +100,22 @@ namespace UnityPlayer
         static bool OnScreen(Transform t)
         {
             var r = ScreenRect(t);
-            return r.xMax > 0 && r.yMax > 0 && r.xMin < UnityEngine.Screen.width && r.yMin < UnityEngine.Screen.height || r.width <= 0 || r.height <= 0;
+            return r.width <= 0 || r.height <= 0 ||
+                   r.x + r.width > 0 && r.y + r.height > 0 && r.x < UnityEngine.Screen.width && r.y < UnityEngine.Screen.height;
         }
 
         static Rect ScreenRect(Transform t)
         {
             var full = new Rect(0, 0, UnityEngine.Screen.width, UnityEngine.Screen.height);
             if (t == null || t.GetComponent<Canvas>() != null && (t.parent == null || t.parent.GetComponentInParent<Canvas>() == null)) return full;
-            var parent = t.parent == null ? full : ScreenRect(t.parent);
+            var p = t.parent == null ? full : ScreenRect(t.parent);
             var rt = t as RectTransform;
-            if (rt == null) return new Rect(parent.center.x + t.localPosition.x, parent.center.y + t.localPosition.y, 0, 0);
-            var min = new Vector2(parent.xMin + rt.anchorMin.x * parent.width, parent.yMin + rt.anchorMin.y * parent.height);
-            var max = new Vector2(parent.xMin + rt.anchorMax.x * parent.width, parent.yMin + rt.anchorMax.y * parent.height);
-            var size = max - min + rt.sizeDelta;
-            var pivot = min + Vector2.Scale(max - min, rt.pivot) + rt.anchoredPosition;
-            return new Rect(pivot.x - rt.pivot.x * size.x, pivot.y - rt.pivot.y * size.y, size.x, size.y);
+            if (rt == null) return new Rect(p.x + p.width / 2 + t.localPosition.x, p.y + p.height / 2 + t.localPosition.y, 0, 0);
+            float minX = p.x + rt.anchorMin.x * p.width, minY = p.y + rt.anchorMin.y * p.height;
+            float spanX = (rt.anchorMax.x - rt.anchorMin.x) * p.width, spanY = (rt.anchorMax.y - rt.anchorMin.y) * p.height;
+            float w = spanX + rt.sizeDelta.x, h = spanY + rt.sizeDelta.y;
+            float px = minX + spanX * rt.pivot.x + rt.anchoredPosition.x, py = minY + spanY * rt.pivot.y + rt.anchoredPosition.y;
+            return new Rect(px - rt.pivot.x * w, py - rt.pivot.y * h, w, h);
         }
 
         // A path as `show` prints it (full, or from a screen), or a pattern with "*" (one level) and "**" (any

@@ -1,5 +1,5 @@
 using Assets.Scripts.Data.Client;
-using Assets.Scripts.Data.Model.Responses;
+using Data.Model.Responses;
 using Assets.Scripts.Domain.Model;
 using Assets.Scripts.Domain.Repository;
 using Data.Dao;

@@ -5,18 +5,32 @@ using System.Linq;
 namespace Assets.Scripts.Utils
 {
     /// <summary>
-    /// Collection helpers, callable as statics or as extension methods.
+    /// Static collection helpers. They are plain statics, so a `using static` of this class can call
+    /// them by bare name; the extension forms live in CollectionExtensions.
     /// </summary>
     public static class Collections
     {
-        private static readonly Random Random = new Random();
-
-        public static void ForEach<T>(this IEnumerable<T> items, Action<T> action)
+        public static void ForEach<T>(IEnumerable<T> items, Action<T> action)
         {
             foreach (var item in items)
             {
                 action(item);
             }
+        }
+
+        public static IEnumerable<T> GetEnumValues<T>()
+        {
+            return Enum.GetValues(typeof(T)).Cast<T>();
+        }
+    }
+
+    public static class CollectionExtensions
+    {
+        private static readonly Random Random = new Random();
+
+        public static void ForEach<T>(this IEnumerable<T> items, Action<T> action)
+        {
+            Collections.ForEach(items, action);
         }
 
         /// <summary>
@@ -29,11 +43,6 @@ namespace Assets.Scripts.Utils
             {
                 action(index++, item);
             }
-        }
-
-        public static IEnumerable<T> GetEnumValues<T>()
-        {
-            return Enum.GetValues(typeof(T)).Cast<T>();
         }
 
         /// <summary>

@@ -1,4 +1,3 @@
-using Assets.Scripts.Domain.Model.Deck;
 using Data.Model.Requests;
 using Domain.Mapper;
 using System;
