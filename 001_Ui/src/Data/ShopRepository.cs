@@ -88,7 +88,7 @@ namespace Data
 
             // Only coin items are supported; any other type throws and aborts the whole catalogue
             // mapping.
-            if (itemType == ProductItemType.Coins)
+            if (itemType == ProductItemType.Coin)
             {
                 var metaData = Garvotor.Json.JsonUtils.ToObject<CoinMetaDataResponse>(itemResponse.serializedItem);
                 itemMetaData = new CoinMetaData(metaData.amount);

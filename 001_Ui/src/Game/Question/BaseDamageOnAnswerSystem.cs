@@ -60,9 +60,9 @@ namespace Game.Question
             var currentCategory = _gameContext.currentQuestion.Category;
             var wasAnsweredIncorrectly = answerEntity.answerQuestion.Result == QuestionResult.Incorrect;
             var noUnitsForCategory = !HasUnitWithCategory(currentCategory);
-            // Both conditions must hold: an incorrect answer and no unit of the category. Any
-            // other outcome deals no base damage.
-            if (!wasAnsweredIncorrectly || !noUnitsForCategory)
+            // Both conditions must hold: a correct answer and no unit of the category (the damage
+            // GameplayPresenter shows for such a question). Any other outcome deals no base damage.
+            if (wasAnsweredIncorrectly || !noUnitsForCategory)
             {
                 return;
             }

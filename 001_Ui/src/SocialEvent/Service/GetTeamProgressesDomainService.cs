@@ -32,7 +32,7 @@ namespace SocialEvent.Service
                 var rate = team.Key == playerTeam
                     ? settings.SocialEventPlayerTeamProgressPerSecond
                     : settings.SocialEventOtherTeamsProgressPerSecond;
-                var gain = seconds * rate * 2 * _random.Value();
+                var gain = seconds * rate * (0.5 + _random.Value());
                 progresses[team.Key] = team.Value + (int) Math.Floor(gain + _random.Value());
             }
             return progresses;

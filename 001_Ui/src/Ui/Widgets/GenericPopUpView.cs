@@ -6,7 +6,6 @@ using UnityEngine.UI;
 using Assets.Scripts.Localization;
 using Assets.Scripts.Utils;
 using DG.Tweening;
-using Assets.Scripts.Domain.Service;
 
 namespace Ui.Widgets
 {

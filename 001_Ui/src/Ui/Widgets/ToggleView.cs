@@ -82,12 +82,12 @@ namespace Ui.Widgets
 
         private void UpdateUiWhenOn()
         {
-            Animate(Utils.Colors.LabelInvertedColor, Utils.Colors.LabelColor, _backgroundCheckedX);
+            Animate(global::Utils.Colors.LabelInvertedColor, global::Utils.Colors.LabelColor, _backgroundCheckedX);
         }
 
         private void UpdateUiWhenOff()
         {
-            Animate(Utils.Colors.LabelColor, Utils.Colors.LabelInvertedColor, _backgroundNotCheckedX);
+            Animate(global::Utils.Colors.LabelColor, global::Utils.Colors.LabelInvertedColor, _backgroundNotCheckedX);
         }
 
         private void Animate(Color labelYesColor, Color labelNoColor, float backgroundX)

@@ -1,6 +1,4 @@
 using System;
-using Assets.Scripts.Logic.ApplicationContext;
-using Assets.Scripts.Logic.ApplicationContext.Components.Localization;
 using Garvotor.Logger;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using Assets.Scripts.Logic.ApplicationContext;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Assets.Scripts.Domain.Model;
 using Assets.Scripts.Extensions;
 using Game.MatchTermination;
 

@@ -2,7 +2,6 @@ namespace Ui.Screens.Deck
 {
     using System;
     using System.Collections.Generic;
-    using Assets.Scripts.Base.UI.Screens;
     using Injection.Components;
     using Assets.Scripts.Tutorial;
     using Assets.Scripts.Ui.Screens.Base;

@@ -1,10 +1,8 @@
 using System;
 using Assets.Scripts.Ui.Base;
-using Assets.Scripts.Ui.Widgets.Roulette;
 using Boost;
 using Domain.Service;
 using Ui.Widgets.Roulette;
-using Ui.Widgets.Rewards;
 using UniRx;
 using Garvotor.Logger;
 using System.Collections.Generic;

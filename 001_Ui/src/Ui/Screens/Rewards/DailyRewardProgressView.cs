@@ -5,7 +5,6 @@ using DG.Tweening;
 using Garvotor.Tweening;
 using global::Utils.Subscriber;
 using Injection.Components;
-using Ui.Views;
 using UnityEngine;
 using UnityEngine.UI;
 

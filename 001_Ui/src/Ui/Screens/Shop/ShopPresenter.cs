@@ -4,7 +4,6 @@ namespace Ui.Screens.Shop
     using System.Collections.Generic;
     using System.Linq;
     using Assets.Scripts.Domain.Repository;
-    using Assets.Scripts.Domain.Service;
     using Assets.Scripts.Localization;
     using Assets.Scripts.Ui.Base;
     using global::Domain.Model.Shop;
@@ -113,7 +112,7 @@ namespace Ui.Screens.Shop
             if (product.Items.Count == 1)
             {
                 ShopItemModel item = product.Items[0];
-                if (item.Type == ShopProductItemType.Coin)
+                if (item.Type == ProductItemType.Coin)
                 {
                     CoinProductDataModel dataModel = CoinProductToViewModel(product);
                     GetView().ShowCoinsPopup(dataModel);

@@ -1,5 +1,4 @@
 using Ui.Models;
-using Ui.Core;
 using Assets.Scripts.Ui.Base;
 
 namespace Ui.Screens.UserPreferencesPopup

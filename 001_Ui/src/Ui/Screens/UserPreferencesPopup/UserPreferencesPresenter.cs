@@ -1,7 +1,6 @@
 using Assets.Scripts.Domain.Repository;
 using Assets.Scripts.Localization;
 using Assets.Scripts.Ui.Base;
-using Assets.Scripts.Ui.Screens.UserPreferencesPopup;
 using Domain.Model;
 using Domain.Repository;
 using Proxy;

@@ -4,14 +4,12 @@ using Domain.Model;
 using Ui.Models;
 using UnityEngine;
 using Utils;
-using _Etc;
 using Assets.Scripts.Localization;
 using Injection.Components;
 using Proxy;
 using Assets.Scripts.Domain.Repository;
 using Sound;
 using UnityEngine.UI;
-using Assets.Scripts.Ui.Screens.UserPreferencesPopup;
 using DG.Tweening;
 
 namespace Ui.Screens.UserPreferencesPopup

@@ -1,6 +1,5 @@
 using Assets.Scripts.Data.Log.Amplitude;
 using Assets.Scripts.Ui.Base;
-using _Etc;
 
 namespace Ui.Screens.Welcome
 {

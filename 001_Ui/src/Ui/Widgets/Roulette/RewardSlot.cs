@@ -25,7 +25,7 @@ namespace Ui.Widgets.Roulette
 		/// </summary>
 		private SlotDetail GetDetail(IReward reward)
 		{
-			if(reward.GetRewardType() == RewardType.MONEDAS)
+			if(reward.GetRewardType() == RewardType.Coins)
 			{
 				CoinReward coinReward = (CoinReward) reward;
 				return new SlotDetail(image.sprite, coinReward.Amount);

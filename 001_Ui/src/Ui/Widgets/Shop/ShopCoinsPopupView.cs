@@ -63,7 +63,7 @@ namespace Ui.Widgets.Shop
 
         public void SetBuyButtonColor(bool isEnable)
         {
-            Price.color = isEnable ? Color.white : Utils.Colors.DisabledShopPopUpTextColor;
+            Price.color = isEnable ? Color.white : global::Utils.Colors.DisabledShopPopUpTextColor;
         }
 
         public int GetOrder()

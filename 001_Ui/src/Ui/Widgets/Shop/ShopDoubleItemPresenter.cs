@@ -47,7 +47,7 @@ namespace Ui.Widgets.Shop
             // Cost types other than Coins and Market leave the cost as the view already had it.
             switch (_shopProduct.CostType)
             {
-                case Domain.Model.Shop.CostType.Coins:
+                case Domain.Model.Shop.CostType.Coin:
                     _view.ShowCoinsCost(_shopProduct.Cost);
                     break;
                 case Domain.Model.Shop.CostType.Market:

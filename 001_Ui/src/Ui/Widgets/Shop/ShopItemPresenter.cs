@@ -30,7 +30,7 @@ namespace Ui.Widgets.Shop
 
             // Only consumables show an amount and the body currency icon. Every other type hides
             // the amount.
-            if (itemModel.Type == ItemType.Consumable)
+            if (itemModel.Type == ProductItemType.Coin)
             {
                 _view.ShowItemAmount(itemModel.Amount);
                 _view.SetEnableBodyCurrencyIcon();
@@ -44,7 +44,7 @@ namespace Ui.Widgets.Shop
             // the cost text untouched.
             switch (_shopProduct.CostType)
             {
-                case Domain.Model.Shop.CostType.Coins:
+                case Domain.Model.Shop.CostType.Coin:
                     _view.ShowCoinsCost(_shopProduct.Cost);
                     _view.SetEnableButtonCurrencyIcon();
                     break;

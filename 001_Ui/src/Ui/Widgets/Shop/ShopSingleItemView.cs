@@ -139,7 +139,7 @@ namespace Ui.Widgets.Shop
         public void SetEnableCostColor(bool isEnable)
         {
             var colour = new Color(0.48f, 0.49f, 0.57f);
-            Cost.color = isEnable ? Color.white : Utils.Colors.DisabledShopItemTextColor;
+            Cost.color = isEnable ? Color.white : global::Utils.Colors.DisabledShopItemTextColor;
             if(!isEnable)
             {
                 BuyButton.GetComponent<Image>().color = colour;

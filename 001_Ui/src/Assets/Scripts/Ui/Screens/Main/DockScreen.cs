@@ -34,6 +34,9 @@ namespace Assets.Scripts.Ui.Screens.Main
         private Sprite _iconCardsMenu;
 
         [SerializeField]
+        private Sprite _iconShopMenu;
+
+        [SerializeField]
         private Transform _buttonContainer;
 
         private readonly Dictionary<int, Button> _buttons = new Dictionary<int, Button>();
@@ -60,6 +63,7 @@ namespace Assets.Scripts.Ui.Screens.Main
             InjectDependencies();
             AddHomeButton();
             AddDeckButton();
+            AddButton(ShopButton, ShowShopScreen, _iconShopMenu);
             SelectMainButtonAsPressed();
             _isReady = true;
         }
@@ -177,8 +181,8 @@ namespace Assets.Scripts.Ui.Screens.Main
         }
 
         /// <summary>
-        /// ShopButton is never registered in _buttons, so GetButton throws KeyNotFoundException
-        /// here.
+        /// Opens the shop, unless the shop button was the last one pressed. The tab highlights are
+        /// left as they are.
         /// </summary>
         public void ShowShopScreen()
         {

@@ -9,7 +9,6 @@ using Mission.Domain.Service;
 using Mission.Domain.UseCases;
 using Mission.Service;
 using Ui.Base;
-using Ui.Screens.Missions.MissionPopup;
 using Ui.Screens.Rewards;
 using UniRx;
 using Utils;

@@ -1,7 +1,6 @@
 using System;
 using Assets.Scripts.Domain.Model;
 using Assets.Scripts.Domain.Repository;
-using Assets.Scripts.Domain.UseCases.UserFunds;
 using Assets.Scripts.Ui.Base;
 using Boost;
 using Data;

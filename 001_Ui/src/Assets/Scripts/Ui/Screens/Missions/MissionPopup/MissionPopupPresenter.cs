@@ -3,7 +3,6 @@ using Domain.Service;
 using Garvotor.Mission.Presentation;
 using Mission.Domain;
 using Ui.Base;
-using Ui.Screens.Missions.MissionPopup;
 using Utils;
 
 namespace Assets.Scripts.Ui.Screens.Missions.MissionPopup

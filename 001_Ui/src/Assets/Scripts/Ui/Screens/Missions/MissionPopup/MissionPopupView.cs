@@ -1,5 +1,4 @@
 using Assets.Scripts.Domain.Repository;
-using Assets.Scripts.Ui.Components.Base;
 using Assets.Scripts.Ui.Screens.Base;
 using Domain.Service;
 using UnityEngine;
@@ -36,7 +35,7 @@ namespace Assets.Scripts.Ui.Screens.Missions.MissionPopup
             _presenter.OnAcceptButtonPressed();
         }
 
-        private void InitializePresenter(Injection.Components.IApplicationComponent applicationComponent)
+        private void InitializePresenter(global::Injection.Components.IApplicationComponent applicationComponent)
         {
             IMissionService missionService = new MissionService(applicationComponent.GetCurrentMissionRepository(),
                 applicationComponent.GetMissionRepository(), applicationComponent.GetMissionAssetsRepository(),
