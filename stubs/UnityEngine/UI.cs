@@ -144,10 +144,18 @@ namespace UnityEngine.UI
         string textValue = "";
         public OnChangeEvent onValueChanged = new OnChangeEvent();
         public SubmitEvent onEndEdit = new SubmitEvent();
+        // The label that shows what was typed, as Unity's input field keeps it in step.
+        Text m_TextComponent;
+        public Text textComponent { get { return m_TextComponent; } set { m_TextComponent = value; } }
         public string text
         {
             get { return textValue; }
-            set { var v = value ?? ""; if (v == textValue) return; textValue = v; onValueChanged.Invoke(v); }
+            set
+            {
+                var v = value ?? ""; if (v == textValue) return; textValue = v;
+                if (m_TextComponent != null) m_TextComponent.text = v;
+                onValueChanged.Invoke(v);
+            }
         }
     }
 

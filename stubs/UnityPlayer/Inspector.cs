@@ -11,13 +11,15 @@ namespace UnityPlayer
     public static class Inspector
     {
         // The screens on the canvases, bottom to top, each as "# path" and one line per visible thing on it,
-        // with the path from the screen: `Name: "text"`, `Name: button "label"`, `input "text"`, `toggle on`,
+        // with the path from the screen: `Name: "text"`, `Name: button "label"`, `input "text"`, `toggle on`, `slider 0.5`,
         // `image sprite` (an image showing a named sprite). Objects moved off the screen or faded out are left out.
         public static string Show()
         {
             var sb = new StringBuilder();
             foreach (var screen in Screens())
             {
+                var graphics = screen.GetComponentsInChildren<Graphic>();
+                if (graphics.Length > 0 && graphics.All(Faded)) continue;
                 sb.Append("# ").Append(PathOf(screen.transform)).Append('\n');
                 var lines = new List<string>();
                 foreach (Transform child in screen.transform) Describe(child, child.name, lines);
@@ -26,16 +28,32 @@ namespace UnityPlayer
             return sb.ToString();
         }
 
-        // The objects directly under a canvas (the screens, popups, dock and bar), in drawing order.
+        // The objects placed on the scene's canvases (the screens, popups, dock and bar), in drawing order.
         public static List<GameObject> Screens()
         {
-            var all = new List<KeyValuePair<GameObject, int>>();
+            var all = new List<GameObject>();
             foreach (var root in EngineLoop.RootObjects)
-                foreach (var canvas in root.GetComponentsInChildren<Canvas>())
-                    foreach (Transform t in canvas.transform)
-                        if (t.GetComponent<Canvas>() == null || t.GetComponent<Canvas>().overrideSorting)
-                            if (t.gameObject.activeInHierarchy && OnScreen(t)) all.Add(new KeyValuePair<GameObject, int>(t.gameObject, all.Count));
-            return all.OrderBy(p => SortOrder(p.Key)).ThenBy(p => p.Value).Select(p => p.Key).ToList();
+                if (root.activeInHierarchy && IsContainer(root.transform)) Collect(root.transform, all);
+            return all.Select((go, i) => new KeyValuePair<GameObject, int>(go, i))
+                .OrderBy(p => SortOrder(p.Key)).ThenBy(p => p.Value).Select(p => p.Key).ToList();
+        }
+
+        static void Collect(Transform canvas, List<GameObject> screens)
+        {
+            foreach (Transform t in canvas)
+            {
+                if (!t.gameObject.activeSelf) continue;
+                if (IsContainer(t)) Collect(t, screens);
+                else if (OnScreen(t)) screens.Add(t.gameObject);
+            }
+        }
+
+        // A canvas of the scene that holds the screens: a root canvas, or one under it that is only a canvas.
+        static bool IsContainer(Transform t)
+        {
+            if (t.GetComponent<Canvas>() == null) return false;
+            return t.parent == null || t.parent.GetComponentInParent<Canvas>() == null
+                || t.GetComponents<Component>().All(c => c is Transform || c is Canvas || c is GraphicRaycaster || c is CanvasScaler);
         }
 
         static int SortOrder(GameObject go)
@@ -50,24 +68,43 @@ namespace UnityPlayer
             if (!go.activeSelf || !OnScreen(t)) return;
             var group = go.GetComponent<CanvasGroup>();
             if (group != null && group.enabled && group.alpha <= 0f) return;
+            var graphic = go.GetComponent<Graphic>();
+            if (graphic != null && Faded(graphic)) return;
             var button = go.GetComponent<Button>();
             var input = go.GetComponent<InputField>();
             var toggle = go.GetComponent<Toggle>();
             var text = go.GetComponent<Text>();
             var image = go.GetComponent<Image>();
-            if (input != null) { lines.Add(path + ": input \"" + input.text + "\"" + Disabled(input)); return; }
-            if (button != null)
+            if (input != null) lines.Add(path + ": input \"" + input.text + "\"" + Disabled(input));
+            else if (button != null)
             {
-                var label = string.Join(" ", go.GetComponentsInChildren<Text>().Select(x => x.text).Where(x => x.Trim() != "").Select(Quote).ToArray());
-                var icons = go.GetComponentsInChildren<Image>().Where(i => i.sprite != null).Select(i => i.sprite.name).Distinct().ToArray();
+                // Its label: the texts and icons inside it that belong to no control nested in it.
+                var label = string.Join(" ", go.GetComponentsInChildren<Text>().Where(x => Owner(x) == button && x.text.Trim() != "" && !Faded(x))
+                    .Select(x => Quote(x.text)).ToArray());
+                var icons = go.GetComponentsInChildren<Image>().Where(i => Owner(i) == button && i.sprite != null && !Faded(i))
+                    .Select(i => i.sprite.name).Distinct().ToArray();
                 lines.Add(path + ": button" + (label == "" ? "" : " " + label) + (icons.Length == 0 ? "" : " [" + string.Join(", ", icons) + "]") + Disabled(button));
-                return;
             }
-            if (toggle != null) lines.Add(path + ": toggle " + (toggle.isOn ? "on" : "off") + Disabled(toggle));
+            else if (toggle != null) lines.Add(path + ": toggle " + (toggle.isOn ? "on" : "off") + Disabled(toggle));
+            else if (go.GetComponent<Slider>() != null) lines.Add(path + ": slider " + go.GetComponent<Slider>().value.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            else if (Owner(go.transform) is Button) { }
             else if (text != null && text.text.Trim() != "") lines.Add(path + ": " + Quote(text.text));
             else if (image != null && image.sprite != null) lines.Add(path + ": image " + image.sprite.name);
-            foreach (var child in Children(t)) Describe(child.Key, path + "/" + child.Value, lines);
+            if (input == null) foreach (var child in Children(t)) Describe(child.Key, path + "/" + child.Value, lines);
         }
+
+        // The control (button, toggle, field) that a part of the screen belongs to: the nearest one at or above it.
+        static Selectable Owner(Component c)
+        {
+            for (var t = c.transform; t != null; t = t.parent)
+            {
+                var s = t.GetComponent<Selectable>();
+                if (s != null && !(s is Slider)) return s;
+            }
+            return null;
+        }
+
+        static bool Faded(Graphic g) { return g.enabled && (g.color.a <= 0f || g.material.color.a <= 0f); }
 
         static string Quote(string s) { return "\"" + s.Replace("\n", "\\n") + "\""; }
         static string Disabled(Selectable s) { return s.IsInteractable() ? "" : " (disabled)"; }

@@ -16,6 +16,9 @@ namespace UnityPlayer
         const string Usage = "UnityPlayer [--data DIR] [--server URL | --start-server] [--version X] [--uitest [FILTER]]\n" +
                              "commands: show | click PATH | type PATH TEXT | back | wait SECONDS | quit";
         const float FrameTime = 1f / 30f;
+        // What the player shows goes to standard output; the game's own console writes (its log) go to standard error,
+        // as a Unity player keeps them in its log.
+        static TextWriter screen;
 
         public static int Main(string[] args)
         {
@@ -23,28 +26,36 @@ namespace UnityPlayer
             bool startServer = false, uiTest = false;
             for (int i = 0; i < args.Length; i++)
             {
-                string next = i + 1 < args.Length ? args[i + 1] : null;
-                switch (args[i])
-                {
-                    case "--data": data = Path.GetFullPath(next); i++; break;
-                    case "--server": server = next; i++; break;
-                    case "--version": version = next; i++; break;
-                    case "--start-server": startServer = true; break;
-                    case "--uitest":
-                        uiTest = true;
-                        if (next != null && !next.StartsWith("--")) { filter = next; i++; }
-                        break;
-                    default: Console.Error.WriteLine(Usage); return 2;
-                }
+                string next = i + 1 < args.Length && !args[i + 1].StartsWith("--") ? args[i + 1] : null;
+                if (args[i] == "--start-server") startServer = true;
+                else if (args[i] == "--uitest") { uiTest = true; filter = next; if (next != null) i++; }
+                else if (next == null) { Console.Error.WriteLine(Usage); return 2; }
+                else if (args[i] == "--data") data = Path.GetFullPath(args[++i]);
+                else if (args[i] == "--server") server = args[++i];
+                else if (args[i] == "--version") version = args[++i];
+                else { Console.Error.WriteLine(Usage); return 2; }
             }
             Directory.CreateDirectory(data);
+            screen = Console.Out;
+            Console.SetOut(Console.Error);
             Process serverProcess = null;
-            if (server == null && startServer) serverProcess = StartServer(out server);
-            if (server != null) File.WriteAllText(Path.Combine(data, DataStorageUtil.RestUrlFileName), server + "\n");
-            if (version != null) Application.version = version;
             try
             {
+                if (server == null && startServer) serverProcess = StartServer(out server);
+                var serverSetting = Path.Combine(data, DataStorageUtil.RestUrlFileName);
+                if (server != null) File.WriteAllText(serverSetting, server + "\n");
+                else if (!File.Exists(serverSetting))
+                {
+                    Console.Error.WriteLine("No game server set for " + data + ": give --server URL or --start-server.\n" + Usage);
+                    return 2;
+                }
+                if (version != null) Application.version = version;
                 return Run(data, uiTest, filter);
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine(e);
+                return 3;
             }
             finally
             {
@@ -60,6 +71,8 @@ namespace UnityPlayer
             {
                 runner = new GameObject("UITestRunner").AddComponent<UITestRunner>();
                 runner.Filter = filter;
+                // Each test starts the game anew, as loading the scene again does.
+                runner.RestartGame = () => Scene.Reload(data, runner.gameObject);
             }
             var commands = ReadCommands();
             var clock = Stopwatch.StartNew();
@@ -75,12 +88,17 @@ namespace UnityPlayer
                     if (parts.Length == 0 || parts[0].StartsWith("#")) continue;
                     if (parts[0] == "quit") return Quit(0);
                     if (parts[0] == "wait") waitUntil = clock.Elapsed.TotalSeconds + ParseSeconds(parts);
-                    else Console.WriteLine(Execute(parts));
-                    Console.Out.Flush();
+                    else screen.WriteLine(Execute(parts));
+                    screen.Flush();
                 }
                 EngineLoop.RunFrame(FrameTime);
                 if (EngineLoop.QuitRequested) return Quit(0);
-                if (runner != null && runner.Finished) return Quit(runner.FailedCount == 0 ? 0 : 1);
+                if (runner != null && runner.Finished)
+                {
+                    foreach (var result in runner.Results) screen.WriteLine(result);
+                    screen.WriteLine(runner.PassedCount + " passed, " + runner.FailedCount + " failed");
+                    return Quit(runner.FailedCount == 0 ? 0 : 1);
+                }
                 nextFrame += FrameTime;
                 var sleep = nextFrame - clock.Elapsed.TotalSeconds;
                 if (sleep > 0) Thread.Sleep(TimeSpan.FromSeconds(sleep));
@@ -120,7 +138,8 @@ namespace UnityPlayer
         static int Quit(int code)
         {
             EngineLoop.ApplicationQuit();
-            Console.Out.Flush();
+            screen.WriteLine("quit");
+            screen.Flush();
             return code;
         }
 

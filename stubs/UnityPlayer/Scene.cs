@@ -25,14 +25,10 @@ namespace UnityPlayer
 
             var mainCamera = new GameObject("Main Camera") { tag = "MainCamera" };
             mainCamera.AddComponent<Camera>();
-            mainCamera.AddComponent<AudioListener>();
             var overlay = new GameObject("Tutorial-overlay");
             overlay.transform.SetParent(mainCamera.transform, false);
-            overlay.AddComponent<Renderer>().sharedMaterial = new Material(Shader.Find("Unlit/Transparent"));
+            overlay.AddComponent<Renderer>().material = new Material(Shader.Find("Unlit/Transparent"));
             var uiCamera = new GameObject("UICamera").AddComponent<Camera>();
-            uiCamera.orthographic = true;
-            uiCamera.clearFlags = CameraClearFlags.Depth;
-            uiCamera.depth = 1;
 
             var contextObject = Inactive("ApplicationContext", null);
             var eventSystem = Inactive("EventSystem", null);
@@ -42,7 +38,6 @@ namespace UnityPlayer
             var canvasObject = Inactive("Canvas", null);
             var canvas = AddCanvas(canvasObject);
             canvas.renderMode = RenderMode.ScreenSpaceCamera;
-            canvas.worldCamera = uiCamera;
             canvasObject.AddComponent<CanvasScaler>();
             canvasObject.AddComponent<BackButtonBehaviour>();
             var mainCanvas = AddCanvas(Inactive("Main", canvasObject.transform));
@@ -62,6 +57,7 @@ namespace UnityPlayer
             uiManager.ModalText = modalObject.AddComponent<ModalText>();
             var modalLabel = Inactive("Text", modalObject.transform);
             uiManager.ModalText.Text = modalLabel.AddComponent<Text>();
+            uiManager.ModalText.Text.material = new Material(Graphic.defaultGraphicMaterial); // its own, as it fades
             // A template label: its text is the key passed to ShowText, which the localization resolves.
             modalLabel.AddComponent<TextLocalization>().localizationId = "{key}";
 
@@ -70,13 +66,32 @@ namespace UnityPlayer
             context.UiCanvas = canvas;
             context.UiCamera = uiCamera;
             context.GameController = gameControllerObject.AddComponent<GameController>();
-            context.ArenaConfigurationRepository = Resources.Load<ArenaConfigurationRepository>(ArenaConfigurationPath);
+            context.ArenaConfigurationRepository = LoadArenaConfiguration();
 
             var roots = new[] { contextObject, eventSystem, gameControllerObject, canvasObject };
             foreach (var root in roots) EngineLoop.FillBlankFields(root);
             foreach (var child in new[] { mainCanvas.gameObject, topCanvas.gameObject, modalLabel }) child.SetActive(true);
             foreach (var root in roots) root.SetActive(true);
             return context;
+        }
+
+        // Loads the scene again, as a new start: every root object goes, but those kept (a test runner).
+        public static ApplicationContext Reload(string persistentDataPath, params GameObject[] keep)
+        {
+            foreach (var root in EngineLoop.RootObjects)
+                if (System.Array.IndexOf(keep, root) < 0) Object.DestroyImmediate(root);
+            return Build(persistentDataPath);
+        }
+
+        // The scene's arena asset. Should the engine fail to read it, the game starts with no arenas configured.
+        static ArenaConfigurationRepository LoadArenaConfiguration()
+        {
+            try { return Resources.Load<ArenaConfigurationRepository>(ArenaConfigurationPath); }
+            catch (System.Exception e)
+            {
+                Debug.LogException(e);
+                return ScriptableObject.CreateInstance<ArenaConfigurationRepository>();
+            }
         }
 
         static GameObject Inactive(string name, Transform parent)

@@ -69,7 +69,7 @@ namespace Game.Tests.Data
             Exception error = null;
             Send(dispatcher, r => reply = r, e => error = e);
             // The first try is refused; the server comes up before the retry, 3 s later.
-            Frames.Until(() => Time.time > 1f);
+            Frames.Until(() => UnityEngine.Time.time > 1f);
             Assert.Null(reply);
             Assert.Null(error);
             Serve(200, "{\"value\":7}");

@@ -4,7 +4,6 @@ using Garvotor.UI;
 using Extensions;
 using Injection.Components;
 using Sound;
-using UI;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

@@ -1,4 +1,3 @@
-using Domain.Model.SocialEvent;
 using UnityEngine;
 using UnityEngine.UI;
 

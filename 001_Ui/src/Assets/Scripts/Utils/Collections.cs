@@ -62,6 +62,14 @@ namespace Assets.Scripts.Utils
         }
 
         /// <summary>
+        /// True when no item matches (also for an empty collection).
+        /// </summary>
+        public static bool None<T>(this IEnumerable<T> items, Func<T, bool> predicate)
+        {
+            return !items.Any(predicate);
+        }
+
+        /// <summary>
         /// Covers strings and arrays alike.
         /// </summary>
         public static bool IsNullOrEmpty<T>(this IEnumerable<T> items)

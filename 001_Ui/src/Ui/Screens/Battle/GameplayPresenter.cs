@@ -9,7 +9,6 @@ using Garvotor.Logger;
 using Garvotor.Mission.Presentation;
 using Garvotor.Tutorial;
 using Game.MatchTermination;
-using Game.Matches.ViewModels;
 using Game.Setup;
 using Game.Unit;
 using Mission.Domain;
@@ -20,9 +19,7 @@ using Assets.Scripts.Data.Log.Amplitude;
 using Assets.Scripts.Domain.Model;
 using Assets.Scripts.Domain.Repository;
 using Assets.Scripts.Extensions;
-using Assets.Scripts.Game.Components;
 using Assets.Scripts.Ui.Base;
-using Ui.Screens.Ftue;
 using Domain.Model;
 using Domain.Service;
 using Domain.UseCase;
@@ -664,7 +661,7 @@ namespace Ui.Screens.Battle
         /// Order matters: sequences are stopped while the view is still attached, and pending
         /// timers are disposed before the group handlers are removed.
         /// </summary>
-        public override void DetachView()
+        public new void DetachView()
         {
             GetView().DisposeAllSequences();
             base.DetachView();

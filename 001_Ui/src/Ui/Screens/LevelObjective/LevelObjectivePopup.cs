@@ -4,7 +4,6 @@ using Assets.Scripts.Data.Log.Amplitude;
 using Assets.Scripts.Localization;
 using Assets.Scripts.Ui.Screens.Base;
 using Garvotor.Mission.Presentation;
-using Game.Proxy.SocialEvent.Client.Model;
 using Mission.Domain;
 using Sound;
 using UniRx;

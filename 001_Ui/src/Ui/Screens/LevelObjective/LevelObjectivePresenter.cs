@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using Boost;
 using Domain.Repository;
 using Domain.Service;
-using Game.Proxy.SocialEvent.Client.Model;
 using Mission.Domain;
 using Mission.Domain.UseCases;
 

@@ -28,7 +28,7 @@ public class DailyRewardProgressView :
     public GameObject InProgressRewardHolder;
     public GameObject ReadyRewardHolder;
     public GameObject ProgressToReadyHolder;
-    public Tweener readyRewardTweener;
+    public Garvotor.Tweening.Tweener readyRewardTweener;
 
     public Button ClaimRewardButton;
 

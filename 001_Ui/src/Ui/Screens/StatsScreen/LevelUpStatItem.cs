@@ -79,8 +79,8 @@ namespace Ui.Screens.StatsScreen
         /// </summary>
         private void TweenNumbersSum()
         {
-            // An empty diff text fails integer parsing and falls into the double path, where it
-            // cannot be parsed.
+            // A stat that does not rise has an empty diff and nothing to count up.
+            if (string.IsNullOrEmpty(LevelUpDiff.text)) return;
             if (int.TryParse(Value.text, out var oldValue) && int.TryParse(LevelUpDiff.text, out var diffWithNewValue))
             {
                 TweenIntNumbers(oldValue, diffWithNewValue);

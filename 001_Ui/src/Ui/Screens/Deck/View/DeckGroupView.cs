@@ -21,6 +21,7 @@ public class DeckGroupView : UnityEngine.MonoBehaviour {
         _groupDeckCardViews = new System.Collections.Generic.Dictionary<string, DeckCardView>();
         _deckView = deckView;
         _playerCoins = playerCoins;
+        AverageCost.text = deckGroupViewModel.AverageCost.ToString("0.0");
         // ToObservable over a list emits on subscribe, so UiReady is set during Bind unless a
         // scheduler delays it.
         deckGroupViewModel.DeckCardViewModels.ToObservable()

@@ -6,6 +6,7 @@ using Assets.Scripts.Ui.Screens.Base;
 using Assets.Scripts.Ui.Base;
 using Assets.Scripts.Domain.Model;
 using Domain.Model;
+using Domain.Service;
 using DG.Tweening;
 using Game.Setup;
 using Ui.Widgets.Roulette;

@@ -1,0 +1,11 @@
+using Entitas;
+
+namespace Assets.Scripts.Game.Attack
+{
+    [Game]
+    public sealed class DamageActionComponent : IComponent
+    {
+        public int Damage;
+        public GameEntity Victim;
+    }
+}
