@@ -235,7 +235,8 @@ namespace UnityEngine
             }
             if (o != null && !t.IsPrimitive && t != typeof(string))
             {
-                var inst = Activator.CreateInstance(t, true);
+                var inst = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                    ? Activator.CreateInstance(t, true) : System.Runtime.Serialization.FormatterServices.GetUninitializedObject(t);
                 foreach (var p in o.Properties()) SetMember(inst, p.Name, p.Value, prefabRoot);
                 Prefabs.AfterDeserialize(inst);
                 return inst;

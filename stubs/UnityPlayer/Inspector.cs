@@ -1,5 +1,4 @@
 // Stand-in for the Unity player: what a player sees on the screen (texts, buttons, fields, toggles), and finding an object by path.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
@@ -22,7 +21,7 @@ namespace UnityPlayer
                 if (graphics.Length > 0 && graphics.All(Faded)) continue;
                 sb.Append("# ").Append(PathOf(screen.transform)).Append('\n');
                 var lines = new List<string>();
-                foreach (Transform child in screen.transform) Describe(child, child.name, lines);
+                foreach (var child in Children(screen.transform)) Describe(child.Key, child.Value, lines);
                 foreach (var line in lines) sb.Append("  ").Append(line).Append('\n');
             }
             return sb.ToString();
