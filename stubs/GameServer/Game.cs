@@ -211,12 +211,16 @@ public class Game(Catalogue cat)
         return new { questionResponses = PickQuestions(p, PlayableLevel(p, level).AvailableQuestions + 4, language) };
     }
 
+    // The client never asks for more questions during a match: the match carries, beyond the level's questions and the
+    // four on the table, those the player may buy when they run out (three purchases of five).
+    const int ExtraQuestionsForSale = 3 * 5;
+
     public object StartMatch(Player p, string language, int level)
     {
         var def = PlayableLevel(p, level);
         var m = new MatchState { Id = NewId(), Level = level };
         p.Matches[m.Id] = m;
-        return new { questionResponses = PickQuestions(p, def.AvailableQuestions + 4, language), matchId = m.Id };
+        return new { questionResponses = PickQuestions(p, def.AvailableQuestions + 4 + ExtraQuestionsForSale, language), matchId = m.Id };
     }
 
     /// <summary>

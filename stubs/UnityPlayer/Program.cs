@@ -19,6 +19,7 @@ namespace UnityPlayer
         // What the player shows goes to standard output; the game's own console writes (its log) go to standard error,
         // as a Unity player keeps them in its log.
         static TextWriter screen;
+        static Process serverProcess;
 
         public static int Main(string[] args)
         {
@@ -38,7 +39,9 @@ namespace UnityPlayer
             Directory.CreateDirectory(data);
             screen = Console.Out;
             Console.SetOut(Console.Error);
-            Process serverProcess = null;
+            // The server started here ends with the player, also when the player is interrupted or terminated.
+            AppDomain.CurrentDomain.ProcessExit += (s, e) => StopServer();
+            Console.CancelKeyPress += (s, e) => StopServer();
             try
             {
                 if (server == null && startServer) serverProcess = StartServer(out server);
@@ -59,8 +62,14 @@ namespace UnityPlayer
             }
             finally
             {
-                if (serverProcess != null && !serverProcess.HasExited) serverProcess.Kill(true);
+                StopServer();
             }
+        }
+
+        static void StopServer()
+        {
+            var p = serverProcess;
+            if (p != null && !p.HasExited) p.Kill(true);
         }
 
         static int Run(string data, bool uiTest, string filter)

@@ -66,7 +66,7 @@ namespace UnityPlayer
             context.UiCanvas = canvas;
             context.UiCamera = uiCamera;
             context.GameController = gameControllerObject.AddComponent<GameController>();
-            context.ArenaConfigurationRepository = LoadArenaConfiguration();
+            context.ArenaConfigurationRepository = Resources.Load<ArenaConfigurationRepository>(ArenaConfigurationPath);
 
             var roots = new[] { contextObject, eventSystem, gameControllerObject, canvasObject };
             foreach (var root in roots) EngineLoop.FillBlankFields(root);
@@ -81,17 +81,6 @@ namespace UnityPlayer
             foreach (var root in EngineLoop.RootObjects)
                 if (System.Array.IndexOf(keep, root) < 0) Object.DestroyImmediate(root);
             return Build(persistentDataPath);
-        }
-
-        // The scene's arena asset. Should the engine fail to read it, the game starts with no arenas configured.
-        static ArenaConfigurationRepository LoadArenaConfiguration()
-        {
-            try { return Resources.Load<ArenaConfigurationRepository>(ArenaConfigurationPath); }
-            catch (System.Exception e)
-            {
-                Debug.LogException(e);
-                return ScriptableObject.CreateInstance<ArenaConfigurationRepository>();
-            }
         }
 
         static GameObject Inactive(string name, Transform parent)

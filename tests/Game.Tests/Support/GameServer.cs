@@ -23,8 +23,7 @@ namespace Game.Tests.Support
             });
             var first = _process.StandardOutput.ReadLine() ?? "";
             Url = first.Substring(first.IndexOf("http", StringComparison.Ordinal));
-            _process.OutputDataReceived += (s, e) => { };
-            _process.BeginOutputReadLine();
+            new System.Threading.Thread(() => _process.StandardOutput.ReadToEnd()) { IsBackground = true }.Start();
         }
 
         public void Dispose()

@@ -3,19 +3,20 @@ using Mission.Domain.Service;
 namespace Mission.Domain
 {
     /// <summary>
-    /// The mission in progress, read live: its progress comes from the tracker and its failure from
-    /// the mission time at each call.
+    /// The mission in progress as read when it was got: its progress is taken from the tracker then,
+    /// so a popup built after the mission ends (and the tracker is cleared) still shows it; its
+    /// failure comes from the mission time at each call.
     /// </summary>
     public class CurrentMission
     {
         private readonly IMission _mission;
-        private readonly IMissionEventsTracker _missionEventsTracker;
+        private readonly MissionProgress _progress;
         private readonly IMissionTimeService _missionTimeService;
 
         public CurrentMission(IMission mission, IMissionEventsTracker missionEventsTracker, IMissionTimeService missionTimeService)
         {
             _mission = mission;
-            _missionEventsTracker = missionEventsTracker;
+            _progress = mission.GetProgress(missionEventsTracker);
             _missionTimeService = missionTimeService;
         }
 
@@ -26,7 +27,7 @@ namespace Mission.Domain
 
         public MissionProgress GetProgress()
         {
-            return _mission.GetProgress(_missionEventsTracker);
+            return _progress;
         }
 
         public bool IsCompleted()

@@ -96,7 +96,7 @@ namespace Assets.Scripts.Ui.Screens.World
         private WorldView AddWorldView(int ordinal)
         {
             WorldView view = Instantiate(WorldViewPrefab, Content, false);
-            view.name = "World " + ordinal;
+            view.name = "World" + ordinal;
             _worldViews.Add(view);
             return view;
         }
