@@ -93,5 +93,24 @@ namespace Game.Tests.Jobs
                 Assert.True(EngineLoop.QuitRequested);
             }
         }
+
+        [Fact]
+        public void ASessionTakenElsewhereRestartsTheGameToTheSplashAndSignsBackIn()
+        {
+            using (var game = new GameStart().ReturningPlayer(1))
+            {
+                var user = game.Component.GetUserRepository().Get();
+                game.SignInElsewhere(user);
+                game.Click("**/DockContent/DockButton(Clone)#2", 1);
+                game.Click("**/GridDeck/MELA02");
+                game.Click("**/CardContextualMenu(Clone)/UpgradeButton");
+                game.Click("**/UnitStatsScreen(Clone)_MELA02/UpgradeButton");
+                game.Click("**/GenericPopup(Clone)/AcceptButton");
+                game.WaitFor("**/SplashScreen(Clone)");
+                game.WaitFor("**/MainScreen(Clone)");
+                Assert.Equal(user.UserId, game.Component.GetUserRepository().Get().UserId);
+                Assert.NotEqual(user.SessionId, game.Component.GetUserRepository().Get().SessionId);
+            }
+        }
     }
 }

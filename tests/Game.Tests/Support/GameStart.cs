@@ -102,6 +102,21 @@ namespace Game.Tests.Support
             }
         }
 
+        /// <summary>Signs the user in on the server as another device would, which ends the game's session.</summary>
+        public void SignInElsewhere(Assets.Scripts.Domain.Model.User user)
+        {
+            using (var http = new System.Net.Http.HttpClient())
+            {
+                var body = "{\"userCredentials\":{\"userId\":\"" + user.UserId + "\",\"token\":\"" + user.Token + "\"}}";
+                var request = new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Post, _server.Url + "v1/login")
+                {
+                    Content = new System.Net.Http.StringContent(body, System.Text.Encoding.UTF8, "application/json")
+                };
+                request.Headers.Add("X-Configuration-Version", "1");
+                Assert.True(http.Send(request).IsSuccessStatusCode);
+            }
+        }
+
         /// <summary>A new player signed in, with the given wins, back on the main screen.</summary>
         public GameStart ReturningPlayer(int wins)
         {

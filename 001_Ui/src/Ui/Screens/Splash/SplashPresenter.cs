@@ -214,6 +214,7 @@ namespace Ui.Screens.Splash
         {
             _playerRepository.Store(loginSuccessResult.Player);
             _cardDefinitionRepository.Store(loginSuccessResult.CardDefinitions);
+            _arenaRepository.Empty();
             _arenaRepository.Store(loginSuccessResult.Arenas);
             _cardLevelUpDefinitionRepository.Store(loginSuccessResult.CardLevelUpDefinitions);
             _unitLevelStatsRepository.Store(loginSuccessResult.UnitLevelStatDefinitions);

@@ -7,5 +7,6 @@ namespace Assets.Scripts.Domain.Repository
     {
         IEnumerable<Arena> GetAll();
         void Store(IList<Arena> arenas);
+        void Empty();
     }
 }
