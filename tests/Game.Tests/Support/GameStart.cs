@@ -40,6 +40,10 @@ namespace Game.Tests.Support
             EngineLoop.Reset();
             Application.version = version;
             UnityPlayer.Scene.Build(DataPath);
+            // The game's time provider is read from the first frame on: the test's clock stands in for it.
+            typeof(Injection.Components.ApplicationComponent).GetField("_timeProviderProvider",
+                    System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .SetValue(Component, new Assets.Scripts.Injection.ScopedLazyProvider<Garvotor.Time.ITimeProvider>(() => _clock));
             return this;
         }
 
@@ -115,6 +119,32 @@ namespace Game.Tests.Support
                 request.Headers.Add("X-Configuration-Version", "1");
                 Assert.True(http.Send(request).IsSuccessStatusCode);
             }
+        }
+
+        /// <summary>Asks the server directly through the game's own client, as the signed-in user.</summary>
+        public T AskServer<T>(Func<Assets.Scripts.Data.Client.ITurboRestClient, string, string, UniRx.IObservable<T>> call)
+        {
+            var user = Component.GetUserRepository().Get();
+            var answer = default(T);
+            var answered = false;
+            call(Component.GetRestClient(), user.UserId, user.SessionId).Subscribe(r => { answer = r; answered = true; });
+            Frames.Until(() => answered);
+            return answer;
+        }
+
+        /// <summary>Moves the game's own clock (its time provider) forward, then lets the game run a moment.</summary>
+        public void MoveClock(TimeSpan by)
+        {
+            _clock.Ahead += by;
+            Frames.Run(1.5f);
+        }
+
+        private readonly Clock _clock = new Clock();
+
+        private sealed class Clock : Garvotor.Time.ITimeProvider
+        {
+            public TimeSpan Ahead;
+            public DateTime GetNow() { return DateTime.UtcNow + Ahead; }
         }
 
         /// <summary>A new player signed in, with the given wins, back on the main screen.</summary>

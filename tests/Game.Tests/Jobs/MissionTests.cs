@@ -1,0 +1,62 @@
+using System;
+using System.Linq;
+using Boost;
+using Domain.Model;
+using Game.Tests.Support;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests.Jobs
+{
+    public class MissionTests
+    {
+        [Fact]
+        public void AMissionCountsItsAnswersAndGrantsItsCoinsOnTheServer()
+        {
+            using (var game = new GameStart().ReturningPlayer(2))
+            {
+                Assert.Equal("Historiador", game.Text("**/MissionPopup(Clone)/Title"));
+                game.Click("**/MissionPopup(Clone)/AcceptButton");
+                Assert.True(UTNotifications.Manager.Instance.Scheduled.Count > 0);
+                for (var i = 0; i < 3; i++) game.Component.GetMissionEventsTracker().QuestionAnswered(CategoryTypes.HIS);
+                var coins = game.Coins;
+
+                game.Launch().WaitFor("**/MissionCompletePopUp(Clone)");
+                Frames.Until(() => game.Coins == coins + 50);
+            }
+        }
+
+        [Fact]
+        public void AMissionWhoseTimeRunsOutShowsTheIncompletePopup()
+        {
+            using (var game = new GameStart().ReturningPlayer(2))
+            {
+                game.Click("**/MissionPopup(Clone)/AcceptButton");
+                game.Component.GetMissionEventsTracker().QuestionAnswered(CategoryTypes.HIS);
+                game.MoveClock(TimeSpan.FromHours(1));
+                game.WaitFor("**/MissionIncompletePopup(Clone)");
+            }
+        }
+
+        [Fact]
+        public void TheDailyRewardGrantsABoostOnlyOnceItsTimeHasCome()
+        {
+            using (var game = new GameStart().ReturningPlayer(2))
+            {
+                game.Click("**/MissionPopup(Clone)/AcceptButton");
+                game.Click("**/MainScreen(Clone)/DailyReward/ClaimButton");
+                Assert.StartsWith("¡Podrás abrirlo en", game.Text("**/GenericPopup(Clone)/Body"));
+                game.Click("**/GenericPopup(Clone)/AcceptButton");
+                Assert.False(game.IsShown("**/DailyRewardPopup(Clone)"));
+
+                PlayerPrefs.SetInt("RewardInitialTime", PlayerPrefs.GetInt("RewardInitialTime") - 86400);
+                Frames.Run(1.5f);
+                game.Click("**/MainScreen(Clone)/DailyReward/ClaimButton", 1.5f);
+                game.WaitFor("**/DailyRewardPopup(Clone)");
+                var boosts = game.Component.GetActiveBoostDomainService();
+                Assert.Contains(Enum.GetValues(typeof(BoostEffect)).Cast<BoostEffect>(), e => boosts.Execute(e).HasValue());
+                Frames.Until(() => game.WaitFor("**/DailyReward/ClaimButton").GetComponentInChildren<UnityEngine.UI.Text>().text == "23:59:59", 5);
+            }
+        }
+    }
+}

@@ -1,0 +1,96 @@
+using Game.Tests.Support;
+using Ui.Screens.SelectLanguagePopup;
+using Ui.Widgets;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests.Jobs
+{
+    public class PreferencesTests
+    {
+        private const string Settings = "**/UserPreferencesPopup(Clone)";
+
+        private static void OpenSettings(GameStart game)
+        {
+            if (game.IsShown("**/MissionPopup(Clone)")) game.Click("**/MissionPopup(Clone)/AcceptButton");
+            game.Click("**/TopBar(Clone)/ConfigurationButton");
+            game.WaitFor(Settings);
+        }
+
+        [Fact]
+        public void SettingsAreKeptAcrossARestartAndSupportOpensWithTheGamesDetails()
+        {
+            using (var game = new GameStart().ReturningPlayer(2))
+            {
+                OpenSettings(game);
+                game.Click(Settings + "/ToggleMusic");
+                game.Click(Settings + "/Notifications");
+                game.Click(Settings + "/Support");
+                Assert.Contains("app_game_version=1.0.0&app_platform=", Application.LastOpenedUrl);
+                Assert.Contains("app_language=es", Application.LastOpenedUrl);
+                game.Click(Settings + "/CloseButton");
+                game.WaitGone(Settings);
+
+                game.Launch().WaitFor("**/MainScreen(Clone)");
+                OpenSettings(game);
+                Assert.False(game.WaitFor(Settings + "/ToggleMusic").GetComponent<ToggleView>().IsOn());
+                Assert.False(game.WaitFor(Settings + "/MusicVolume").GetComponent<Slider>().interactable);
+                Assert.False(game.WaitFor(Settings + "/Notifications").GetComponent<Toggle>().isOn);
+                Assert.Empty(UTNotifications.Manager.Instance.Scheduled);
+            }
+        }
+
+        [Fact]
+        public void TheLanguagePopupListsTheLanguagesAndAChoiceReturnsToSettings()
+        {
+            using (var game = new GameStart().ReturningPlayer(2))
+            {
+                OpenSettings(game);
+                game.Click(Settings + "/LanguageButton");
+                Assert.Equal("Español", game.WaitFor("**/Languages/LanguageItem(Clone)#1").GetComponentInChildren<Text>().text);
+                game.WaitFor("**/Languages/LanguageItem(Clone)#2").GetComponent<LanguageItemView>().OnButtonClicked();
+                game.WaitGone("**/SelectLanguagePopup(Clone)");
+                game.WaitText(Settings + "/LanguageButton/Label", "Español");
+            }
+        }
+
+        [Fact]
+        public void TheProfileFormKeepsItsReasonsUntilValidThenSendsTheProfile()
+        {
+            using (var game = new GameStart().ReturningPlayer(5))
+            {
+                const string form = "**/PolicyAndServicePopup(Clone)";
+                game.Click(form + "/ConfirmButton");
+                Assert.True(game.IsShown(form + "/NameError") && game.IsShown(form + "/AgeError") && game.IsShown(form + "/GenderError"));
+
+                UiInput.Type(game.WaitFor(form + "/Name"), "Ana");
+                UiInput.Drag(game.WaitFor(form + "/Age"), new Vector2(-2550, 0));
+                game.Click(form + "/Female");
+                game.Click(form + "/PrivacyLink");
+                Assert.Contains("privacy", Application.LastOpenedUrl);
+                game.Click(form + "/ConfirmButton");
+                game.WaitGone(form);
+                game.WaitFor("**/MainScreen(Clone)");
+                Frames.Until(() => game.Component.GetUserRepository().Get().HasUsername());
+            }
+        }
+
+        [Fact]
+        public void TheWorldsScreenShowsEachWorldsLevelsAndReturnsToTheMainScreen()
+        {
+            using (var game = new GameStart().ReturningPlayer(2))
+            {
+                game.Click("**/MissionPopup(Clone)/AcceptButton");
+                game.Click("**/MainScreen(Clone)/WorldsButton");
+                game.WaitFor("**/WorldVisualizerScreen(Clone)");
+                Assert.False(game.IsShown("**/MainScreen(Clone)"));
+                game.WaitText("**/WorldVisualizerScreen(Clone)/**/World1/Levels", "Niveles 1-4");
+                game.WaitText("**/WorldVisualizerScreen(Clone)/**/World2/Levels", "Niveles 5-6");
+                game.Click("**/WorldVisualizerScreen(Clone)/BackButton");
+                game.WaitFor("**/MainScreen(Clone)");
+            }
+        }
+    }
+}
