@@ -20,7 +20,7 @@ namespace Game.Tests.Support
             for (var t = 0f; t < seconds; t += Step) EngineLoop.RunFrame(Step);
         }
 
-        public static void Until(Func<bool> condition, float maxEngineSeconds = 60f, int realPauseMs = 2)
+        public static void Until(Func<bool> condition, float maxEngineSeconds = 60f, int realPauseMs = 2, Func<string> describe = null)
         {
             for (var t = 0f; t < maxEngineSeconds; t += Step)
             {
@@ -28,7 +28,8 @@ namespace Game.Tests.Support
                 if (realPauseMs > 0) Thread.Sleep(realPauseMs);
                 EngineLoop.RunFrame(Step);
             }
-            Assert.True(condition(), "condition not met within " + maxEngineSeconds + "s of engine time");
+            Assert.True(condition(), "condition not met within " + maxEngineSeconds + "s of engine time"
+                + (describe == null ? "" : ": " + describe()));
         }
     }
 }

@@ -50,7 +50,8 @@ namespace Game.Tests.Support
         public GameObject WaitFor(string pattern, float seconds = 30f)
         {
             GameObject found = null;
-            Frames.Until(() => (found = Inspector.Find(pattern)) != null && found.activeInHierarchy, seconds);
+            Frames.Until(() => (found = Inspector.Find(pattern)) != null && found.activeInHierarchy, seconds, 2,
+                () => pattern + " not shown in\n" + Inspector.Show());
             return found;
         }
 
@@ -80,7 +81,7 @@ namespace Game.Tests.Support
         public void WaitText(string pattern, string expected, float seconds = 30f)
         {
             string text = null;
-            Frames.Until(() => (text = Text(pattern)) == expected, seconds);
+            Frames.Until(() => (text = Text(pattern)) == expected, seconds, 2, () => pattern + " reads " + text);
         }
 
         public int Coins
@@ -156,6 +157,7 @@ namespace Game.Tests.Support
             WinOnServer(wins, 1);
             Launch();
             WaitFor("**/MainScreen(Clone)");
+            Frames.Run(3);
             return this;
         }
 
