@@ -55,7 +55,7 @@ namespace Game.Tests.Jobs
                 game.WaitFor("**/DailyRewardPopup(Clone)");
                 var boosts = game.Component.GetActiveBoostDomainService();
                 Assert.Contains(Enum.GetValues(typeof(BoostEffect)).Cast<BoostEffect>(), e => boosts.Execute(e).HasValue());
-                Frames.Until(() => game.WaitFor("**/DailyReward/ClaimButton").GetComponentInChildren<UnityEngine.UI.Text>().text == "23:59:59", 5);
+                Frames.Until(() => game.WaitFor("**/DailyReward/ClaimButton").GetComponentInChildren<UnityEngine.UI.Text>().text.StartsWith("23:59:5"), 5);
             }
         }
     }

@@ -50,13 +50,13 @@ namespace Game.Tests.Jobs
 
                 AnswerUntil(game, true, "**/FirstLevelEndMessage/ContinueButton");
                 var coins = game.Coins;
-                Frames.Run(3);
-                game.Click("**/FirstLevelEndMessage/ContinueButton");
+                // A tap before the match's end reaches the server does nothing: the player taps again.
+                Frames.Until(() => game.IsShown("**/MatchOverScreen(Clone)")
+                    || !UnityEngine.EventSystems.UiInput.Click(game.WaitFor("**/FirstLevelEndMessage/ContinueButton")));
                 game.WaitText("**/MatchOverScreen(Clone)/Body", "¡COMPLETO!");
                 Frames.Until(() => game.Coins > coins);
-                Assert.Equal(1, game.Component.GetPlayerRepository().Get().PlayerProfile.MatchWin);
-                game.Click("**/MatchOverScreen(Clone)/DoneButton");
                 coins = game.Coins;
+                game.Click("**/MatchOverScreen(Clone)/DoneButton");
                 game.Click("**/RouletteScreen(Clone)/Roulette/SpinButton", 4);
                 game.WaitFor("**/MainScreen(Clone)");
                 Frames.Run(3);

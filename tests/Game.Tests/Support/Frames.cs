@@ -17,7 +17,12 @@ namespace Game.Tests.Support
 
         public static void Run(float seconds)
         {
-            for (var t = 0f; t < seconds; t += Step) EngineLoop.RunFrame(Step);
+            // A short real pause a frame lets replies from other threads (HTTP) come in meanwhile.
+            for (var t = 0f; t < seconds; t += Step)
+            {
+                Thread.Sleep(1);
+                EngineLoop.RunFrame(Step);
+            }
         }
 
         public static void Until(Func<bool> condition, float maxEngineSeconds = 60f, int realPauseMs = 2, Func<string> describe = null)
