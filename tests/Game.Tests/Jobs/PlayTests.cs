@@ -9,18 +9,42 @@ namespace Game.Tests.Jobs
     {
         private const string Card = "**/Categories/Category1";
 
-        /// <summary>Picks the first category card and answers its question, right or wrong.</summary>
+        /// <summary>
+        /// Picks the first category card and answers the question shown, right or wrong, as the
+        /// battle judges it. A card weak to the enemy takes taps only after its weakness animation
+        /// (2 s after the deal): the player waits for the deal to settle.
+        /// </summary>
         private static void Answer(GameStart game, bool right)
         {
-            var id = game.WaitFor(Card).GetComponent<Ui.Widgets.CategoryButtonView>().GetQuestionId();
-            var question = game.Component.GetQuestionRepository().GetQuestionById(id);
+            game.WaitFor(Card);
+            Frames.Run(2.5f);
             game.Click(Card);
-            game.WaitFor("**/QuestionTime");
-            var correct = question.Answers[question.CorrectAnswer];
-            var answer = Enumerable.Range(1, 4).First(i =>
-                (game.WaitFor("**/Answers/Answer" + i).GetComponentInChildren<UnityEngine.UI.Text>().text == correct) == right);
+            game.WaitFor("**/Answers/Answer4");
+            Frames.Run(0.5f); // the question slides in before answers count
+            var answer = Contexts.sharedInstance.game.GetGroup(GameMatcher.Answer).GetEntities()
+                .First(e => !e.isDestroying && e.isCorrect == right).answer.Index + 1;
             game.Click("**/Answers/Answer" + answer, 0.5f);
             Assert.Equal(right ? "¡Correcto!" : "Incorrecto", game.Text("**/QuestionResult"));
+        }
+
+        /// <summary>Plays matches and gives each up, as a player who spends energy would.</summary>
+        private static void PlayAndGiveUp(GameStart game, int times)
+        {
+            for (var i = 0; i < times; i++)
+            {
+                game.Click("**/MainScreen(Clone)/BattleButton");
+                GiveUp(game);
+            }
+        }
+
+        private static void GiveUp(GameStart game)
+        {
+            game.Click("**/LevelObjectivePopup(Clone)/CloseButton");
+            game.Click("**/BattleTopBar/QuitButton");
+            game.Click("**/QuitLevelPopUp(Clone)/AcceptButton");
+            game.WaitFor("**/MainScreen(Clone)");
+            // The main screen takes clicks once it has started (a frame after it shows).
+            Frames.Run(1);
         }
 
         private static void AnswerUntil(GameStart game, bool right, string shown)
@@ -101,6 +125,33 @@ namespace Game.Tests.Jobs
                 game.Click("**/MainScreen(Clone)/BattleButton");
                 game.WaitFor("**/NoMoreLevelsPopup(Clone)");
                 Assert.Equal("5", game.Text("**/TopBar(Clone)/Energy/EnergyText"));
+            }
+        }
+
+        [Fact]
+        public void OutOfEnergyPlayOffersEnergyForCoinsWhichStartsTheMatchWhileCoinsLast()
+        {
+            const string popUp = "**/OutOfEnergyPopUp(Clone)/";
+            using (var game = new GameStart().ReturningPlayer(1))
+            {
+                PlayAndGiveUp(game, 5);
+                game.WaitText("**/TopBar(Clone)/Energy/EnergyText", "0");
+                var coins = game.Coins;
+                Assert.True(coins >= 100 && coins < 150);
+                for (var i = 0; i < 2; i++)
+                {
+                    game.Click("**/MainScreen(Clone)/BattleButton");
+                    Assert.Equal("50", game.Text(popUp + "BuyButton/Cost"));
+                    game.Click(popUp + "BuyButton");
+                    game.WaitFor("**/SearchingOpponentScreen(Clone)");
+                    // The coins left are the server's figure, from its answer to the purchase.
+                    Frames.Until(() => game.Coins == coins - 50);
+                    coins = game.Coins;
+                    GiveUp(game);
+                }
+                game.Click("**/MainScreen(Clone)/BattleButton");
+                Assert.False(UnityEngine.EventSystems.UiInput.Click(game.WaitFor(popUp + "BuyButton")));
+                Assert.Equal(coins, game.Coins);
             }
         }
     }
