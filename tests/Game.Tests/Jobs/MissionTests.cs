@@ -11,17 +11,33 @@ namespace Game.Tests.Jobs
     public class MissionTests
     {
         [Fact]
-        public void AMissionCountsItsAnswersAndGrantsItsCoinsOnTheServer()
+        public void AMissionCountsTheMatchsAnswersAndGrantsItsCoinsOnTheServer()
         {
             using (var game = new GameStart().ReturningPlayer(2))
             {
                 Assert.Equal("Historiador", game.Text("**/MissionPopup(Clone)/Title"));
                 game.Click("**/MissionPopup(Clone)/AcceptButton");
                 Assert.True(UTNotifications.Manager.Instance.Scheduled.Count > 0);
-                for (var i = 0; i < 3; i++) game.Component.GetMissionEventsTracker().QuestionAnswered(CategoryTypes.HIS);
+                game.Click("**/UnlockCharacterPopUp(Clone)/AcceptButton");
                 var coins = game.Coins;
-
-                game.Launch().WaitFor("**/MissionCompletePopUp(Clone)");
+                // A level deals a history question about one in six: the mission takes two matches,
+                // each given up after its history questions, other questions answered wrong.
+                for (var right = 0; right < 3;)
+                {
+                    game.Click("**/MainScreen(Clone)/BattleButton");
+                    game.Click("**/LevelObjectivePopup(Clone)/CloseButton");
+                    for (var asked = 0; asked < 7 && right < 3; asked++)
+                    {
+                        if (!BattleTests.Pick(game, category => category == "HIS", false)) continue;
+                        PlayTests.AnswerShown(game, true);
+                        right++;
+                    }
+                    game.Click("**/BattleTopBar/QuitButton");
+                    game.Click("**/QuitLevelPopUp(Clone)/AcceptButton");
+                    game.WaitFor("**/MainScreen(Clone)");
+                    Frames.Run(1);
+                }
+                game.WaitFor("**/MissionCompletePopUp(Clone)");
                 Frames.Until(() => game.Coins == coins + 50);
             }
         }

@@ -14,17 +14,23 @@ namespace Game.Tests.Jobs
         /// battle judges it. A card weak to the enemy takes taps only after its weakness animation
         /// (2 s after the deal): the player waits for the deal to settle.
         /// </summary>
-        private static void Answer(GameStart game, bool right)
+        internal static void Answer(GameStart game, bool right)
         {
             game.WaitFor(Card);
             Frames.Run(2.5f);
             game.Click(Card);
             game.WaitFor("**/Answers/Answer4");
             Frames.Run(0.5f); // the question slides in before answers count
+            AnswerShown(game, right);
+        }
+
+        /// <summary>Answers the question shown, right or wrong, and checks the result the screen shows.</summary>
+        internal static void AnswerShown(GameStart game, bool right, string result = null)
+        {
             var answer = Contexts.sharedInstance.game.GetGroup(GameMatcher.Answer).GetEntities()
-                .First(e => !e.isDestroying && e.isCorrect == right).answer.Index + 1;
+                .First(e => !e.isDestroying && !e.isDisabled && e.isCorrect == right).answer.Index + 1;
             game.Click("**/Answers/Answer" + answer, 0.5f);
-            Assert.Equal(right ? "¡Correcto!" : "Incorrecto", game.Text("**/QuestionResult"));
+            Assert.Equal(result ?? (right ? "¡Correcto!" : "Incorrecto"), game.Text("**/QuestionResult"));
         }
 
         /// <summary>Plays matches and gives each up, as a player who spends energy would.</summary>
@@ -47,7 +53,7 @@ namespace Game.Tests.Jobs
             Frames.Run(1);
         }
 
-        private static void AnswerUntil(GameStart game, bool right, string shown)
+        internal static void AnswerUntil(GameStart game, bool right, string shown)
         {
             for (var i = 0; i < 30 && !game.IsShown(shown); i++)
             {
