@@ -97,7 +97,13 @@ namespace UnityEngine
             var t = v.GetType();
             if (v is Object) return map((Object)v);
             if (t.IsPrimitive || t.IsEnum || v is string || depth > 10) return v;
-            if (v is UnityEventBase) return Activator.CreateInstance(t, true);
+            if (v is UnityEventBase)
+            {
+                // Listeners added in code stay with the original; the editor's go with the copy.
+                var e = Activator.CreateInstance(t, true);
+                CopyFields(v, e, map, depth + 1);
+                return e;
+            }
             var arr = v as Array;
             if (arr != null)
             {

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using Assets.Scripts.Utils;
 using Garvotor.UITester;
@@ -14,7 +15,7 @@ namespace UnityPlayer
     public static class Program
     {
         const string Usage = "UnityPlayer [--data DIR] [--server URL | --start-server] [--version X] [--uitest [FILTER]]\n" +
-                             "commands: show | click PATH | type PATH TEXT | back | wait SECONDS | quit";
+                             "commands: show | click PATH | type PATH TEXT | drag PATH DX DY | back | wait SECONDS | quit";
         const float FrameTime = 1f / 30f;
         // What the player shows goes to standard output; the game's own console writes (its log) go to standard error,
         // as a Unity player keeps them in its log.
@@ -127,14 +128,24 @@ namespace UnityPlayer
                     return "back";
                 case "click":
                 case "type":
+                case "drag":
                     if (parts.Length < 2) return Usage;
                     var go = Inspector.Find(parts[1]);
                     if (go == null) return "no active object at " + parts[1];
-                    bool done = parts[0] == "click" ? UiInput.Click(go) : UiInput.Type(go, parts.Length > 2 ? parts[2] : "");
+                    bool done = parts[0] == "click" ? UiInput.Click(go) : parts[0] == "type" ? UiInput.Type(go, parts.Length > 2 ? parts[2] : "")
+                        : UiInput.Drag(go, ParseSwipe(parts.Length > 2 ? parts[2] : ""));
                     return (done ? parts[0] + "ed " : parts[0] + " had no effect on ") + Inspector.PathOf(go.transform);
                 default:
                     return Usage;
             }
+        }
+
+        // "DX DY" in screen points, as a finger moves.
+        static Vector2 ParseSwipe(string text)
+        {
+            var xy = text.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)
+                .Select(n => float.Parse(n, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+            return new Vector2(xy.Length > 0 ? xy[0] : 0, xy.Length > 1 ? xy[1] : 0);
         }
 
         static double ParseSeconds(string[] parts)

@@ -19,6 +19,7 @@ namespace Game.Tests.Jobs
                 game.Click("**/MissionPopup(Clone)/AcceptButton");
                 Assert.True(UTNotifications.Manager.Instance.Scheduled.Count > 0);
                 game.Click("**/UnlockCharacterPopUp(Clone)/AcceptButton");
+                PlayerPrefs.SetString("PowerUpTutorial", "true");
                 var coins = game.Coins;
                 // A level deals a history question about one in six: the mission takes two matches,
                 // each given up after its history questions, other questions answered wrong.
@@ -51,6 +52,10 @@ namespace Game.Tests.Jobs
                 game.Component.GetMissionEventsTracker().QuestionAnswered(CategoryTypes.HIS);
                 game.MoveClock(TimeSpan.FromHours(1));
                 game.WaitFor("**/MissionIncompletePopup(Clone)");
+                // The mission's end, met by its timer, takes back its failure notice and announces the next mission.
+                var scheduled = UTNotifications.Manager.Instance.Scheduled.Keys;
+                Assert.DoesNotContain(Notification.NotificationService.GetNotificationIdByType(Notification.NotificationType.MissionFailed), scheduled);
+                Assert.Contains(Notification.NotificationService.GetNotificationIdByType(Notification.NotificationType.MissionAvailable), scheduled);
             }
         }
 

@@ -1,5 +1,4 @@
 using Game.Tests.Support;
-using Ui.Screens.SelectLanguagePopup;
 using Ui.Widgets;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -50,7 +49,7 @@ namespace Game.Tests.Jobs
                 OpenSettings(game);
                 game.Click(Settings + "/LanguageButton");
                 Assert.Equal("Español", game.WaitFor("**/Languages/LanguageItem(Clone)#1").GetComponentInChildren<Text>().text);
-                game.WaitFor("**/Languages/LanguageItem(Clone)#2").GetComponent<LanguageItemView>().OnButtonClicked();
+                game.Click("**/Languages/LanguageItem(Clone)#2");
                 game.WaitGone("**/SelectLanguagePopup(Clone)");
                 game.WaitText(Settings + "/LanguageButton/Label", "Español");
             }

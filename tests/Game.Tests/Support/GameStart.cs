@@ -38,6 +38,8 @@ namespace Game.Tests.Support
         public GameStart Launch(string version = "1.0.0")
         {
             EngineLoop.Reset();
+            // A start is a new process: the battle's shared contexts start empty, as the game's do.
+            Contexts.sharedInstance = new Contexts();
             Application.version = version;
             UnityPlayer.Scene.Build(DataPath);
             // The game's time provider is read from the first frame on: the test's clock stands in for it.

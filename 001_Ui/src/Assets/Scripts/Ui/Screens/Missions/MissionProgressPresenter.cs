@@ -94,7 +94,6 @@ namespace Assets.Scripts.Ui.Screens.Missions
             {
                 GetView().HideView();
                 ShowMissionFailedPopup(mission);
-                _missionNotificationService.MissionFailed();
             }
             else
             {
@@ -123,6 +122,7 @@ namespace Assets.Scripts.Ui.Screens.Missions
         {
             // The mission is marked failed before its popup is shown.
             _missionUseCases.FailCurrent();
+            _missionNotificationService.MissionFailed();
             var newMissionScreenData = new MissionResultScreenData
             {
                 result = MissionResultScreenData.Result.Failed,
