@@ -31,6 +31,7 @@ public class Player
     public readonly List<OwnedCard> Cards = new();
     public readonly SortedDictionary<int, string> Deck = new();
     public readonly HashSet<long> SeenQuestions = new();
+    public long QuestionsServed;
     public readonly Dictionary<string, MatchState> Matches = new();
 }
 
@@ -180,7 +181,9 @@ public class Game(Catalogue cat)
 
     /// <summary>
     /// The level's question count plus the four on screen, in the language asked for (topped up with English),
-    /// across categories in turn, questions not yet seen by the player first.
+    /// across categories in turn, questions not yet seen by the player first. Each serving of a question has an id of
+    /// its own: the game keeps the ids it has answered for its whole run, as it would with a catalogue too large to
+    /// repeat, so a question served again must not carry an id it has already answered.
     /// </summary>
     object[] PickQuestions(Player p, int count, string language)
     {
@@ -194,7 +197,7 @@ public class Game(Catalogue cat)
             foreach (var g in byCategory.Where(g => g.Count > 0))
                 if (picked.Count < count) picked.Add(g.Dequeue());
         p.SeenQuestions.UnionWith(picked.Select(q => q.Id));
-        return picked.Select(q => (object)new { id = q.Id, description = q.Description, category = q.Category, answers = q.Answers,
+        return picked.Select(q => (object)new { id = ++p.QuestionsServed * 10000 + q.Id, description = q.Description, category = q.Category, answers = q.Answers,
             correctAnswerIndex = q.CorrectAnswerIndex, difficulty = q.Difficulty }).ToArray();
     }
 

@@ -79,7 +79,7 @@ namespace Game.Tests.Jobs
             return true;
         }
 
-        private static void UsePowerUp(GameStart game, Func<GameEntity, bool> kind)
+        internal static void UsePowerUp(GameStart game, Func<GameEntity, bool> kind)
         {
             var powerUp = Contexts.sharedInstance.game.GetEntities().First(e => e.hasPowerUp && kind(e));
             for (var i = 0; i < 8 && !Pick(game, powerUp.category.Values.Contains); i++) { }

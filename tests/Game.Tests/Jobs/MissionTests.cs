@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Boost;
-using Domain.Model;
 using Game.Tests.Support;
 using UnityEngine;
 using Xunit;
@@ -44,18 +43,32 @@ namespace Game.Tests.Jobs
         }
 
         [Fact]
-        public void AMissionWhoseTimeRunsOutShowsTheIncompletePopup()
+        public void AMissionWhoseTimeRunsOutShowsTheIncompletePopupAndTheNextCountsAMatchsPowerUps()
         {
             using (var game = new GameStart().ReturningPlayer(2))
             {
                 game.Click("**/MissionPopup(Clone)/AcceptButton");
-                game.Component.GetMissionEventsTracker().QuestionAnswered(CategoryTypes.HIS);
                 game.MoveClock(TimeSpan.FromHours(1));
                 game.WaitFor("**/MissionIncompletePopup(Clone)");
                 // The mission's end, met by its timer, takes back its failure notice and announces the next mission.
                 var scheduled = UTNotifications.Manager.Instance.Scheduled.Keys;
                 Assert.DoesNotContain(Notification.NotificationService.GetNotificationIdByType(Notification.NotificationType.MissionFailed), scheduled);
                 Assert.Contains(Notification.NotificationService.GetNotificationIdByType(Notification.NotificationType.MissionAvailable), scheduled);
+
+                // The next mission, once its wait is over, counts the power-ups used in a match.
+                game.Click("**/MissionIncompletePopup(Clone)/AcceptButton");
+                game.MoveClock(TimeSpan.FromMinutes(11));
+                game.Launch().WaitText("**/MissionPopup(Clone)/Title", "¡Bum!");
+                game.Click("**/MissionPopup(Clone)/AcceptButton");
+                PlayerPrefs.SetString("PowerUpTutorial", "true");
+                var coins = game.Coins;
+                game.Click("**/MainScreen(Clone)/BattleButton");
+                game.Click("**/LevelObjectivePopup(Clone)/CloseButton");
+                BattleTests.UsePowerUp(game, e => e.isBombPowerUp);
+                game.Click("**/BattleTopBar/QuitButton");
+                game.Click("**/QuitLevelPopUp(Clone)/AcceptButton");
+                game.WaitFor("**/MissionCompletePopUp(Clone)");
+                Frames.Until(() => game.Coins == coins + 40);
             }
         }
 
@@ -75,8 +88,17 @@ namespace Game.Tests.Jobs
                 game.Click("**/MainScreen(Clone)/DailyReward/ClaimButton", 1.5f);
                 game.WaitFor("**/DailyRewardPopup(Clone)");
                 var boosts = game.Component.GetActiveBoostDomainService();
-                Assert.Contains(Enum.GetValues(typeof(BoostEffect)).Cast<BoostEffect>(), e => boosts.Execute(e).HasValue());
+                var boost = Enum.GetValues(typeof(BoostEffect)).Cast<BoostEffect>().Single(e => boosts.Execute(e).HasValue());
                 Frames.Until(() => game.WaitFor("**/DailyReward/ClaimButton").GetComponentInChildren<UnityEngine.UI.Text>().text.StartsWith("23:59:5"), 5);
+
+                // The boost shows in the next match: unlimited energy in the top bar, the others in the briefing.
+                game.Click("**/DailyRewardPopup(Clone)/AcceptButton");
+                if (boost == BoostEffect.UnlimitedEnergy) game.WaitGone("**/TopBar(Clone)/Energy/EnergyText");
+                else
+                {
+                    game.Click("**/MainScreen(Clone)/BattleButton");
+                    game.WaitFor("**/LevelObjectivePopup(Clone)/Boosts/" + boost + "/RemainingTime");
+                }
             }
         }
     }
