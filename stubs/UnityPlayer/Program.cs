@@ -134,7 +134,7 @@ namespace UnityPlayer
                     if (go == null) return "no active object at " + parts[1];
                     bool done = parts[0] == "click" ? UiInput.Click(go) : parts[0] == "type" ? UiInput.Type(go, parts.Length > 2 ? parts[2] : "")
                         : UiInput.Drag(go, ParseSwipe(parts.Length > 2 ? parts[2] : ""));
-                    return (done ? parts[0] + "ed " : parts[0] + " had no effect on ") + Inspector.PathOf(go.transform);
+                    return (done ? (parts[0] == "click" ? "clicked " : parts[0] == "type" ? "typed " : "dragged ") : parts[0] + " had no effect on ") + Inspector.PathOf(go.transform);
                 default:
                     return Usage;
             }
