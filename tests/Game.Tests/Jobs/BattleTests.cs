@@ -64,16 +64,30 @@ namespace Game.Tests.Jobs
         /// </summary>
         internal static bool Pick(GameStart game, Func<string, bool> category, bool otherwiseRight = true)
         {
+            return PickCard(game, dealt => Array.FindIndex(dealt, card => card != null && category(card.Category)), otherwiseRight);
+        }
+
+        /// <summary>Answers right the dealt card that deals the most damage, as a player out to win would.</summary>
+        internal static void AnswerStrongest(GameStart game)
+        {
+            PickCard(game, dealt => Array.IndexOf(dealt, dealt.Where(card => card != null).OrderByDescending(card => card.Damage).First()), true);
+            PlayTests.AnswerShown(game, true);
+        }
+
+        /// <summary>Waits for the deal and taps the card chosen from the dealt ones (null where none shows), if any.</summary>
+        private static bool PickCard(GameStart game, Func<Ui.Screens.Battle.GameplayPresenter.CategoryQuestionId[], int> choose, bool otherwiseRight)
+        {
             Frames.Until(() => game.WaitFor("**/LowerHalf/Categories/Category1").GetComponent<Ui.Widgets.CategoryButtonView>().GetCategoryQuestionId() != null);
             Frames.Run(2.5f);
-            var card = Enumerable.Range(1, 4).Select(k => "**/LowerHalf/Categories/Category" + k).FirstOrDefault(c => game.IsShown(c)
-                && category(game.WaitFor(c).GetComponent<Ui.Widgets.CategoryButtonView>().GetCategoryQuestionId().Category));
-            if (card == null)
+            var cards = Enumerable.Range(1, 4).Select(k => "**/LowerHalf/Categories/Category" + k).ToArray();
+            var chosen = choose(cards.Select(c => game.IsShown(c)
+                ? game.WaitFor(c).GetComponent<Ui.Widgets.CategoryButtonView>().GetCategoryQuestionId() : null).ToArray());
+            if (chosen < 0)
             {
                 PlayTests.Answer(game, otherwiseRight);
                 return false;
             }
-            game.Click(card);
+            game.Click(cards[chosen]);
             // Answers and power-ups take taps once the answers are in.
             Frames.Until(() => game.WaitFor("**/PowerUps/PowerUp1/Button").GetComponent<UnityEngine.UI.Button>().interactable, 5);
             return true;

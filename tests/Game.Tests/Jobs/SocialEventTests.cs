@@ -1,6 +1,8 @@
 using System;
 using Boost;
+using Data.Model.Requests;
 using Game.Tests.Support;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests.Jobs
@@ -8,13 +10,34 @@ namespace Game.Tests.Jobs
     public class SocialEventTests
     {
         [Fact]
-        public void AJoinedEventShowsTheStandingsAndAtItsEndTheResultAndItsCoins()
+        public void AJoinedEventCountsTheBossesOfAMatchWonAndAtItsEndShowsTheResultAndItsCoins()
         {
             using (var game = new GameStart().ReturningPlayer(4))
             {
                 game.Click("**/JoinEventPopup(Clone)/AcceptButton");
+                PlayerPrefs.SetString("PowerUpTutorial", "true");
+                // A player who has given a name, so the next level's profile form stays away.
+                game.AskServer((c, u, s) => c.UpdateUserProfile(u, s, new UpdateUserProfileRequest { username = "Ana", age = 30, gender = "F" }));
+                game.Launch().WaitFor("**/MainScreen(Clone)");
+                Frames.Run(3);
+
+                // A match won adds its boss to the player's team.
+                game.Click("**/MainScreen(Clone)/BattleButton");
+                game.Click("**/LevelObjectivePopup(Clone)/CloseButton");
+                const string matchOver = "**/MatchOverScreen(Clone)/DoneButton", extraQuestions = "**/ExtraQuestionsPopUp(Clone)/AcceptButton";
+                for (var i = 0; i < 20 && !game.IsShown(matchOver); i++)
+                {
+                    Frames.Until(() => game.IsShown("**/LowerHalf/Categories/Category1") || game.IsShown(matchOver) || game.IsShown(extraQuestions));
+                    if (game.IsShown(extraQuestions)) game.Click(extraQuestions);
+                    else if (!game.IsShown(matchOver)) BattleTests.AnswerStrongest(game);
+                }
+                game.WaitText("**/MatchOverScreen(Clone)/Body", "¡COMPLETO!");
+                game.Click(matchOver);
+                game.Click("**/RouletteScreen(Clone)/Roulette/SpinButton", 4);
+                game.WaitFor("**/MainScreen(Clone)");
+                Frames.Run(1); // the main screen takes taps once it has started
                 game.Click("**/SocialEvent/SocialEventProgress/View/StatusButton");
-                game.WaitFor("**/TeamsEventPopup(Clone)");
+                game.WaitText("**/TeamsEventPopup(Clone)/**/PlayerProgress/Value", "1");
                 var coins = game.Coins;
 
                 game.MoveClock(TimeSpan.FromHours(1));
