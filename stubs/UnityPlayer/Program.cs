@@ -132,9 +132,16 @@ namespace UnityPlayer
                     if (parts.Length < 2) return Usage;
                     var go = Inspector.Find(parts[1]);
                     if (go == null) return "no active object at " + parts[1];
-                    bool done = parts[0] == "click" ? UiInput.Click(go) : parts[0] == "type" ? UiInput.Type(go, parts.Length > 2 ? parts[2] : "")
-                        : UiInput.Drag(go, ParseSwipe(parts.Length > 2 ? parts[2] : ""));
-                    return (done ? (parts[0] == "click" ? "clicked " : parts[0] == "type" ? "typed " : "dragged ") : parts[0] + " had no effect on ") + Inspector.PathOf(go.transform);
+                    var text = parts.Length > 2 ? parts[2] : "";
+                    bool done;
+                    string did;
+                    switch (parts[0])
+                    {
+                        case "click": done = UiInput.Click(go); did = "clicked "; break;
+                        case "type": done = UiInput.Type(go, text); did = "typed "; break;
+                        default: done = UiInput.Drag(go, ParseSwipe(text)); did = "dragged "; break;
+                    }
+                    return (done ? did : parts[0] + " had no effect on ") + Inspector.PathOf(go.transform);
                 default:
                     return Usage;
             }

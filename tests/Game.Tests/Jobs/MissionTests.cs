@@ -18,24 +18,20 @@ namespace Game.Tests.Jobs
                 game.Click("**/MissionPopup(Clone)/AcceptButton");
                 Assert.True(UTNotifications.Manager.Instance.Scheduled.Count > 0);
                 game.Click("**/UnlockCharacterPopUp(Clone)/AcceptButton");
-                PlayerPrefs.SetString("PowerUpTutorial", "true");
+                Match.SkipPowerUpLesson();
                 var coins = game.Coins;
                 // A level deals a history question about one in six: the mission takes two matches,
                 // each given up after its history questions, other questions answered wrong.
                 for (var right = 0; right < 3;)
                 {
-                    game.Click("**/MainScreen(Clone)/BattleButton");
-                    game.Click("**/LevelObjectivePopup(Clone)/CloseButton");
+                    Match.Start(game);
                     for (var asked = 0; asked < 7 && right < 3; asked++)
                     {
-                        if (!BattleTests.Pick(game, category => category == "HIS", false)) continue;
-                        PlayTests.AnswerShown(game, true);
+                        if (!Match.Pick(game, category => category == "HIS", false)) continue;
+                        Match.AnswerShown(game, true);
                         right++;
                     }
-                    game.Click("**/BattleTopBar/QuitButton");
-                    game.Click("**/QuitLevelPopUp(Clone)/AcceptButton");
-                    game.WaitFor("**/MainScreen(Clone)");
-                    Frames.Run(1);
+                    Match.Quit(game);
                 }
                 game.WaitFor("**/MissionCompletePopUp(Clone)");
                 Frames.Until(() => game.Coins == coins + 50);
@@ -60,13 +56,11 @@ namespace Game.Tests.Jobs
                 game.MoveClock(TimeSpan.FromMinutes(11));
                 game.Launch().WaitText("**/MissionPopup(Clone)/Title", "¡Bum!");
                 game.Click("**/MissionPopup(Clone)/AcceptButton");
-                PlayerPrefs.SetString("PowerUpTutorial", "true");
+                Match.SkipPowerUpLesson();
                 var coins = game.Coins;
-                game.Click("**/MainScreen(Clone)/BattleButton");
-                game.Click("**/LevelObjectivePopup(Clone)/CloseButton");
-                BattleTests.UsePowerUp(game, e => e.isBombPowerUp);
-                game.Click("**/BattleTopBar/QuitButton");
-                game.Click("**/QuitLevelPopUp(Clone)/AcceptButton");
+                Match.Start(game);
+                Match.UsePowerUp(game, e => e.isBombPowerUp);
+                Match.Quit(game);
                 game.WaitFor("**/MissionCompletePopUp(Clone)");
                 Frames.Until(() => game.Coins == coins + 40);
             }

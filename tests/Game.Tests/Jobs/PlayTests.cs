@@ -1,66 +1,24 @@
-using System.Linq;
 using Game.Tests.Support;
-using UnityEngine;
 using Xunit;
 
 namespace Game.Tests.Jobs
 {
     public class PlayTests
     {
-        private const string Card = "**/Categories/Category1";
-
-        /// <summary>
-        /// Picks the first category card and answers the question shown, right or wrong, as the
-        /// battle judges it. A card weak to the enemy takes taps only after its weakness animation
-        /// (2 s after the deal): the player waits for the deal to settle.
-        /// </summary>
-        internal static void Answer(GameStart game, bool right)
-        {
-            game.WaitFor(Card);
-            Frames.Run(2.5f);
-            game.Click(Card);
-            game.WaitFor("**/Answers/Answer4");
-            Frames.Run(0.5f); // the question slides in before answers count
-            AnswerShown(game, right);
-        }
-
-        /// <summary>Answers the question shown, right or wrong, and checks the result the screen shows.</summary>
-        internal static void AnswerShown(GameStart game, bool right, string result = null)
-        {
-            var answer = Contexts.sharedInstance.game.GetGroup(GameMatcher.Answer).GetEntities()
-                .First(e => !e.isDestroying && !e.isDisabled && e.isCorrect == right).answer.Index + 1;
-            game.Click("**/Answers/Answer" + answer, 0.5f);
-            Assert.Equal(result ?? (right ? "¡Correcto!" : "Incorrecto"), game.Text("**/QuestionResult"));
-        }
-
         /// <summary>Plays matches and gives each up, as a player who spends energy would.</summary>
         private static void PlayAndGiveUp(GameStart game, int times)
         {
             for (var i = 0; i < times; i++)
             {
-                game.Click("**/MainScreen(Clone)/BattleButton");
-                GiveUp(game);
+                Match.Start(game);
+                Match.Quit(game);
             }
         }
 
         private static void GiveUp(GameStart game)
         {
             game.Click("**/LevelObjectivePopup(Clone)/CloseButton");
-            game.Click("**/BattleTopBar/QuitButton");
-            game.Click("**/QuitLevelPopUp(Clone)/AcceptButton");
-            game.WaitFor("**/MainScreen(Clone)");
-            // The main screen takes clicks once it has started (a frame after it shows).
-            Frames.Run(1);
-        }
-
-        internal static void AnswerUntil(GameStart game, bool right, string shown)
-        {
-            for (var i = 0; i < 30 && !game.IsShown(shown); i++)
-            {
-                Frames.Until(() => game.IsShown(Card) || game.IsShown(shown));
-                if (!game.IsShown(shown)) Answer(game, right);
-            }
-            game.WaitFor(shown);
+            Match.Quit(game);
         }
 
         [Fact]
@@ -70,15 +28,15 @@ namespace Game.Tests.Jobs
             {
                 game.WaitFor("**/WelcomePopUp(Clone)");
                 Assert.False(game.IsShown("**/BattleTopBar/QuitButton"));
-                PlayerPrefs.SetString("PowerUpTutorial", "true");
+                Match.SkipPowerUpLesson();
                 game.Click("**/WelcomePopUp(Clone)/Shadow");
                 game.WaitText("**/LevelObjectivePopup(Clone)/Title", "Nivel 1");
                 game.Click("**/LevelObjectivePopup(Clone)/CloseButton");
                 var health = game.Text("**/EnemyHealthBar/_healthText");
-                Answer(game, true);
+                Match.Answer(game, true);
                 Frames.Until(() => game.Text("**/EnemyHealthBar/_healthText") != health);
 
-                AnswerUntil(game, true, "**/FirstLevelEndMessage/ContinueButton");
+                Match.AnswerUntil(game, true, "**/FirstLevelEndMessage/ContinueButton");
                 var coins = game.Coins;
                 // A tap before the match's end reaches the server does nothing: the player taps again.
                 Frames.Until(() => game.IsShown("**/MatchOverScreen(Clone)")
@@ -105,9 +63,7 @@ namespace Game.Tests.Jobs
                 game.Click("**/MainScreen(Clone)/BattleButton");
                 game.WaitText("**/TopBar(Clone)/Energy/EnergyText", "4");
                 game.Click("**/LevelObjectivePopup(Clone)/CloseButton");
-                game.Click("**/BattleTopBar/QuitButton");
-                game.Click("**/QuitLevelPopUp(Clone)/AcceptButton");
-                game.WaitFor("**/MainScreen(Clone)");
+                Match.Quit(game);
             }
         }
 

@@ -2,7 +2,6 @@ using System;
 using Boost;
 using Data.Model.Requests;
 using Game.Tests.Support;
-using UnityEngine;
 using Xunit;
 
 namespace Game.Tests.Jobs
@@ -15,21 +14,20 @@ namespace Game.Tests.Jobs
             using (var game = new GameStart().ReturningPlayer(4))
             {
                 game.Click("**/JoinEventPopup(Clone)/AcceptButton");
-                PlayerPrefs.SetString("PowerUpTutorial", "true");
+                Match.SkipPowerUpLesson();
                 // A player who has given a name, so the next level's profile form stays away.
                 game.AskServer((c, u, s) => c.UpdateUserProfile(u, s, new UpdateUserProfileRequest { username = "Ana", age = 30, gender = "F" }));
                 game.Launch().WaitFor("**/MainScreen(Clone)");
                 Frames.Run(3);
 
                 // A match won adds its boss to the player's team.
-                game.Click("**/MainScreen(Clone)/BattleButton");
-                game.Click("**/LevelObjectivePopup(Clone)/CloseButton");
+                Match.Start(game);
                 const string matchOver = "**/MatchOverScreen(Clone)/DoneButton", extraQuestions = "**/ExtraQuestionsPopUp(Clone)/AcceptButton";
                 for (var i = 0; i < 20 && !game.IsShown(matchOver); i++)
                 {
                     Frames.Until(() => game.IsShown("**/LowerHalf/Categories/Category1") || game.IsShown(matchOver) || game.IsShown(extraQuestions));
                     if (game.IsShown(extraQuestions)) game.Click(extraQuestions);
-                    else if (!game.IsShown(matchOver)) BattleTests.AnswerStrongest(game);
+                    else if (!game.IsShown(matchOver)) Match.AnswerStrongest(game);
                 }
                 game.WaitText("**/MatchOverScreen(Clone)/Body", "¡COMPLETO!");
                 game.Click(matchOver);
