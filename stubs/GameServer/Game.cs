@@ -124,10 +124,13 @@ public class Game(Catalogue cat)
 
     object Wallet(Player p) => new { softCurrency = p.Coins, hardCurrency = 0 };
 
-    /// <summary>currentLevel is the number of levels won: the client counts it as its wins.</summary>
+    /// <summary>
+    /// currentLevel is the number of levels won: the client counts it as its wins. The roster lists the deck's
+    /// cards in slot order, then the rest: the client builds its deck in the order the roster gives.
+    /// </summary>
     object PlayerResponse(Player p) => new
     {
-        roster = p.Cards.Select(c => new
+        roster = p.Cards.OrderBy(c => p.Deck.Where(s => s.Value == c.Code).Select(s => s.Key).DefaultIfEmpty(int.MaxValue).First()).Select(c => new
         {
             code = c.Code, level = c.Level,
             inUse = p.Deck.Where(s => s.Value == c.Code).Select(s => new { inUse = true, position = s.Key }).FirstOrDefault()
@@ -281,8 +284,8 @@ public class Game(Catalogue cat)
         object In(string category) => cat.Products.Where(x => x.ProductCategory == category).Select(x => new
         {
             id = x.Id, code = x.Code, currencyType = x.CurrencyType, amount = x.Amount, productCategory = x.ProductCategory,
-            itemResponses = x.Items.Select(i => new { code = i.Code, amount = i.Amount, itemType = i.ItemType,
-                serializedItem = JsonSerializer.Serialize(new { amount = i.Coins }) }),
+            itemResponses = x.Items.Select(i => new { code = i.Code, amount = i.Amount * i.Coins, itemType = i.ItemType,
+                serializedItem = JsonSerializer.Serialize(new { amount = i.Amount * i.Coins }) }),
         });
         return new { coinsProducts = In("coins"), offerProducts = In("offer"), chestProducts = In("chest"), startPackProducts = In("startPack") };
     }

@@ -10,10 +10,10 @@ namespace Game.Tests.Jobs
     {
         private const string ExtraQuestions = "**/ExtraQuestionsPopUp(Clone)/";
 
-        private static GameStart StartLevelTwo(GameStart game)
+        private static GameStart StartLevelTwo(GameStart game, bool byBackKey = false)
         {
             Match.SkipPowerUpLesson();
-            Match.Start(game);
+            Match.Start(game, byBackKey);
             return game;
         }
 
@@ -39,7 +39,8 @@ namespace Game.Tests.Jobs
         [Fact]
         public void AQuestionLeftUnansweredTimesOutAndRefusingTheExtraQuestionsEndsInALoss()
         {
-            using (var game = StartLevelTwo(new GameStart().ReturningPlayer(1)))
+            // The briefing closed by the back key starts the round as its close button does.
+            using (var game = StartLevelTwo(new GameStart().ReturningPlayer(1), byBackKey: true))
             {
                 Match.Pick(game, category => true);
                 game.WaitText("**/QuestionResult", "SE ACABÓ EL TIEMPO", 20);

@@ -30,7 +30,7 @@ namespace Game.Tests.Jobs
 
                 game.Launch().WaitFor("**/MainScreen(Clone)");
                 game.Click("**/DockContent/DockButton(Clone)#2", 1);
-                Assert.True(game.IsShown("**/GridDeck/MELA03"));
+                Assert.Equal("MELA03", game.WaitFor("**/GridDeck").transform.GetChild(0).name);
                 Assert.True(game.IsShown("**/ReserveGroupView/CardGroup/MELA01"));
             }
         }

@@ -66,6 +66,7 @@ namespace Game.Tests.Jobs
 
                 UiInput.Type(game.WaitFor(form + "/Name"), "Ana");
                 UiInput.Drag(game.WaitFor(form + "/Age"), new Vector2(-2550, 0));
+                game.Click(form + "/Other");
                 game.Click(form + "/Female");
                 game.Click(form + "/PrivacyLink");
                 Assert.Contains("privacy", Application.LastOpenedUrl);

@@ -9,6 +9,7 @@ namespace Game.Tests.Jobs
     public class ShopTests
     {
         private const string CoinPack = "**/CoinSlots/SingleItemDefault(Clone)#1/BuyButton";
+        private const string CoinPackDearerThanTheCoins = "**/CoinSlots/SingleItemDefault(Clone)#2/BuyButton";
 
         [Fact]
         public void TheShopButtonShowsTheServersProductsWithTheStoresPrices()
@@ -20,6 +21,8 @@ namespace Game.Tests.Jobs
                 Assert.Equal("$2.97", game.Text("**/CoinSlots/SingleItemDefault(Clone)#3/BuyButton/Cost"));
                 Assert.Equal("200", game.Text("**/ChestSlots/SingleItemDefault(Clone)/BuyButton/Cost"));
                 Assert.Equal("80", game.Text("**/SpecialOfferSlot/DoubleItemDefault(Clone)/BuyButton/Cost"));
+                Assert.Equal("500", game.Text("**/CoinSlots/SingleItemDefault(Clone)#1/Amount"));
+                Assert.Equal("300", game.Text("**/ChestSlots/SingleItemDefault(Clone)/Amount"));
             }
         }
 
@@ -55,7 +58,8 @@ namespace Game.Tests.Jobs
                 Console.SetError(log);
                 try
                 {
-                    game.Click(CoinPack);
+                    // A store product goes to the store whatever the coin balance (120 coins here, 499 its cost).
+                    game.Click(CoinPackDearerThanTheCoins);
                     game.Click("**/ShopCoinsPopup(Clone)/BuyButton", 1);
                     Assert.Contains("IntentBuyProduct", log.ToString());
                     Assert.DoesNotContain("PurchaseDone", log.ToString());

@@ -19,11 +19,18 @@ namespace Game.Tests.Support
             PlayerPrefs.SetString(HighlightFirstPowerUpSystem.PowerUpTutorialKey, "true");
         }
 
-        /// <summary>Plays from the main screen and closes the level's briefing.</summary>
-        public static void Start(GameStart game)
+        /// <summary>Plays from the main screen and closes the level's briefing (with its button, or the back key).</summary>
+        public static void Start(GameStart game, bool byBackKey = false)
         {
             game.Click("**/MainScreen(Clone)/BattleButton");
-            game.Click("**/LevelObjectivePopup(Clone)/CloseButton");
+            if (!byBackKey)
+            {
+                game.Click("**/LevelObjectivePopup(Clone)/CloseButton");
+                return;
+            }
+            game.WaitFor("**/LevelObjectivePopup(Clone)/CloseButton");
+            Input.PressKey(KeyCode.Escape);
+            game.WaitGone("**/LevelObjectivePopup(Clone)");
         }
 
         /// <summary>Quits the match as a give-up and waits for the main screen to take taps (a frame after it shows).</summary>

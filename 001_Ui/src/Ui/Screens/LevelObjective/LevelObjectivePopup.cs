@@ -219,9 +219,9 @@ namespace Ui.Screens.LevelObjective
 
         public override bool OnBackPressed()
         {
-            OnCloseButtonClicked();
-            // Back acts like the close button, so it also logs the level start, and it reports the
-            // press as handled.
+            // Back acts as the close button does, so its listeners (the level start and the round the
+            // gameplay screen starts) run, and it reports the press as handled.
+            CloseButton.onClick.Invoke();
             return true;
         }
 

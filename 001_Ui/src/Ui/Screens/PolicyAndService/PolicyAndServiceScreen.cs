@@ -111,11 +111,12 @@ namespace Ui.Screens.PolicyAndService
         /// </summary>
         private void OnGenderClick(PolicyGender gender)
         {
+            // The "other" toggle goes off first: its handler resets the gender to none.
+            GenderToggle.isOn = false;
             _gender = gender;
             var isMale = _gender == PolicyGender.male;
             EnableGenderMaleButton(isMale);
             EnableGenderFemaleButton(!isMale);
-            GenderToggle.isOn = false;
             _policyAndServicePresenter.OnGenderValueChanged(_gender);
         }
 

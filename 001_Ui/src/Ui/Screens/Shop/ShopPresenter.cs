@@ -246,9 +246,8 @@ namespace Ui.Screens.Shop
 	    public bool CanBuy(string productId)
 	    {
 		    Product item = _shopService.GetShopProduct(productId);
-		    // This holds for every product, so a market product passes only when its Cost value is
-		    // no more than the coin balance.
-		    return _playerRepository.Get().PlayerProfile.Coins >= item.Cost;
+		    // A market product is paid in the store, so only a coin product needs the coin balance.
+		    return item.CostType == CostType.Market || _playerRepository.Get().PlayerProfile.Coins >= item.Cost;
 	    }
     }
 }
