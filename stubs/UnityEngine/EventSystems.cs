@@ -63,9 +63,10 @@ namespace UnityEngine.EventSystems
             var clickGo = Execute<IPointerClickHandler>(go, null);
             data.pointerPress = down ?? clickGo;
             if (data.pointerPress != null) Execute<IPointerUpHandler>(data.pointerPress, h => h.OnPointerUp(data));
+            // A press taken where no click follows (a slider's) is the tap's effect.
+            if (down != null && clickGo != down) return Reacts(down);
             if (clickGo == null || clickGo != data.pointerPress || !clickGo.activeInHierarchy) return false;
-            var selectable = clickGo.GetComponent<Selectable>();
-            bool reacts = selectable == null || selectable.IsActive() && selectable.IsInteractable();
+            bool reacts = Reacts(clickGo);
             Execute<IPointerClickHandler>(clickGo, h => h.OnPointerClick(data));
             if (EventSystem.current != null) EventSystem.current.SetSelectedGameObject(clickGo);
             return reacts;
@@ -81,7 +82,8 @@ namespace UnityEngine.EventSystems
             return true;
         }
 
-        // A swipe by `delta` in one move: begin-drag, drag and end-drag handlers.
+        // A swipe by `delta` in one move: begin-drag, drag and end-drag handlers. False when none takes it, or the
+        // control that takes the drag (a slider) is not interactable.
         public static bool Drag(GameObject go, Vector2 delta)
         {
             if (go == null || !go.activeInHierarchy || !ReceivesRaycasts(go)) return false;
@@ -89,8 +91,15 @@ namespace UnityEngine.EventSystems
             data.pressPosition = data.position;
             var target = Execute<IBeginDragHandler>(go, h => h.OnBeginDrag(data)) ?? go;
             data.position += delta;
-            Execute<IDragHandler>(target, h => h.OnDrag(data));
-            return Execute<IEndDragHandler>(target, h => h.OnEndDrag(data)) != null;
+            var dragged = Execute<IDragHandler>(target, h => h.OnDrag(data));
+            var ended = Execute<IEndDragHandler>(target, h => h.OnEndDrag(data));
+            return dragged != null ? Reacts(dragged) : ended != null;
+        }
+
+        static bool Reacts(GameObject go)
+        {
+            var selectable = go.GetComponent<Selectable>();
+            return selectable == null || selectable.IsActive() && selectable.IsInteractable();
         }
 
         static bool ReceivesRaycasts(GameObject go)

@@ -111,7 +111,7 @@ namespace UnityEngine.UI
         public virtual void OnPointerClick(PointerEventData eventData) { if (IsActive() && IsInteractable()) isOn = !isOn; }
     }
 
-    public class Slider : Selectable
+    public class Slider : Selectable, IPointerDownHandler, IDragHandler
     {
         [Serializable] public class SliderEvent : UnityEvent<float> { }
         SliderEvent m_OnValueChanged = new SliderEvent();
@@ -134,6 +134,15 @@ namespace UnityEngine.UI
             if (val == v) return;
             val = v;
             m_OnValueChanged.Invoke(v);
+        }
+        // A press or a drag puts the value where the pointer is along the slider's rect (left to right), as Unity's does.
+        public virtual void OnPointerDown(PointerEventData eventData) { UpdateDrag(eventData); }
+        public virtual void OnDrag(PointerEventData eventData) { UpdateDrag(eventData); }
+        void UpdateDrag(PointerEventData eventData)
+        {
+            var rt = transform as RectTransform;
+            if (!IsActive() || !IsInteractable() || rt == null || rt.rect.width <= 0) return;
+            normalizedValue = Mathf.Clamp01((rt.InverseTransformPoint(eventData.position).x - rt.rect.x) / rt.rect.width);
         }
     }
 

@@ -2,6 +2,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using Ui.Widgets;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -11,7 +12,8 @@ namespace UnityPlayer
     {
         // The screens on the canvases, bottom to top, each as "# path" and one line per visible thing on it,
         // with the path from the screen: `Name: "text"`, `Name: button "label"`, `input "text"`, `toggle on`, `slider 0.5`,
-        // `image sprite` (an image showing a named sprite). Objects moved off the screen or faded out are left out.
+        // `switch on` (the game's own on/off switch, ToggleView), `image sprite` (an image showing a named sprite).
+        // Objects moved off the screen or faded out are left out.
         public static string Show()
         {
             var sb = new StringBuilder();
@@ -85,7 +87,8 @@ namespace UnityPlayer
                 lines.Add(path + ": button" + (label == "" ? "" : " " + label) + (icons.Length == 0 ? "" : " [" + string.Join(", ", icons) + "]") + Disabled(button));
             }
             else if (toggle != null) lines.Add(path + ": toggle " + (toggle.isOn ? "on" : "off") + Disabled(toggle));
-            else if (go.GetComponent<Slider>() != null) lines.Add(path + ": slider " + go.GetComponent<Slider>().value.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            else if (go.GetComponent<Slider>() != null) lines.Add(path + ": slider " + go.GetComponent<Slider>().value.ToString(System.Globalization.CultureInfo.InvariantCulture) + Disabled(go.GetComponent<Slider>()));
+            else if (go.GetComponent<ToggleView>() != null) lines.Add(path + ": switch " + (go.GetComponent<ToggleView>().IsOn() ? "on" : "off"));
             else if (Owner(go.transform) is Button) { }
             else if (text != null && text.text.Trim() != "") lines.Add(path + ": " + Quote(text.text));
             else if (image != null && image.sprite != null) lines.Add(path + ": image " + image.sprite.name);

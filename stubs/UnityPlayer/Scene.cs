@@ -40,7 +40,7 @@ namespace UnityPlayer
             canvas.renderMode = RenderMode.ScreenSpaceCamera;
             canvasObject.AddComponent<CanvasScaler>();
             canvasObject.AddComponent<BackButtonBehaviour>();
-            var mainCanvas = AddCanvas(Inactive("Main", canvasObject.transform));
+            var mainCanvas = AddCanvas(Inactive("UICanvas", canvasObject.transform));
             var topCanvas = AddCanvas(Inactive("Top", canvasObject.transform));
 
             var uiManager = canvasObject.AddComponent<UiManager>();

@@ -24,19 +24,21 @@ namespace Game.Tests.Jobs
             using (var game = new GameStart().ReturningPlayer(2))
             {
                 OpenSettings(game);
-                game.Click(Settings + "/ToggleMusic");
-                game.Click(Settings + "/Notifications");
+                game.Click(Settings + "/MusicToggle");
+                game.Click(Settings + "/PushNotificationToggle/Toggle");
+                Assert.True(UiInput.Drag(game.WaitFor(Settings + "/SoundBar/Slider"), new Vector2(-150, 0)));
                 game.Click(Settings + "/Support");
                 Assert.Contains("app_game_version=1.0.0&app_platform=", Application.LastOpenedUrl);
                 Assert.Contains("app_language=es", Application.LastOpenedUrl);
-                game.Click(Settings + "/CloseButton");
+                game.Click(Settings + "/CloseBtn");
                 game.WaitGone(Settings);
 
                 game.Launch().WaitFor("**/MainScreen(Clone)");
                 OpenSettings(game);
-                Assert.False(game.WaitFor(Settings + "/ToggleMusic").GetComponent<ToggleView>().IsOn());
-                Assert.False(game.WaitFor(Settings + "/MusicVolume").GetComponent<Slider>().interactable);
-                Assert.False(game.WaitFor(Settings + "/Notifications").GetComponent<Toggle>().isOn);
+                Assert.False(game.WaitFor(Settings + "/MusicToggle").GetComponent<ToggleView>().IsOn());
+                Assert.False(game.WaitFor(Settings + "/MusicBar/Slider").GetComponent<Slider>().interactable);
+                Assert.False(game.WaitFor(Settings + "/PushNotificationToggle/Toggle").GetComponent<Toggle>().isOn);
+                Assert.Equal(1f, game.WaitFor(Settings + "/SoundBar/Slider").GetComponent<Slider>().value);
                 Assert.Empty(UTNotifications.Manager.Instance.Scheduled);
             }
         }
@@ -47,11 +49,11 @@ namespace Game.Tests.Jobs
             using (var game = new GameStart().ReturningPlayer(2))
             {
                 OpenSettings(game);
-                game.Click(Settings + "/LanguageButton");
+                game.Click(Settings + "/LanguageBtn");
                 Assert.Equal("Español", game.WaitFor("**/Languages/LanguageItem(Clone)#1").GetComponentInChildren<Text>().text);
                 game.Click("**/Languages/LanguageItem(Clone)#2");
                 game.WaitGone("**/SelectLanguagePopup(Clone)");
-                game.WaitText(Settings + "/LanguageButton/Label", "Español");
+                game.WaitText(Settings + "/LanguageBtn/Label", "Español");
             }
         }
 
