@@ -58,8 +58,8 @@ namespace UnityPlayer
             var modalLabel = Inactive("Text", modalObject.transform);
             uiManager.ModalText.Text = modalLabel.AddComponent<Text>();
             uiManager.ModalText.Text.material = new Material(Graphic.defaultGraphicMaterial); // its own, as it fades
-            // A template label: its text is the key passed to ShowText, which the localization resolves.
-            modalLabel.AddComponent<TextLocalization>().localizationId = "{key}";
+            // A template label: its key's text is "{key}", the key passed to ShowText, which the localization resolves.
+            modalLabel.AddComponent<TextLocalization>().localizationId = "TID_modal_text";
 
             var context = contextObject.AddComponent<ApplicationContext>();
             context.UiManager = uiManager;

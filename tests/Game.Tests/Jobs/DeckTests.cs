@@ -45,7 +45,7 @@ namespace Game.Tests.Jobs
                 Assert.Equal("Nivel 1", game.Text(Stats + "LevelButton/Level"));
                 Assert.Equal("1/1", game.Text(Stats + "Progress/Ready/Copies"));
                 Assert.Equal("60", game.Text(Stats + "UpgradeButton/Cost"));
-                Assert.Equal(new[] { "Damage", "11", "2" }, new[] { "Title", "Value", "LevelUpDiff" }.Select(t => game.Text(Damage + t)));
+                Assert.Equal(new[] { "Daño", "11", "2" }, new[] { "Title", "Value", "LevelUpDiff" }.Select(t => game.Text(Damage + t)));
 
                 game.Click(Stats + "**/ViewDetailButton");
                 Assert.NotEmpty(game.Text("**/ExplanationPowerUpContainerPopUp(Clone)/Title"));
@@ -54,6 +54,7 @@ namespace Game.Tests.Jobs
                 game.Click(Stats + "CloseButton");
                 game.WaitFor("**/DeckScreen(Clone)");
                 game.WaitGone(Stats.TrimEnd('/'));
+                Assert.Equal("Mazo de batalla", game.Text("**/battleDeckTitle/titleText"));
             }
         }
 

@@ -39,7 +39,7 @@ namespace Ui.Screens.StatsScreen
             levelUpStat.Value.text = primaryStatElement.GetLevelUpTextValue();
             levelUpStat.LevelUpDiff.text = primaryStatElement.GetLevelUpTextValueDiff();
             levelUpStat.Image.sprite = primaryStatElement.StatImage;
-            levelUpStat.Title.text = primaryStatElement.title;
+            levelUpStat.Title.text = ApplicationContext.Get().GetApplicationComponent().GetLocalizationManager().GetText(primaryStatElement.TitleKey);
             levelUpStat.ViewDetailButton.onClick.AddListener(levelUpStat.ViewStatDetailScreen);
             // Only power-up stats show the detail button.
             levelUpStat.ViewDetailButton.gameObject.SetActive(primaryStatElement.HasDetails());

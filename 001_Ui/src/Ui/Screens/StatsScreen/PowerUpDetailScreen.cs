@@ -37,8 +37,9 @@ namespace Ui.Screens.StatsScreen
         /// </summary>
         public void SetData(PowerUpsStatElement powerUpElement)
         {
-            this._title.text = powerUpElement.PowerUpDetailTitle;
-            this._description.text = powerUpElement.PowerUpDetailDescription;
+            var localization = ApplicationContext.Get().GetApplicationComponent().GetLocalizationManager();
+            this._title.text = localization.GetText(powerUpElement.PowerUpDetailTitle);
+            this._description.text = localization.GetText(powerUpElement.PowerUpDetailDescription);
             GameObject powerUp = UnityEngine.Object.Instantiate(powerUpElement.PowerUpDetailPrefab);
             // SetParent without a worldPositionStays flag keeps world position, so the layout may
             // need the prefab's local transform.
