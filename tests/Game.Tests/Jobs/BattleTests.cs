@@ -71,7 +71,8 @@ namespace Game.Tests.Jobs
                 // The bomb takes out one wrong answer.
                 Match.UsePowerUp(game, e => e.isBombPowerUp);
                 Assert.Equal(1, answers.Count(a => !game.WaitFor(a).GetComponent<UnityEngine.UI.Button>().interactable));
-                Match.AnswerShown(game, true);
+                // A power-up's question answered wrong (its unit's power-up is used) leaves the enemy standing for the next.
+                Match.AnswerShown(game, false);
 
                 // Extra time freezes the question's clock.
                 Match.UsePowerUp(game, e => e.isExtendQuestionTimePowerUp);
@@ -79,7 +80,7 @@ namespace Game.Tests.Jobs
                 var time = game.Text("**/QuestionTime");
                 Frames.Run(3);
                 Assert.Equal(time, game.Text("**/QuestionTime"));
-                Match.AnswerShown(game, true);
+                Match.AnswerShown(game, false);
 
                 // A second chance lets a wrong answer be tried again.
                 Match.UsePowerUp(game, e => e.isSecondChancePowerUp);

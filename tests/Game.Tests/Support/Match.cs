@@ -71,7 +71,7 @@ namespace Game.Tests.Support
 
         /// <summary>
         /// Taps a dealt card whose category passes and waits for its answers to come in; with no such
-        /// card dealt, answers the first card, right or wrong as asked, and returns false.
+        /// card dealt, answers the card that deals the least damage, right or wrong as asked, and returns false.
         /// </summary>
         public static bool Pick(GameStart game, Func<string, bool> category, bool otherwiseRight = true)
         {
@@ -80,7 +80,7 @@ namespace Game.Tests.Support
             {
                 var index = Array.FindIndex(dealt, card => card != null && category(card.Category));
                 found = index >= 0;
-                return found ? index : 0;
+                return found ? index : Array.IndexOf(dealt, dealt.Where(card => card != null).OrderBy(card => card.Damage).First());
             });
             if (!found) AnswerShown(game, otherwiseRight);
             return found;
