@@ -130,10 +130,11 @@ public class Game(Catalogue cat)
     /// </summary>
     object PlayerResponse(Player p) => new
     {
-        roster = p.Cards.OrderBy(c => p.Deck.Where(s => s.Value == c.Code).Select(s => s.Key).DefaultIfEmpty(int.MaxValue).First()).Select(c => new
+        roster = p.Cards.Select(c => new { card = c, slot = p.Deck.Where(s => s.Value == c.Code).Select(s => (int?)s.Key).FirstOrDefault() })
+            .OrderBy(x => x.slot ?? int.MaxValue).Select(x => new
         {
-            code = c.Code, level = c.Level,
-            inUse = p.Deck.Where(s => s.Value == c.Code).Select(s => new { inUse = true, position = s.Key }).FirstOrDefault()
+            code = x.card.Code, level = x.card.Level,
+            inUse = x.slot == null ? null : new { inUse = true, position = x.slot.Value }
         }),
         currentLevel = p.Wins,
         wallet = Wallet(p),
