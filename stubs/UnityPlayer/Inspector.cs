@@ -74,6 +74,8 @@ namespace UnityPlayer
             var button = go.GetComponent<Button>();
             var input = go.GetComponent<InputField>();
             var toggle = go.GetComponent<Toggle>();
+            var slider = go.GetComponent<Slider>();
+            var switchView = go.GetComponent<ToggleView>();
             var text = go.GetComponent<Text>();
             var image = go.GetComponent<Image>();
             if (input != null) lines.Add(path + ": input \"" + input.text + "\"" + Disabled(input));
@@ -87,8 +89,8 @@ namespace UnityPlayer
                 lines.Add(path + ": button" + (label == "" ? "" : " " + label) + (icons.Length == 0 ? "" : " [" + string.Join(", ", icons) + "]") + Disabled(button));
             }
             else if (toggle != null) lines.Add(path + ": toggle " + (toggle.isOn ? "on" : "off") + Disabled(toggle));
-            else if (go.GetComponent<Slider>() != null) lines.Add(path + ": slider " + go.GetComponent<Slider>().value.ToString(System.Globalization.CultureInfo.InvariantCulture) + Disabled(go.GetComponent<Slider>()));
-            else if (go.GetComponent<ToggleView>() != null) lines.Add(path + ": switch " + (go.GetComponent<ToggleView>().IsOn() ? "on" : "off"));
+            else if (slider != null) lines.Add(path + ": slider " + slider.value.ToString(System.Globalization.CultureInfo.InvariantCulture) + Disabled(slider));
+            else if (switchView != null) lines.Add(path + ": switch " + (switchView.IsOn() ? "on" : "off"));
             else if (Owner(go.transform) is Button) { }
             else if (text != null && text.text.Trim() != "") lines.Add(path + ": " + Quote(text.text));
             else if (image != null && image.sprite != null) lines.Add(path + ": image " + image.sprite.name);
