@@ -21,7 +21,7 @@ namespace Game.Tests.Jobs
                 Assert.Equal("0.0", game.Text("**/AverageCostText"));
 
                 game.Click("**/ReserveGroupView/CardGroup/MELA03");
-                Assert.True(game.IsShown("**/CardContextualMenu(Clone)/UpgradeButton"));
+                Assert.Equal("Mejorar", game.Text("**/CardContextualMenu(Clone)/UpgradeButton/Text"));
                 game.Click("**/CardContextualMenu(Clone)/UseButton");
                 game.Click("**/GridDeck/MELA01");
                 game.WaitFor("**/GridDeck/MELA03");
