@@ -336,6 +336,7 @@ namespace Assets.Scripts.Data
         private void OnDataMappingError(System.Exception exception)
         {
             if (exception.GetType() == typeof(LoginException)) return;
+            if (exception.GetType() == typeof(ForceUpdateException)) return;
             throw new LoginException("Response mapping error", exception);
         }
 
