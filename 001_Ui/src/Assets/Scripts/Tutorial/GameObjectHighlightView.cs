@@ -60,9 +60,10 @@ namespace Assets.Scripts.Tutorial {
 
         public GameObjectHighlightView SetLayerInGOAndChildrens(int layerNumber, params GameObject[] list) {
             foreach (var parent in list) {
-                // Throws if a parent is added twice before RestoreLayers; children already
-                // recorded are skipped.
-                _originalsLayers.Add(parent, parent.layer);
+                // Objects already recorded before RestoreLayers keep their first recorded layer.
+                if (!_originalsLayers.ContainsKey(parent)) {
+                    _originalsLayers.Add(parent, parent.layer);
+                }
                 parent.layer = layerNumber;
 
                 var transforms = parent.GetComponentsInChildren<Transform>(includeInactive: true);
