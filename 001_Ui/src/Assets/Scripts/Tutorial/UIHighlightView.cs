@@ -14,6 +14,7 @@ namespace Assets.Scripts.Tutorial {
     public class UIHighlightView {
         private readonly System.Collections.Generic.List<UnityEngine.UI.Graphic> _uiElements = new System.Collections.Generic.List<UnityEngine.UI.Graphic>();
         private readonly System.Collections.Generic.List<UIHighlightView.Group> _groupList = new System.Collections.Generic.List<UIHighlightView.Group>();
+        private readonly System.Collections.Generic.Dictionary<UnityEngine.UI.Graphic, UnityEngine.Material> _originalMaterials = new System.Collections.Generic.Dictionary<UnityEngine.UI.Graphic, UnityEngine.Material>();
         private System.Collections.Generic.IEnumerable<UnityEngine.UI.Graphic> _filteredGraphics;
         private UnityEngine.Material _uiMaterial;
         private UnityEngine.Material _uiWhiteMaterial;
@@ -56,6 +57,9 @@ namespace Assets.Scripts.Tutorial {
         }
 
         private UnityEngine.UI.Graphic AddWhiteMaterial(UnityEngine.UI.Graphic graphic) {
+            if(!this._originalMaterials.ContainsKey(graphic)) {
+                this._originalMaterials[graphic] = graphic.material;
+            }
             graphic.material = this._uiWhiteMaterial;
             return graphic;
         }
@@ -80,13 +84,14 @@ namespace Assets.Scripts.Tutorial {
             return this;
         }
         /// <summary>
-        /// Graphics go back to the shared material before it fades to white, so they fade in with
-        /// the rest of the UI.
+        /// Graphics go back to their original material before the shared one fades to white, so
+        /// those on the shared material fade in with the rest of the UI.
         /// </summary>
         private void RestoreUIElements(float fadeTime = 0.5f) {
             this.CreateUiMaterial();
-            this._uiElements.ForEach(graphic => graphic.material = this._uiMaterial);
+            this._uiElements.ForEach(graphic => graphic.material = this._originalMaterials[graphic]);
             this._uiElements.Clear();
+            this._originalMaterials.Clear();
             this.ChangeUiMaterialColor(UnityEngine.Color.white, fadeTime);
         }
         /// <summary>
