@@ -42,7 +42,7 @@ namespace Assets.Scripts.Ui.Screens.ExtraQuestions
         public void OnAcceptButtonClicked()
         {
             // The accept input is raised before logging; the log then reads the offer entity
-            // again, so that entity must still exist at that point.
+            // again, and logs nothing when there is none.
             _inputContext.AcceptExtraQuestions();
             LogBuyExtraQuestions();
             GetView().Close();
@@ -50,6 +50,9 @@ namespace Assets.Scripts.Ui.Screens.ExtraQuestions
 
         private void LogBuyExtraQuestions()
         {
+            if (_extraQuestionsGroup.count <= 0)
+                return;
+
             var extraQuestions = GetExtraQuestions();
             IDictionary<string, object> data = new Dictionary<string, object>();
             // The event records the player's current level and the coin cost of the offer that was
