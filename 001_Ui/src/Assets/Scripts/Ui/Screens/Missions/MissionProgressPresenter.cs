@@ -136,7 +136,7 @@ namespace Assets.Scripts.Ui.Screens.Missions
         private void DisplayCurrentMissionProgress(CurrentMission currentMission)
         {
             Maybe<IMissionAssets> missionAssets = _missionService.GetMissionAssets();
-            GetView().ShowMissionIcon(missionAssets.Value.GetMissionIcon());
+            missionAssets.IfSome(assets => GetView().ShowMissionIcon(assets.GetMissionIcon()));
             GetView().ShowMissionProgress(_missionService.GetCurrentProgress(), _missionService.GetTotalProgress());
             GetView().ShowTimerWidget(Maybe<int>.Some(_missionTimeService.GetRemainingTime()));
             // Ticks once a second while time remains. When the remaining time reaches zero,
