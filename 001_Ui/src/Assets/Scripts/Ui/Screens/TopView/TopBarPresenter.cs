@@ -43,14 +43,16 @@ namespace Assets.Scripts.Ui.Screens.TopView
             base.AttachView(topBarView);
 
             SuscribeToEnergyTimer();
-            // This subscription is not added to _compositeDisposable, so DetachView does not end
+            // This subscription is added to _compositeDisposable, so DetachView ends
             // it.
-            _playerEnergyRepository.GetPlayerEnergyObservable().Subscribe(OnPlayerEnergyChanged);
+            _playerEnergyRepository.GetPlayerEnergyObservable().Subscribe(OnPlayerEnergyChanged)
+                .AddTo(_compositeDisposable);
         }
 
         public void DetachView()
         {
             base.DetachView();
+            _energyTimerDisposable?.Dispose();
             _compositeDisposable.Dispose();
         }
 
@@ -59,12 +61,13 @@ namespace Assets.Scripts.Ui.Screens.TopView
             // The timer observable is connected before subscribing, so it is running before the
             // first value arrives.
             _playerEnergyRepository.GetTimerObservable().Connect();
+            _energyTimerDisposable?.Dispose();
             _energyTimerDisposable = _playerEnergyRepository.GetTimerObservable().Subscribe(OnEnergyTimerChanged);
         }
 
         /// <summary>
         /// When energy is below max, the timer is subscribed to again on every change. Each call
-        /// replaces _energyTimerDisposable without disposing the previous one.
+        /// disposes the previous subscription before replacing _energyTimerDisposable.
         /// </summary>
         private void OnPlayerEnergyChanged(int energy)
         {
