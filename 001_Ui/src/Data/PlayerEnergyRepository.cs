@@ -124,7 +124,9 @@ namespace Data
                 return InitialSecondsArr[0];
             }
 
-            // Below max the count keeps falling, and only the returned value is floored at 0.
+            // Below max the count keeps falling; once it has run out it restarts at one cooldown.
+            if (InitialSecondsArr[0] <= 0)
+                InitialSecondsArr[0] = _energyCooldown;
             InitialSecondsArr[0]--;
 
             return Math.Max(0, InitialSecondsArr[0]);
@@ -237,13 +239,14 @@ namespace Data
         }
 
         /// <summary>
-        /// Counts the cooldown boundaries crossed while away. Reload 90, away 100, cooldown 60: 1 -
-        /// (-10/60 = 0) = 1. Integer division truncates toward zero.
+        /// Counts the cooldown boundaries that the countdown crossed while away, as the timer would
+        /// have, going on past 0. Reload 90, away 100, cooldown 60: floor(89/60) = 1 minus
+        /// floor(-11/60) = -1 gives 2 (at 60 and at 0).
         /// </summary>
         private int GetQuantityPlayerEnergyInAbsence(int secondsInAbsence, int playerEnergyReloadSeconds)
         {
-            var maximum = playerEnergyReloadSeconds / _energyCooldown;
-            return maximum - ((playerEnergyReloadSeconds - secondsInAbsence) / _energyCooldown);
+            var maximum = (int)Math.Floor((playerEnergyReloadSeconds - 1) / (double)_energyCooldown);
+            return maximum - (int)Math.Floor((playerEnergyReloadSeconds - 1 - secondsInAbsence) / (double)_energyCooldown);
         }
 
         private int GetSecondsInAbsence()
