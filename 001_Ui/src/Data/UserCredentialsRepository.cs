@@ -60,16 +60,17 @@ namespace Data
         }
 
         /// <summary>
-        /// Removes only the stored copy. The cached credentials stay in memory, so Get still
-        /// returns them for this instance.
+        /// Removes the stored copy and clears the cached credentials, so Get returns
+        /// EmptyCredentials afterwards.
         /// </summary>
         public void Delete()
         {
+            _userCredentials = null;
             _storage.Delete();
         }
 
         /// <summary>
-        /// Checks storage, not the cache, so it can disagree with Get after Delete.
+        /// Checks storage, not the cache.
         /// </summary>
         public bool HasCredentials()
         {
