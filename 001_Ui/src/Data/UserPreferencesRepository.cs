@@ -53,12 +53,12 @@ namespace Data
             if (_storage.Exists())
             {
                 var response = _storage.Get();
-                // The language is always set to Language.es here, whatever value was stored.
+                // The stored language is restored along with the other values.
                 prefs = new UserPreferences(
                     response.IsMusicActive,
                     response.IsNotificationsActive,
                     response.IsSoundActive,
-                    Language.es,
+                    response.LanguageSelected,
                     response.SoundVolume,
                     response.MusicVolume);
             }
