@@ -18,6 +18,7 @@ namespace Sound {
         private readonly ISoundRepository _soundRepository;
         private float _masterVolume = 1f;
         private ChannelSlot[] _channels;
+        private readonly bool[] _pausedChannels = new bool[ChannelsCount];
 
         public SoundManager(ISoundConfigRepository soundConfigRepository, ISoundRepository soundRepository) {
             _soundConfigRepository = soundConfigRepository;
@@ -106,11 +107,15 @@ namespace Sound {
         }
 
         public void PauseAll() {
+            for (var i = 0; i < ChannelsCount; i++) {
+                _pausedChannels[i] = _pausedChannels[i] || _channels[i].IsPlaying();
+            }
             ForEach(_channels, (channel) => { channel.Pause(); });
         }
 
         public void UnPauseAll() {
             ForEach(_channels, (channel) => { channel.UnPause(); });
+            System.Array.Clear(_pausedChannels, 0, ChannelsCount);
         }
 
         public bool IsPlaying(SoundsId id) {
@@ -129,7 +134,7 @@ namespace Sound {
 
         private int GetEmptyChannelIdx() {
             for (var i = 0; i < ChannelsCount; i++) {
-                if (!_channels[i].IsPlaying()) {
+                if (!_channels[i].IsPlaying() && !_pausedChannels[i]) {
                     return i;
                 }
             }
