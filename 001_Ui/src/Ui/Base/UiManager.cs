@@ -146,14 +146,15 @@ namespace Ui.Base {
         }
 
         /// <summary>
-        /// Always builds a new instance, even if the tag is open; the add then skips it, leaving
-        /// the new object out of _screens. Throws ArgumentException if the prefab lacks the data
-        /// interface.
+        /// An open tag reuses the existing screen and sets the data on it. Throws
+        /// ArgumentException if the prefab lacks the data interface.
         /// </summary>
         public UiScreen ShowScreen<TDataType>(string screenTag, TDataType data, bool clearHighlights = true) {
-            UiScreen createdScreen = UiScreen.CreateWithGameObject(screenTag);
+            bool isOpen = _screens.ContainsKey(screenTag);
+            UiScreen createdScreen = isOpen ? _screens[screenTag] : UiScreen.CreateWithGameObject(screenTag);
             var screenWithData = createdScreen.GetLoadedGameObject().GetComponent<IDataSettableUIScreen<TDataType>>();
             
+            if(screenWithData == null && !isOpen) createdScreen.Dispose();
             CheckIfScreenIsDataPopulable(screenTag, screenWithData);
             screenWithData.SetData(data);
             return ShowScreen(screenTag, createdScreen, clearHighlights);
