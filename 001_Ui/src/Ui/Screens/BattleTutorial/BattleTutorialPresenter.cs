@@ -75,6 +75,10 @@ namespace Ui.Screens.BattleTutorial
         {
             GetView().ShowEnergyFillEffect();
             GetView().HideHighlights();
+            if (_currentTutorialStep == TutorialStep.DragCard)
+            {
+                EndTutorialStep();
+            }
         }
 
         private bool StepRequiresActionToProgress(TutorialStep step)
