@@ -69,9 +69,8 @@ namespace Ui.Screens.BattleTutorial
 
         private void OnDestroy()
         {
-            // When the object is inactive, detaching is skipped, so presenter and drag handlers
-            // stay subscribed.
-            if (!gameObject.activeSelf)
+            // When Start never ran there is no presenter, so there is nothing to detach.
+            if (_presenter == null)
             {
                 return;
             }
@@ -93,7 +92,10 @@ namespace Ui.Screens.BattleTutorial
 
         private void DetachOnDragEvents()
         {
-            ForEachCardView(card => card.OnDragCard -= OnDragCard);
+            foreach (var card in HandView.GetComponentsInChildren<BattleCardView>(true))
+            {
+                card.OnDragCard -= OnDragCard;
+            }
         }
 
         public void HideTutorialMessage()
