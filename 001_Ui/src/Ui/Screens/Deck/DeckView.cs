@@ -103,7 +103,7 @@ namespace Ui.Screens.Deck
             // Each queued action is paired with the next frame tick, so at most one action runs
             // per frame. Work queued before the first tick runs one per frame in the order it was
             // pushed.
-            _actionsQueue.Zip(Observable.IntervalFrame(1), (action, time) => action).Subscribe(action => action());
+            _actionsQueue.Zip(Observable.IntervalFrame(1), (action, time) => action).Subscribe(action => action()).AddTo(this);
             return _actionsQueue;
         }
 
@@ -322,8 +322,8 @@ namespace Ui.Screens.Deck
             var collectionCardGameObject = collectionCardView.gameObject;
             // A Canvas is added only when the card has none, so repeated selections reuse the same
             // component.
-            var collectionCardCanvas = collectionCardGameObject.GetComponent<Canvas>() ??
-                                       collectionCardGameObject.AddComponent<Canvas>();
+            var collectionCardCanvas = collectionCardGameObject.GetComponent<Canvas>();
+            if (collectionCardCanvas == null) collectionCardCanvas = collectionCardGameObject.AddComponent<Canvas>();
             collectionCardCanvas.overrideSorting = true;
             // An override sorting order of 1 draws the selected card above its siblings, so its
             // child context menu is not covered.
