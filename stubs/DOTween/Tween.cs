@@ -11,7 +11,7 @@ namespace DG.Tweening
         internal LoopType loopType;
         internal Ease ease;
         internal bool relative, independentUpdate, started, completed, active = true, playing = true;
-        internal object target;
+        internal object target, id;
         internal Sequence parent;
         internal TweenCallback onComplete, onUpdate;
 
@@ -243,6 +243,15 @@ namespace DG.Tweening
         {
             foreach (var t in tweens) t.Kill();
             tweens.Clear();
+        }
+
+        // Kills the tweens whose id or target is the given object.
+        public static int Kill(object targetOrId)
+        {
+            int n = 0;
+            foreach (var t in tweens.ToArray())
+                if (t.active && t.parent == null && (Equals(t.id, targetOrId) || t.target == targetOrId)) { t.Kill(); n++; }
+            return n;
         }
 
         internal static int Complete(object target, bool withCallbacks)

@@ -110,6 +110,7 @@ namespace Ui.Screens.MatchOver
         /// </summary>
         public void MakeTransitionToRouletteScreen()
         {
+            DOTween.Kill(this);
             UiManager.ShowScreen("RouletteScreen", _data, true);
             UiManager.ShowTopBar();
             CloseUI();
@@ -150,6 +151,7 @@ namespace Ui.Screens.MatchOver
             var enemySkullViews = CreateHiddenEnemySkullViews(bossAmount);
             DOTween.Sequence()
                 .SetDelay(DelayBeforeAnimateSkulls)
+                .SetId(this)
                 .OnComplete(() => { AnimateEnemySkullViews(enemySkullViews); });
         }
 
@@ -177,6 +179,7 @@ namespace Ui.Screens.MatchOver
         {
             DOTween.Sequence()
                 .SetDelay(DelayWhenLost)
+                .SetId(this)
                 .OnComplete(GoToRouletteRewardScreen);
         }
 
@@ -204,6 +207,7 @@ namespace Ui.Screens.MatchOver
                 var delayToShowEnemy = Delay * i;
                 var sequence = DOTween.Sequence();
                 sequence.SetDelay(delayToShowEnemy);
+                sequence.SetId(this);
                 sequence.OnComplete(() => { enemySkullView.Animate(); });
             }
 
@@ -211,6 +215,7 @@ namespace Ui.Screens.MatchOver
             var timeNeededToAnimateEnemySkulls = (float) System.Math.Ceiling(animationTime);
             DOTween.Sequence()
                 .SetDelay(timeNeededToAnimateEnemySkulls)
+                .SetId(this)
                 .OnComplete(GoToRouletteRewardScreen);
         }
 
