@@ -64,7 +64,7 @@ public class SelectLanguagePresenter : BasePresenter<ISelectLanguageView>
             _userPreferences.IsMusicActive,
             _userPreferences.IsNotificationsActive,
             _userPreferences.IsSoundActive, 
-            Language.es,
+            selectedLanguage.Language,
             _userPreferences.SoundVolume, 
             _userPreferences.MusicVolume);
         _userPreferencesRepository.Store(newPreferences);
