@@ -39,7 +39,7 @@ namespace Ui.Screens.StatsScreen
         /// Returns the gain in spawned-unit level, or an empty string when there is no gain; empty
         /// marks the stat as not levelable.
         /// </summary>
-        public string GetTextValueDiff()
+        public override string GetTextValueDiff()
         {
             if (!Upgradeable)
             {
