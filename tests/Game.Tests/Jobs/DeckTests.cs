@@ -82,6 +82,22 @@ namespace Game.Tests.Jobs
             }
         }
 
+        [Fact]
+        public void AnUpgradeTheServerRefusesCanBeTriedAgain()
+        {
+            using (var game = new GameStart().ReturningPlayer(1))
+            {
+                OpenStats(game);
+                game.AskServer((c, u, s) => c.LevelUp(u, s, "MELA02"));
+                game.Click(Stats + "UpgradeButton", 2);
+                Assert.Equal(2, ServerLevel(game));
+
+                game.AskServer((c, u, s) => c.EarnCoins(u, s, 1000));
+                game.Click(Stats + "UpgradeButton");
+                Frames.Until(() => ServerLevel(game) == 3);
+            }
+        }
+
         private static void OpenStats(GameStart game)
         {
             game.Click("**/DockContent/DockButton(Clone)#2", 1);

@@ -44,8 +44,8 @@ namespace Ui.Screens.StatsScreen
 
         public void UpgradeUnit(string cardCode)
         {
-            // Blocks a second tap while a request is in flight; only DismissUpgrade clears this
-            // flag, not success or error.
+            // Blocks a second tap while a request is in flight; DismissUpgrade or an error clears
+            // this flag, success does not.
             if (_upgradeUnitRequestActive)
             {
                 return;
@@ -105,14 +105,17 @@ namespace Ui.Screens.StatsScreen
         }
 
         /// <summary>
-        /// Only re-enables close; the in-flight flag stays set, so upgrades remain blocked until
-        /// the screen is dismissed or reset.
+        /// Re-enables close and upgrade, shows add again as on opening, and clears the in-flight
+        /// flag so the upgrade can be retried.
         /// </summary>
         private void OnUpgradeUnitError(Exception exception)
         {
             DLog.Error("Error while trying to upgrade unit");
             DLog.Exception(exception);
             GetView().SetCloseButtonInteractable(true);
+            GetView().SetUpgradeButtonInteractable(true);
+            GetView().SetAddButtonVisibility(!_isInDeck);
+            _upgradeUnitRequestActive = false;
         }
 
         private void ToggleUpgradeButtonInteractable(bool interactable)
