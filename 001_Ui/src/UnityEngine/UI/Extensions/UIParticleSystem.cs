@@ -65,13 +65,11 @@ namespace UnityEngine.UI.Extensions
 					_pRenderer.enabled = false;
 				}
 
-                // A fallback material is built each time setup runs, but it is used only when no
-                // material is assigned.
+                // A fallback material is built only when no material is assigned.
                 Shader defaultShader = Shader.Find(HiddenShaderName);
-				Material defaultMat = new Material(defaultShader);
 				if(material == null)
 				{
-					material = defaultMat;
+					material = new Material(defaultShader);
 				}
 
 				_currentMaterial = material;
@@ -164,7 +162,7 @@ namespace UnityEngine.UI.Extensions
 					frame %= _textureSheetAnimationFrames;
 					imageUV.x = (frame % _textureSheetAnimation.numTilesX) * _textureSheetAnimationFrameSize.x;
 					// On a 4-wide sheet, frame 6 is column 2 and row 1.
-					imageUV.y = Mathf.FloorToInt ((float)frame / _textureSheetAnimation.numTilesX) * _textureSheetAnimationFrameSize.y;
+					imageUV.y = (_textureSheetAnimation.numTilesY - 1 - Mathf.FloorToInt ((float)frame / _textureSheetAnimation.numTilesX)) * _textureSheetAnimationFrameSize.y;
 					imageUV.z = imageUV.x + _textureSheetAnimationFrameSize.x;
 					imageUV.w = imageUV.y + _textureSheetAnimationFrameSize.y;
 				}
@@ -234,7 +232,7 @@ namespace UnityEngine.UI.Extensions
 			SetAllDirty ();
 			// A change of texture or shader forces a full re-setup so _currentMaterial and
 			// _currentTexture match again.
-			if ((_currentMaterial != null && _currentTexture != _currentMaterial.mainTexture) ||
+			if ((_currentMaterial != null && _currentTexture != (_currentMaterial.mainTexture ?? Texture2D.whiteTexture)) ||
 			    (material != null && _currentMaterial != null && material.shader != _currentMaterial.shader))
 			{
 				_pSystem = null;
@@ -252,7 +250,7 @@ namespace UnityEngine.UI.Extensions
 			{
 				_pSystem.Simulate (Time.unscaledDeltaTime, false, false, true);
 				SetAllDirty ();
-				if ((_currentMaterial != null && _currentTexture != _currentMaterial.mainTexture) ||
+				if ((_currentMaterial != null && _currentTexture != (_currentMaterial.mainTexture ?? Texture2D.whiteTexture)) ||
 				    (material != null && _currentMaterial != null && material.shader != _currentMaterial.shader))
 				{
 					_pSystem = null;
