@@ -85,9 +85,10 @@ namespace Garvotor.Analytics.Data
         {   
             if (obj == null || GetType() != obj.GetType()) return false;
             var properties = (Properties) obj;
-            // Only this instance's keys are checked. Extra keys in obj are ignored, so a.Equals(b)
-            // can be true while b.Equals(a) is false. A null stored value throws here.
-            return _data.Keys.All(dataKey => properties.ContainsKey(dataKey) && properties[dataKey].Equals(_data[dataKey]));
+            // Both sets must hold the same keys, so equality is symmetric. Values are compared with
+            // object.Equals, so null stored values compare without throwing.
+            return _data.Count == properties._data.Count
+                && _data.Keys.All(dataKey => properties.ContainsKey(dataKey) && object.Equals(properties[dataKey], _data[dataKey]));
         }
 
         public string GetLog()
