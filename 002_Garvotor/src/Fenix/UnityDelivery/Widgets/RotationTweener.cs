@@ -17,9 +17,9 @@ namespace Garvotor.Fenix.UnityDelivery.Widgets
         {
             var rotation = transform.localRotation;
             float x = rotation.eulerAngles.x, y = rotation.eulerAngles.y;
-            // The angles are read from localRotation but written to world rotation, so the two
-            // differ when the parent is rotated.
-            transform.rotation = Quaternion.Euler(x, y, z);
+            // The angles are read from and written to localRotation, so they stay relative
+            // to the parent.
+            transform.localRotation = Quaternion.Euler(x, y, z);
         }
     }
 }
