@@ -58,7 +58,7 @@ namespace Garvotor.Fenix.UnityDelivery.Widgets
         private void Awake()
         {
             if (playOnAwake)
-                Play().Subscribe();
+                Play().Subscribe().AddTo(this);
         }
 
         private void Update()
@@ -66,7 +66,7 @@ namespace Garvotor.Fenix.UnityDelivery.Widgets
             if (playNow)
             {
                 playNow = false;
-                Play().Subscribe();
+                Play().Subscribe().AddTo(this);
             }
         }
     }
