@@ -59,8 +59,8 @@ namespace Garvotor.Utilities.Rx
         /// </summary>
         private static Func<IObservable<float>, IObservable<float>> EaseTime(float duration, Func<float, float> easing)
         {
-            // A duration of 0 divides by zero, giving a non-finite progress value before easing.
-            return timeSinceTweenStarted => timeSinceTweenStarted.Select(time => time / duration).Select(easing);
+            // A duration of 0 completes at once, giving a progress of 1 before easing.
+            return timeSinceTweenStarted => timeSinceTweenStarted.Select(time => duration == 0f ? 1f : time / duration).Select(easing);
         }
 
         /// <summary>
