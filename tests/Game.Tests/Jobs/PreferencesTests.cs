@@ -44,7 +44,7 @@ namespace Game.Tests.Jobs
         }
 
         [Fact]
-        public void TheLanguagePopupListsTheLanguagesAndAChoiceReturnsToSettings()
+        public void TheChosenLanguageShowsInSettingsAndStaysAfterARestartAndAMusicChange()
         {
             using (var game = new GameStart().ReturningPlayer(2))
             {
@@ -53,7 +53,14 @@ namespace Game.Tests.Jobs
                 Assert.Equal("Español", game.WaitFor("**/Languages/LanguageItem(Clone)#1").GetComponentInChildren<Text>().text);
                 game.Click("**/Languages/LanguageItem(Clone)#2");
                 game.WaitGone("**/SelectLanguagePopup(Clone)");
-                game.WaitText(Settings + "/LanguageBtn/Label", "Español");
+                game.WaitText(Settings + "/LanguageBtn/Label", "English");
+
+                game.Launch().WaitFor("**/MainScreen(Clone)");
+                OpenSettings(game);
+                game.Click(Settings + "/MusicToggle");
+                game.Launch().WaitFor("**/MainScreen(Clone)");
+                OpenSettings(game);
+                game.WaitText(Settings + "/LanguageBtn/Label", "English");
             }
         }
 

@@ -48,16 +48,13 @@ namespace Ui.Screens.UserPreferencesPopup
         }
 
 
-        /// <summary>
-        /// The language stored is always Spanish, whatever language the model carries.
-        /// </summary>
         public void SaveUserPreferences(UserPreferencesModel userPreferencesModel)
         {
             _userPreferencesRepository.Store(new UserPreferences(
                 userPreferencesModel.IsMusicActive,
                 userPreferencesModel.IsNotificationsActive,
                 userPreferencesModel.IsSoundActive,
-                Language.es,
+                userPreferencesModel.LanguageSelected,
                 userPreferencesModel.SoundVolume,
                 userPreferencesModel.MusicVolume
                 ));
@@ -77,8 +74,7 @@ namespace Ui.Screens.UserPreferencesPopup
                    GetView().SetMusicActive(preferences.IsMusicActive);
                    GetView().SetNotificationsActive(preferences.IsNotificationsActive);
                    GetView().SetSoundActive(preferences.IsSoundActive);
-                   // The label always shows Spanish regardless of the stored preferences.
-                   GetView().SetSelectedLanguage(LanguageModel.From(Language.es));
+                   GetView().SetSelectedLanguage(LanguageModel.From(preferences.LanguageSelected));
                    GetView().SetSoundVolume(preferences.SoundVolume);
                    GetView().SetMusicVolume(preferences.MusicVolume);
                });
