@@ -43,8 +43,7 @@ namespace Assets.Scripts.Ui.Screens.TopView
             base.AttachView(topBarView);
 
             SuscribeToEnergyTimer();
-            // This subscription is added to _compositeDisposable, so DetachView ends
-            // it.
+            // This subscription is added to _compositeDisposable, so DetachView ends it.
             _playerEnergyRepository.GetPlayerEnergyObservable().Subscribe(OnPlayerEnergyChanged)
                 .AddTo(_compositeDisposable);
         }
