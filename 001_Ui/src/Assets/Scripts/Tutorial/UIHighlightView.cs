@@ -42,7 +42,7 @@ namespace Assets.Scripts.Tutorial {
             return this;
         }
 
-        public UIHighlightView HighlightElements(float fadeTime = 0.5f) {
+        public UIHighlightView HighlightElements(float fadeTime = FadeTimeInSeconds) {
             this.CreateUiMaterial();
             // ToArray forces the material swap on every graphic before they are recorded, so
             // HideHighlights can put each one back.
@@ -50,7 +50,7 @@ namespace Assets.Scripts.Tutorial {
             this.ChangeUiMaterialColor(this._disableColor, fadeTime);
             return this;
         }
-        private void ChangeUiMaterialColor(UnityEngine.Color to, float fadeTime = 0.5f) {
+        private void ChangeUiMaterialColor(UnityEngine.Color to, float fadeTime = FadeTimeInSeconds) {
             // The colour tween starts from a sequence callback, so it begins on the next tween
             // update rather than right away.
             DOTween.Sequence().AppendCallback(() => this._uiMaterial.DOColor(to, fadeTime));
@@ -68,7 +68,7 @@ namespace Assets.Scripts.Tutorial {
         /// so highlighted graphics keep full colour while the shared one fades.
         /// </summary>
         private void CreateUiMaterial() {
-            if((UnityEngine.Object)this._uiMaterial != (UnityEngine.Object)null) {
+            if(this._uiMaterial != null) {
                 return;
             }
             // This is Unity's shared default UI material, so tinting it dims every UI graphic that
@@ -79,7 +79,7 @@ namespace Assets.Scripts.Tutorial {
             this._uiMaterial.color = new UnityEngine.Color(1, 1, 1, 1);
             this._uiWhiteMaterial = new UnityEngine.Material(_uiMaterial);
         }
-        public UIHighlightView HideHighlights(float fadeTime = 0.5f) {
+        public UIHighlightView HideHighlights(float fadeTime = FadeTimeInSeconds) {
             this.RestoreUIElements(fadeTime);
             return this;
         }
@@ -87,7 +87,7 @@ namespace Assets.Scripts.Tutorial {
         /// Graphics go back to their original material before the shared one fades to white, so
         /// those on the shared material fade in with the rest of the UI.
         /// </summary>
-        private void RestoreUIElements(float fadeTime = 0.5f) {
+        private void RestoreUIElements(float fadeTime = FadeTimeInSeconds) {
             this.CreateUiMaterial();
             this._uiElements.ForEach(graphic => graphic.material = this._originalMaterials[graphic]);
             this._uiElements.Clear();
@@ -147,7 +147,7 @@ namespace Assets.Scripts.Tutorial {
             private bool _previousIgnoreParentGroups;
             public CanvasGroupHolder(UnityEngine.GameObject target) {
                 UnityEngine.CanvasGroup component = target.GetComponent<UnityEngine.CanvasGroup>();
-                this._existingCanvasGroup = (UnityEngine.Object)component != (UnityEngine.Object)null;
+                this._existingCanvasGroup = component != null;
                 this._canvasGroup = this._existingCanvasGroup ? this.ConfigureExisting(component) : ConfigureNew(target);
             }
             private static UnityEngine.CanvasGroup ConfigureNew(UnityEngine.GameObject target) {
@@ -179,7 +179,7 @@ namespace Assets.Scripts.Tutorial {
                 this._canvasGroup.ignoreParentGroups = this._previousIgnoreParentGroups;
             }
             private void RestoreNew() {
-                UnityEngine.Object.Destroy((UnityEngine.Object)this._canvasGroup);
+                UnityEngine.Object.Destroy(this._canvasGroup);
             }
         }
     }
