@@ -20,7 +20,7 @@ namespace Data
         /// The countdown is kept in a single-element array so the timer lambdas and the public
         /// methods change the same slot.
         /// </summary>
-        private readonly int[] InitialSecondsArr = new int[1];
+        private readonly int[] SecondsLeftArr = new int[1];
         private int InitialSeconds;
 
         private ReactiveProperty<int> _energy;
@@ -69,13 +69,13 @@ namespace Data
             // At full energy the countdown parks at one whole cooldown, because there is nothing
             // to refill.
             if (HasMaxEnergy())
-                InitialSecondsArr[0] = _energyCooldown;
+                SecondsLeftArr[0] = _energyCooldown;
             else
             {
                 // Countdown saved with 30 left and 10 seconds away gives 20 left; being away
                 // longer than that gives 0.
                 var initialseconds = playerEnergyReloadSeconds - secondsInAbsence;
-                InitialSecondsArr[0] = Math.Max(0, initialseconds);
+                SecondsLeftArr[0] = Math.Max(0, initialseconds);
             }
         }
 
@@ -120,16 +120,16 @@ namespace Data
         {
             if (HasMaxEnergy())
             {
-                InitialSecondsArr[0] = _energyCooldown;
-                return InitialSecondsArr[0];
+                SecondsLeftArr[0] = _energyCooldown;
+                return SecondsLeftArr[0];
             }
 
             // Below max the count keeps falling; once it has run out it restarts at one cooldown.
-            if (InitialSecondsArr[0] <= 0)
-                InitialSecondsArr[0] = _energyCooldown;
-            InitialSecondsArr[0]--;
+            if (SecondsLeftArr[0] <= 0)
+                SecondsLeftArr[0] = _energyCooldown;
+            SecondsLeftArr[0]--;
 
-            return Math.Max(0, InitialSecondsArr[0]);
+            return Math.Max(0, SecondsLeftArr[0]);
         }
 
         public IConnectableObservable<long> GetTimerObservable()
@@ -174,7 +174,7 @@ namespace Data
             if (ignoreUnlimitedEnergyBoost || !HasUnlimitedEnergy())
             {
                 _energy.Value = Math.Max(0, _energy.Value - amount);
-                InitialSecondsArr[0] += _energyCooldown;
+                SecondsLeftArr[0] += _energyCooldown;
             }
         }
 
@@ -211,7 +211,7 @@ namespace Data
         /// </summary>
         public void SaveTimestamp()
         {
-            PlayerPrefs.SetInt(PlayerEnergyReloadSeconds, InitialSecondsArr[0]);
+            PlayerPrefs.SetInt(PlayerEnergyReloadSeconds, SecondsLeftArr[0]);
             PlayerPrefs.SetInt(PlayerEnergyTime, GetCurrentTime());
             PlayerPrefs.SetInt(PlayerEnergy, _energy.Value);
         }
