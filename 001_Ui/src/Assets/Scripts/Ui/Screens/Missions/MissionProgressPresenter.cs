@@ -74,7 +74,6 @@ namespace Assets.Scripts.Ui.Screens.Missions
                 result = MissionResultScreenData.Result.InProgress,
                 CurrentMission = mission
             };
-            ;
             _uiManager.ShowScreenOnTop("MissionPopup", newMissionScreenData, true);
             DisplayCurrentMissionProgress(mission);
         }
@@ -128,7 +127,6 @@ namespace Assets.Scripts.Ui.Screens.Missions
                 result = MissionResultScreenData.Result.Failed,
                 CurrentMission = mission
             };
-            ;
             _uiManager.ShowScreenOnTop("MissionIncompletePopup", newMissionScreenData, true);
             GetView().HideView();
         }
