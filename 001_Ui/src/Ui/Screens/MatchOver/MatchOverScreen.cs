@@ -88,9 +88,6 @@ namespace Ui.Screens.MatchOver
 
         private void GoToRouletteRewardScreen()
         {
-            // Done, back and the timed move all lead here; once one has closed this screen, the
-            // others find it destroyed and would open a second roulette (and grant twice).
-            if (this == null) return;
             _matchOverPresenter.GoToRouletteScreen();
         }
 
