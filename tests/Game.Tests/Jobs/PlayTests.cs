@@ -38,9 +38,8 @@ namespace Game.Tests.Jobs
 
                 Match.AnswerUntil(game, true, "**/FirstLevelEndMessage/ContinueButton");
                 var coins = game.Coins;
-                // A tap before the match's end reaches the server does nothing: the player taps again.
-                Frames.Until(() => game.IsShown("**/MatchOverScreen(Clone)")
-                    || !UnityEngine.EventSystems.UiInput.Click(game.WaitFor("**/FirstLevelEndMessage/ContinueButton")));
+                // The tap comes before the match's end reaches the server, which then moves on.
+                game.Click("**/FirstLevelEndMessage/ContinueButton");
                 game.WaitText("**/MatchOverScreen(Clone)/Body", "¡COMPLETO!");
                 Frames.Until(() => game.Coins > coins);
                 coins = game.Coins;

@@ -65,6 +65,7 @@ namespace Ui.Screens.Battle
         private bool _answerEnabled;
         private bool _tutorialShowing;
         private bool _endMatchRequestFinished;
+        private bool _firstLevelEndingDismissed;
         private int _lastQuestionIndex;
         private Question _currentQuestion;
         private readonly IEventLogger _eventLogger;
@@ -934,10 +935,14 @@ namespace Ui.Screens.Battle
         {
             _endMatchRequestFinished = true;
             // A win on the first level waits for the player to dismiss the ending dialog;
-            // OnFirstLevelEndingDismissed then makes the transition.
+            // OnFirstLevelEndingDismissed then makes the transition, here if it was dismissed already.
             if (!ShouldShowFirstLevelEnding(matchResult))
             {
                 MakeTransitionTo(matchResult);
+            }
+            else if (_firstLevelEndingDismissed)
+            {
+                OnFirstLevelEndingDismissed();
             }
         }
 
@@ -1062,8 +1067,9 @@ namespace Ui.Screens.Battle
 
         public void OnFirstLevelEndingDismissed()
         {
-            // If the dialog is dismissed before the end request finishes, nothing happens here,
-            // and OnEndMatchSuccess makes no transition for this case either.
+            // If the dialog is dismissed before the end request finishes, OnEndMatchSuccess makes
+            // the transition.
+            _firstLevelEndingDismissed = true;
             if (_endMatchRequestFinished)
             {
                 GetView().MakeTransitionToGameOver(MatchResult.Win);
